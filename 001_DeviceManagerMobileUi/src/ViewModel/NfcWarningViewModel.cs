@@ -1,0 +1,31 @@
+using DeviceManagerMobileUi.Utils;
+using DeviceManagerMobileUi.ViewModel.Base;
+using System.Threading.Tasks;
+using System.Windows.Input;
+
+namespace DeviceManagerMobileUi.ViewModel
+{
+    /// <summary>
+    /// Popup shown when an action needs a tag that has not been read yet.
+    /// </summary>
+    public class NfcWarningViewModel : ViewModelBase
+    {
+
+        public ICommand ClosePopup
+        {
+            get { return new AsyncCommand(OnClosePopup); }
+        }
+
+        private Task RemovePopup()
+        {
+            return NavigationService.RemovePopupAsync(true);
+        }
+
+        private async Task OnClosePopup()
+        {
+            IsBusy = true;
+            await RemovePopup();
+            IsBusy = false;
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
+
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace DeviceManagerMobileUi.Views.PopUp
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class BleLoadingData : PopupPage
+    {
+
+
+        public BleLoadingData()
+        {
+            // Builds the overlay declared in XAML.
+            InitializeComponent();
+
+        }
+
+        /// <summary>
+        /// Returning true consumes the background tap, so the overlay stays open until code closes
+        /// it.
+        /// </summary>
+        protected override bool OnBackgroundClicked()
+        {
+            return true;
+        }
+
+
+
+
+    }
+}

@@ -1,0 +1,57 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+using System;
+using System.Linq;
+using ElaTagClassLibrary.Commons;
+using Acr.UserDialogs;
+using ElaTagClassLibrary.Bluetooth;
+using System.Reactive.Linq;
+using DeviceManagerMobileUi.MarkupExtension;
+using DeviceManagerMobileUi.Services.Config;
+using DeviceManagerMobileUi.Services;
+using static Xamarin.Essentials.Permissions;
+using Plugin.Permissions.Abstractions;
+
+namespace DeviceManagerMobileUi.Views.Preference
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PreferencePage : ContentPage
+    {
+        public PreferencePage()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Handles a tap on the row grid from the list template. Relies on the tag-name label being
+        /// the grid's first child; moving another child ahead of it in the XAML breaks the cast.
+        /// </summary>
+        void ItemTapped(object sender, EventArgs e)
+        {
+            var grid = (Grid)sender;
+            var label = (Label)grid.Children.First();
+            var name = label.Text;
+        }
+
+        /// <summary>
+        /// Toggles only the star's local colour. The favourite command runs from a separate
+        /// recognizer bound to the page's context.
+        /// </summary>
+        void StarTappedSw(object sender, EventArgs e)
+        {
+            var label = (Label)sender;
+            var color = Color.Black;
+
+            // Any colour other than gold, including the bound starting colour, turns gold.
+            if(label.TextColor == Color.Gold)
+            {
+                label.TextColor = color;
+            }
+            else
+            {
+                label.TextColor = Color.Gold;
+            }
+        }
+    }
+}
