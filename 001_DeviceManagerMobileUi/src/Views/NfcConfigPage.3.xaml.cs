@@ -61,13 +61,13 @@ namespace DeviceManagerMobileUi.Views
                 helpButton.HeightRequest = 30;
                 helpButton.WidthRequest = 30;
                 helpButton.BorderWidth = 2f;
-                helpButton.BorderColor = (Color)FindResource("jalnotor_light_blue");
+                helpButton.BorderColor = (Color)FindResource("ela_light_blue");
 
                 var helpIcon = new Label();
                 helpIcon.Text = "\uF128";
                 helpIcon.FontFamily = (string)FindResource("FontAwesomeSolid");
                 helpIcon.FontSize = 15;
-                helpIcon.TextColor = (Color)FindResource("jalnotor_light_blue");
+                helpIcon.TextColor = (Color)FindResource("ela_light_blue");
                 helpIcon.HorizontalOptions = LayoutOptions.Center;
                 helpIcon.VerticalOptions = LayoutOptions.Center;
                 helpButton.Content = helpIcon;

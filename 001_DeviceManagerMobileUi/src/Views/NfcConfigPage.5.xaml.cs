@@ -64,12 +64,12 @@ namespace DeviceManagerMobileUi.Views
                 button.HeightRequest = 30;
                 button.WidthRequest = 30;
                 button.BorderWidth = 2;
-                button.BorderColor = (Color)FindStaticResource("jalnotor_light_blue");
+                button.BorderColor = (Color)FindStaticResource("ela_light_blue");
 
                 Label buttonText = new Label { Text = "\uF128" };
                 buttonText.FontFamily = (string)FindStaticResource("FontAwesomeSolid");
                 buttonText.FontSize = 15;
-                buttonText.TextColor = (Color)FindStaticResource("jalnotor_light_blue");
+                buttonText.TextColor = (Color)FindStaticResource("ela_light_blue");
                 buttonText.HorizontalOptions = LayoutOptions.Center;
                 buttonText.VerticalOptions = LayoutOptions.Center;
 

@@ -110,7 +110,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
 
             InitSubscribeMessage();
 
-            DataHandler.getInstance().PopupText = "DataloggerGetInfos".GetLangRessource();
+            DataHandler.getInstance().PopupText = TranslateExtension.GetLangRessource("DataloggerGetInfos");
             OpenPopUpLoading();
 
             // Firmware listed as the new datalogger type gets the UART log command; all other
@@ -144,7 +144,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
 
         private async Task ExportClick()
         {
-            DataHandler.getInstance().PopupText = "ExportStart".GetLangRessource();
+            DataHandler.getInstance().PopupText = TranslateExtension.GetLangRessource("ExportStart");
             await OpenPopUpLoadingExport();
 
             // Spaces are replaced again because the user may have edited the name; the chosen
@@ -427,7 +427,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
                 // of waiting for data.
                 if (arg.Contains("Disabled"))
                 {
-                    DataHandler.getInstance().PopupText = "TxtNotDatalogger".GetLangRessource();
+                    DataHandler.getInstance().PopupText = TranslateExtension.GetLangRessource("TxtNotDatalogger");
                     OpenFailPage();
                 }
                 else

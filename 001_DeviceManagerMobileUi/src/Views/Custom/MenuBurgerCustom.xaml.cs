@@ -64,8 +64,8 @@ namespace DeviceManagerMobileUi.Views.Custom
             // Every Menu in both lists is reset before this line, so at most one entry across the
             // two lists stays highlighted. The colour keys must exist in the application
             // resources, or the lookup throws.
-            selectedItem.ColorBehind = (Color)Application.Current.Resources["jalnotor_light_blue_opac"];
-            selectedItem.TextColor = (Color)Application.Current.Resources["jalnotor_dark_blue"];
+            selectedItem.ColorBehind = (Color)Application.Current.Resources["ela_light_blue_opac"];
+            selectedItem.TextColor = (Color)Application.Current.Resources["ela_dark_blue"];
 
             ((ListView)sender).SelectedItem = null;
         }

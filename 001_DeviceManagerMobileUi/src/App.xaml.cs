@@ -1,0 +1,26 @@
+using System.Globalization;
+using DeviceManagerMobileUi.AppManager;
+using DeviceManagerMobileUi.ViewModel.Base;
+using DeviceManagerMobileUi.Views.Themes;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace DeviceManagerMobileUi
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class App : Application
+    {
+        /// <summary>
+        /// The language follows the phone's culture, the theme the edition; the Locator is built
+        /// before the home page makes its view model.
+        /// </summary>
+        public App()
+        {
+            AppConfiguration.lang = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "fr" ? "fr-FR" : "en-US";
+            InitializeComponent();
+            Resources.MergedDictionaries.Add(AppConfiguration.IXVETIA_VERSION ? (ResourceDictionary)new ThemeIxvetia() : new ThemeJalnotor());
+            Locator.Instance.Build();
+            MainPage = new NavigationPage(new MainPage());
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using DeviceManagerMobileUi.ViewModel;
+using DeviceManagerMobileUi.ViewModel.Base;
+using DeviceManagerMobileUi.ViewModel.Bluetooth;
+using DeviceManagerMobileUi.ViewModel.Bluetooth.Popup;
+using DeviceManagerMobileUi.ViewModel.Custom;
+using DeviceManagerMobileUi.ViewModel.Documentations;
+using DeviceManagerMobileUi.ViewModel.Nfc;
+using DeviceManagerMobileUi.ViewModel.Preference;
+using DeviceManagerMobileUi.Views;
+using DeviceManagerMobileUi.Views.Custom;
+using DeviceManagerMobileUi.Views.Documentations;
+using DeviceManagerMobileUi.Views.PopUp;
+using DeviceManagerMobileUi.Views.Preference;
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+
+namespace DeviceManagerMobileUi.Service.Navigation
+{
+    /// <summary>
+    /// Each navigation makes a new view model from the Locator and its page from the map below,
+    /// binds them, runs InitializeAsync and pushes the page on the main NavigationPage, or on the
+    /// popup stack for popups.
+    /// </summary>
+    public class NavigationService : INavigationService
+    {
+        static readonly Dictionary<Type, Type> Pages = new Dictionary<Type, Type>
+        {
+            { typeof(FileListViewModel), typeof(FileListPage) },
+            { typeof(ViewFileViewModel), typeof(ViewFilePage) },
+            { typeof(NfcApproachTagViewModel), typeof(NfcApproachTag) },
+            { typeof(NfcLoadingWriteViewModel), typeof(NfcLoadingWrite) },
+            { typeof(BleLoadingViewModel), typeof(BleLoadingData) },
+            { typeof(ExportLoadingViewModel), typeof(ExportLoading) },
+        };
+
+        public async Task NavigateToAsync<TViewModel>(bool animate) where TViewModel : ViewModelBase
+        {
+            Page page = await CreatePageAsync(typeof(TViewModel));
+            await ((NavigationPage)Application.Current.MainPage).PushAsync(page, animate);
+        }
+
+        public async Task NavigateToPopupAsync<TViewModel>(bool animate = true) where TViewModel : ViewModelBase
+        {
+            Page page = await CreatePageAsync(typeof(TViewModel));
+            await PopupNavigation.Instance.PushAsync((PopupPage)page, animate);
+        }
+
+        public Task RemovePopupAsync(bool animate = true)
+        {
+            if (PopupNavigation.Instance.PopupStack.Count == 0)
+            {
+                return Task.CompletedTask;
+            }
+            return PopupNavigation.Instance.PopAsync(animate);
+        }
+
+        static async Task<Page> CreatePageAsync(Type viewModelType)
+        {
+            var viewModel = (ViewModelBase)Locator.Instance.Resolve(viewModelType);
+            var page = (Page)Activator.CreateInstance(Pages[viewModelType]);
+            page.BindingContext = viewModel;
+            await viewModel.InitializeAsync(null);
+            return page;
+        }
+    }
+}

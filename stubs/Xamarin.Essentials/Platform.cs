@@ -1,0 +1,112 @@
+// Stand-in for Xamarin.Essentials (not served here): what the phone does for Email, Browser and
+// Launcher (it prints one line saying what was asked), and Platform's Android hooks. Android types
+// are taken as object so that this stand-in stays netstandard2.0.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace Xamarin.Essentials
+{
+    public static class Platform
+    {
+        /// <summary>The activity given to Init; null until then.</summary>
+        public static object CurrentActivity { get; private set; }
+
+        public static void Init(object activity, object bundle)
+        {
+            CurrentActivity = activity ?? throw new ArgumentNullException(nameof(activity));
+        }
+
+        /// <summary>
+        /// Android's answer to a permission request. The app asks Essentials for no permission
+        /// (it uses Plugin.Permissions), so no request of Essentials is waiting for it.
+        /// </summary>
+        public static void OnRequestPermissionsResult(int requestCode, string[] permissions, object grantResults)
+        {
+        }
+    }
+
+    /// <summary>Essentials' permission helpers: the app names the class but asks for none of them.</summary>
+    public static class Permissions
+    {
+    }
+
+    public class EmailAttachment
+    {
+        public EmailAttachment(string fullPath)
+        {
+            if (string.IsNullOrWhiteSpace(fullPath))
+            {
+                throw new ArgumentException("An attachment needs a file path.", nameof(fullPath));
+            }
+            FullPath = Path.GetFullPath(fullPath);
+        }
+
+        public string FullPath { get; }
+
+        public string FileName => Path.GetFileName(FullPath);
+    }
+
+    public class EmailMessage
+    {
+        public string Subject { get; set; }
+
+        public string Body { get; set; }
+
+        public List<string> To { get; set; } = new List<string>();
+
+        public List<EmailAttachment> Attachments { get; set; } = new List<EmailAttachment>();
+    }
+
+    public static class Email
+    {
+        /// <summary>Hands the message to the phone's mail app: it prints the message's parts.</summary>
+        public static Task ComposeAsync(EmailMessage message)
+        {
+            if (message == null)
+            {
+                throw new ArgumentNullException(nameof(message));
+            }
+            string to = string.Join(",", message.To ?? new List<string>());
+            string attachments = string.Join(";", (message.Attachments ?? new List<EmailAttachment>()).Select(a => a.FullPath));
+            Console.WriteLine("[email] to=" + to + " subject=" + message.Subject + " body-chars=" + (message.Body?.Length ?? 0) + " attachment=" + attachments);
+            return Task.CompletedTask;
+        }
+    }
+
+    public enum BrowserLaunchMode
+    {
+        SystemPreferred,
+        External
+    }
+
+    public static class Browser
+    {
+        /// <summary>Hands the address to the phone's browser: it prints it.</summary>
+        public static Task<bool> OpenAsync(string uri, BrowserLaunchMode launchMode)
+        {
+            if (!Uri.TryCreate(uri, UriKind.Absolute, out var parsed))
+            {
+                throw new ArgumentException("Not an absolute address: " + uri, nameof(uri));
+            }
+            Console.WriteLine("[browser] " + parsed.OriginalString);
+            return Task.FromResult(true);
+        }
+    }
+
+    public static class Launcher
+    {
+        /// <summary>Hands the address to the app that opens it (mail for mailto:): the phone prints it.</summary>
+        public static Task OpenAsync(Uri uri)
+        {
+            if (uri == null)
+            {
+                throw new ArgumentNullException(nameof(uri));
+            }
+            Console.WriteLine("[launcher] " + uri.OriginalString);
+            return Task.CompletedTask;
+        }
+    }
+}
