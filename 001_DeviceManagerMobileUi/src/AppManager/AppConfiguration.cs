@@ -28,7 +28,7 @@ namespace DeviceManagerMobileUi.AppManager
         /// </summary>
         public static List<string> EXPORT_DEVICE_ANDROID = new List<string> { "Local storage", "E-mail" };
 
-        public static List<string> FIRM_EN12830 = FirmJalnotor.NEW_FIRM_BLE;
+        public static List<string> FIRM_EN12830 = FirmEla.NEW_FIRM_BLE;
 
         public static string getAppVersion()
         {
@@ -42,9 +42,9 @@ namespace DeviceManagerMobileUi.AppManager
         {
             return new Dictionary<string, List<string>>
             {
-                { HeaderConstants.BLUETOOTH, FirmJalnotor.BLE_DATALOGGER_OLD.Concat(FirmJalnotor.BLE_DATALOGGER_NEW).ToList() },
-                { HeaderConstants.QUUPPA, FirmJalnotor.QP_ACC_INT },
-                { HeaderConstants.WIREPAS, new List<string> { FirmJalnotor.WLE_V006, FirmJalnotor.WLE_V100, FirmJalnotor.WLE_V101, FirmJalnotor.WLE_V102, FirmJalnotor.WLE_V103 } }
+                { HeaderConstants.BLUETOOTH, FirmEla.BLE_DATALOGGER_OLD.Concat(FirmEla.BLE_DATALOGGER_NEW).ToList() },
+                { HeaderConstants.QUUPPA, FirmEla.QP_ACC_INT },
+                { HeaderConstants.WIREPAS, new List<string> { FirmEla.WLE_V006, FirmEla.WLE_V100, FirmEla.WLE_V101, FirmEla.WLE_V102, FirmEla.WLE_V103 } }
             };
         }
     }

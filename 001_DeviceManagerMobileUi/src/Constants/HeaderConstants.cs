@@ -15,7 +15,7 @@ namespace DeviceManagerMobileUi.Constants
         public static string BLUETOOTH = "Bluetooth";
         public static string BEACON = "iBeacon";
         public static string EDDYSTONE = "Eddystone";
-        public static string JALNOTOR = "JALNOTOR";
+        public static string ELA = "JALNOTOR";
         public static string LORA = "LoRa";
         public static string QUUPPA = "Quuppa";
         public static string WIREPAS = "Wirepas";

@@ -10,8 +10,8 @@ namespace DeviceManagerMobileUi.Model
     {
         public string CalibDate { get; set; }
         public int    NbMeasure { get; set; }
-        public List<string> TargetVal { get; set; }
-        public List<string> MeasVal { get; set; }
+        public List<string> TargetVal { get; set; } = new List<string>();
+        public List<string> MeasVal { get; set; } = new List<string>();
         
     }
 }

@@ -865,9 +865,7 @@ namespace DeviceManagerMobileUi.ViewModel
             //if infos are for Product of Tag
             else if (data.Contains(ElaBleAvailableCommand.KEY_DIAG_PROD_CMD))
                 {
-                    // This branch calls the same parser as the hardware option branch before it
-                    // reads the product fields.
-                    AdvFactory.getInstance().SetHwOpt(data);
+                    AdvFactory.getInstance().SetProData(data);
                     ProdCmdNo = AdvFactory.getInstance().DiagProd.cmd_number;
                     ProdSn = AdvFactory.getInstance().DiagProd.sn;
                 }

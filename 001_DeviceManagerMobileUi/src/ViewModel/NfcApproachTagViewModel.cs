@@ -1,4 +1,3 @@
-using DeviceManagerMobileUi.Messages;
 using DeviceManagerMobileUi.ViewModel.Base;
 using System.Windows.Input;
 using Xamarin.Forms;

@@ -1,9 +1,7 @@
 using DeviceManagerMobileUi.Controls;
 using DeviceManagerMobileUi.MarkupExtension;
 using DeviceManagerMobileUi.Model;
-using DeviceManagerMobileUi.Model.Custom;
 using DeviceManagerMobileUi.Ui.Nfc;
-using DeviceManagerMobileUi.Ui.Nfc.Resolver; 
 using DeviceManagerMobileUi.Utils;
 using DeviceManagerMobileUi.ViewModel.Base;
 using ElaTagClassLibrary.ElaTags.Bluetooth;
@@ -167,7 +165,7 @@ namespace DeviceManagerMobileUi.ViewModel
 
                     if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagBleConstants.KEY_TAG_BLE_DL_REPORT_DATE_HOUR)))
                     {
-                        isDataLoggerOk &= TagBluetoothRules.matchDataloggerHour(item.ActualDate.ToString("HH:mm:ss"));
+                        isDataLoggerOk &= TagBluetoothRules.matchDataloggerHour(((TimeSpan)item.ItemSelected).ToString(@"hh\:mm\:ss"));
                     }
 
                     // "N/A" skips the check, as for calibration; any other value must pass the
@@ -259,7 +257,7 @@ namespace DeviceManagerMobileUi.ViewModel
 
                     if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagBleConstants.KEY_TAG_BLE_DL_REPORT_DATE_HOUR)))
                     {
-                        datalogger.CalibHour = item.ActualDate.ToString("HH:mm:ss");
+                        datalogger.CalibHour = ((TimeSpan)item.ItemSelected).ToString(@"hh\:mm\:ss");
                     }
 
                     if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagBleConstants.KEY_TAG_BLE_DL_REPORT_DATE_GMT)))
@@ -320,6 +318,7 @@ namespace DeviceManagerMobileUi.ViewModel
                 {
                     PropertieName = TagBleConstants.getLocalizedParameterName(TagBleConstants.KEY_TAG_BLE_DL_REPORT_DATE_HOUR),
                     ActualDate = DateTime.Now,
+                    ItemSelected = DateTime.Now.TimeOfDay,
                     DateFormat = "HH:mm:ss"
                 },
                 new Parameter

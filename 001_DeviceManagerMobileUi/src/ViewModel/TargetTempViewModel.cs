@@ -7,7 +7,6 @@ using System.Collections.ObjectModel;
 using DeviceManagerMobileUi.Controls;
 using DeviceManagerMobileUi.Utils;
 using DeviceManagerMobileUi.Model;
-using DeviceManagerMobileUi.Model.helper;
 using DeviceManagerMobileUi.Ela;
 using ElaTagClassLibrary.ElaTags.Bluetooth.Rules;
 using DeviceManagerMobileUi.MarkupExtension;

@@ -6,15 +6,9 @@ using Xamarin.Forms.Xaml;
 
 namespace DeviceManagerMobileUi.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
+    // Builds the whole page in code; nothing is loaded from XAML (the constructor is in AboutPage.xaml.cs).
     public partial class AboutPage : ContentPage
     {
-        public AboutPage()
-        {
-            // Builds the whole page in code; nothing is loaded from XAML.
-            InitializeComponent();
-        }
-
         /// <summary>
         /// The firmware template selector is registered after its two templates because it looks
         /// them up through FindResource.
@@ -23,8 +17,8 @@ namespace DeviceManagerMobileUi.Views
         {
             var resources = new ResourceDictionary();
             Resources = resources;
-            resources.Add("customHeader", new DataTemplate(LoadCustomHeaderTemplate));
-            resources.Add("customText", new DataTemplate(LoadCustomTextTemplate));
+            resources.Add("customHeader", new DataTemplate(CreateHeaderCell));
+            resources.Add("customText", new DataTemplate(new VersionCellTemplate { parentValues = new object[] { this } }.LoadDataTemplate));
             resources.Add("templateSelectorFirm", new TemplateSelectorFirm
             {
                 CustomHeader = (DataTemplate)FindResource("customHeader"),

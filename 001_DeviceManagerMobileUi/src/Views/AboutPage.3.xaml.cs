@@ -1,8 +1,6 @@
 using System.Reactive.Linq;
 using Acr.UserDialogs;
 using DeviceManagerMobileUi.Controls;
-using DeviceManagerMobileUi.MarkupExtension.UiResource;
-using ElaSoftwareCommon;
 using Xamarin.Forms;
 using XFShapeView;
 

@@ -1,8 +1,6 @@
-using DeviceManagerMobileUi.Business;
-using DeviceManagerMobileUi.ViewModels;
+using DeviceManagerMobileUi.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ElaSoftware.Communication.Common;
 using System.Collections.Generic;
 
 using Plugin.Permissions;
@@ -14,6 +12,9 @@ namespace DeviceManagerMobileUi.Views
     {
         private sealed partial class VersionCellTemplate
         {
+            // The page (and what else holds resources above the cell), searched by FindResource.
+            internal object[] parentValues;
+
             internal object LoadDataTemplate()
             {
                 var layout = new StackLayout();

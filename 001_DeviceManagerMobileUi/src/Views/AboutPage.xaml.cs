@@ -1,4 +1,4 @@
-using DeviceManagerMobileUi.ViewModels;
+using DeviceManagerMobileUi.ViewModel;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -8,17 +8,8 @@ using Xamarin.Forms.DataGrid;
 
 namespace DeviceManagerMobileUi.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class BluetoothPage : TabbedPage
 	{
-		public BluetoothPage ()
-		{
-			InitializeComponent ();
-			// listTag exists only after InitializeComponent has run, so the template must be
-			// assigned here and not earlier.
-			listTag.ItemTemplate = CreateTagTemplate();
-		}
-
         private DataTemplate CreateTagTemplate()
         {
             // The factory runs once per realized cell, so every row gets its own grid, tap
@@ -84,11 +75,6 @@ namespace DeviceManagerMobileUi.Views
                 ((INameScope)scope).RegisterName("label", label);
                 return cell;
             });
-        }
-
-        private void ItemTapped(object sender, EventArgs e)
-        {
-
         }
     }
 }

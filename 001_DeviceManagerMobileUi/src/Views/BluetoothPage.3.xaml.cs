@@ -9,6 +9,11 @@ namespace DeviceManagerMobileUi.Views
 		private sealed partial class SensorRowTemplate
 		{
 			/// <summary>
+			/// The elements whose resources are searched before the application's (the page).
+			/// </summary>
+			internal object[] parentValues = new object[0];
+
+			/// <summary>
 			/// Builds a new cell tree on every call, so rows share no views; both bindings resolve
 			/// against the row's BindingContext.
 			/// </summary>

@@ -1,8 +1,7 @@
 using System;
 using System.Linq;
-using DeviceManagerMobileUi.ValueConverter;
+using DeviceManagerMobileUi.Ela;
 using DeviceManagerMobileUi.ViewModel;
-using DeviceManagerMobileUi.XamarinStuff;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using  DeviceManagerMobileUi.Model;
@@ -29,6 +28,10 @@ namespace  DeviceManagerMobileUi.Views
         public BluetoothPage()
         {
             InitializeComponent();
+            // listTag exists only after InitializeComponent has run, so the template must be
+            // assigned here and not earlier.
+            listTag.ItemTemplate = CreateTagTemplate();
+            listAdv.ItemTemplate = new DataTemplate(() => new SensorRowTemplate { parentValues = new object[] { this } }.LoadDataTemplate());
             // Subscribed with the App as subscriber, so this handler is keyed to the App rather
             // than to this page instance.
             MessagingCenter.Subscribe<App, string>(Current, "StartScanner", OnStartScan);
@@ -85,7 +88,7 @@ namespace  DeviceManagerMobileUi.Views
             // still set by the caller.
             switch(data.Type)
             {
-                case TagType.TEMP:
+                case TagType.T:
                     DataGridTemplate.Columns = buildHeaderTemp(Columns);
                     break;
                 
@@ -240,13 +243,13 @@ namespace  DeviceManagerMobileUi.Views
         {
             // Asks the app to subscribe to data each time the page shows. The matching
             // "dissapScanner" message is sent on disappearing.
-            MessagingCenter.Send((App)Current, MessageConstants.subscribeData, string.Empty);
+            MessagingCenter.Send((App)Current, MessengerKeys.SubscribeData, string.Empty);
             base.OnAppearing();
         }
 
         protected override void OnDisappearing()
         {
-            MessagingCenter.Send((App)Current, MessageConstants.dissapScanner, string.Empty);
+            MessagingCenter.Send((App)Current, MessengerKeys.ScannerDissapear, string.Empty);
             // Clearing this ends the animation loop, but only after its current cycle of up to 4
             // seconds finishes.
             scannerState = false;

@@ -8,6 +8,13 @@ namespace DeviceManagerMobileUi.Views
     public partial class DataloggerAlonePage : TabbedPage
     {
         /// <summary>
+        /// The raw data grid (its columns are set by buildDatagrid) and the file name entry of the
+        /// export tab; both are built below.
+        /// </summary>
+        private DataGrid DataGridTemplate;
+        private Entry EntryFileName;
+
+        /// <summary>
         /// Builds the three tabs in code. Every binding path ("Data", "DataReport",
         /// "ListFormatSource", the command names, and so on) resolves against the page's
         /// BindingContext, so renaming a view-model property silently breaks that binding.

@@ -21,6 +21,7 @@ namespace DeviceManagerMobileUi.Views
             // Holds the pressed grey for 50 ms as tap feedback, then restores white.
             await Task.Delay(50);
             sv.Color = (Color)Application.Current.Resources["ela_white"];
+            ScrollToLastItem(sender, e);
         }
 
         protected override void OnDisappearing()

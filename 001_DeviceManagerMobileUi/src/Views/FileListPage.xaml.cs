@@ -1,4 +1,3 @@
-using DeviceManagerMobileUi.Interface;
 using DeviceManagerMobileUi.Utils;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;

@@ -1,7 +1,6 @@
-using DeviceManagerCommon;
+using DeviceManagerMobileUi.MarkupExtension;
 using DeviceManagerMobileUi.ViewModel;
 using DeviceManagerMobileUi.Utils;
-using DeviceManagerMobileUi.Views.StandardAlert;
 using Autofac;
 using MvvmHelpers;
 using Xamarin.Forms;
@@ -10,7 +9,6 @@ using XFShapeView;
 
 namespace DeviceManagerMobileUi.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NfcConfigPage : TabbedPage
     {
         private DataTemplate CreatePropertyItemTemplate()
@@ -103,6 +101,13 @@ namespace DeviceManagerMobileUi.Views
                 layout.SetBinding(VisualElement.IsVisibleProperty, "IsVisible");
                 layout.Children.Add(grid);
                 layout.Children.Add(sensorsLabel);
+
+                // Tapping this line opens the sensor choice (ModifySensor of the page's view model).
+                var modifyLabel = new Label { Margin = new Thickness(10, 0, 0, 0), FontSize = 12, TextColor = (Color)GetResource("ela_light_blue"), Text = TranslateExtension.GetLangRessource("TxtAddSensor") };
+                var modifyTap = new TapGestureRecognizer();
+                modifyTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ModifySensor", source: NfcList));
+                modifyLabel.GestureRecognizers.Add(modifyTap);
+                layout.Children.Add(modifyLabel);
 
                 return new ViewCell { View = layout };
             });

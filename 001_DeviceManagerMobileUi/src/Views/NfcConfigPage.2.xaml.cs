@@ -21,7 +21,7 @@ namespace DeviceManagerMobileUi.Views
                     VerticalOptions = LayoutOptions.Center,
                     FontSize = 15,
                     FontAttributes = FontAttributes.Bold,
-                    FontFamily = (OnPlatform<string>) Application.Current.Resources["BoldFont"],
+                    FontFamily = (string) Application.Current.Resources["BoldFont"],
                     TextColor = Color.White
 
                 };

@@ -10,6 +10,8 @@ namespace DeviceManagerMobileUi.Views
     {
         private sealed partial class ah
         {
+            internal NfcConfigPage root;
+
             /// <summary>
             /// Builds one list row per item; each call creates fresh views, and every binding
             /// without a source resolves against the row item's BindingContext.

@@ -6,7 +6,6 @@ using XFShapeView;
 
 namespace DeviceManagerMobileUi.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NfcConfigPage : TabbedPage
     {
         //生成页面
@@ -23,7 +22,7 @@ namespace DeviceManagerMobileUi.Views
                 NameScope nameScope = new NameScope();
                 NameScope.SetNameScope(cell, nameScope);
                 Label label = new Label();
-                nameScope.RegisterName("label", label);
+                ((INameScope)nameScope).RegisterName("label", label);
                 if (label.StyleId == null)
                 {
                     label.StyleId = "label";

@@ -1,12 +1,4 @@
 using System;
-using DeviceManagerMobileUi.Services.JsonService;
-using DeviceManagerMobileUi.Interface;
-using DeviceManagerMobileUi.Interface.Nfc;
-using DeviceManagerMobileUi.Model.Json.Response;
-using DeviceManagerMobileUi.Resx;
-using DeviceManagerMobileUi.Services.HttpService;
-using DeviceManagerMobileUi.Services.Log;
-using DeviceManagerMobileUi.Services.NfcService;
 using DeviceManagerMobileUi.Utils;
 using DeviceManagerMobileUi.Views.Custom;
 using Xamarin.Forms;
@@ -15,17 +7,14 @@ using XFShapeView;
 
 namespace DeviceManagerMobileUi.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NfcConfigPage : TabbedPage
     {
         /// <summary>
         /// Builds the NFC settings list. Each row shows the setting name, a round help button and a
-        /// switch, and the rows come from model.NfcModels.
+        /// switch.
         /// </summary>
-        public NfcConfigPage(HttpNfcModels model)
+        private DataTemplate CreateSwitchTemplate()
         {
-            InitializeComponent();
-
             // The template runs once for each realized cell, so every row gets its own label,
             // shape and gesture recognizers.
             DataTemplate dt = new DataTemplate(() =>
@@ -37,7 +26,7 @@ namespace DeviceManagerMobileUi.Views
                 {
                     Margin = new Thickness(10, 0, 0, 0),
                     VerticalTextAlignment = TextAlignment.Center,
-                    FontFamily = (OnPlatform<string>) Application.Current.Resources["BoldFont"],
+                    FontFamily = (string)Application.Current.Resources["BoldFont"],
                     FontSize = 15,
                     TextColor = Color.Black
                 };
@@ -72,7 +61,7 @@ namespace DeviceManagerMobileUi.Views
                     Content = new Label
                     {
                         Text = "\uf128",
-                        FontFamily = (OnPlatform<string>) Application.Current.Resources["FontAwesomeSolid"],
+                        FontFamily = (string)Application.Current.Resources["FontAwesomeSolid"],
                         FontSize = 15,
                         TextColor = (Color) Application.Current.Resources["ela_light_blue"],
                         HorizontalOptions = LayoutOptions.Center,
@@ -130,14 +119,7 @@ namespace DeviceManagerMobileUi.Views
                 };
             });
 
-            NfcList.ItemTemplate = dt;
-            // The template must be assigned before ItemsSource so the first cells are built with
-            // it.
-            NfcList.ItemsSource = model.NfcModels;
-        }
-
-        private void Tap_Write(object sender, EventArgs e)
-        {
+            return dt;
         }
     }
 }

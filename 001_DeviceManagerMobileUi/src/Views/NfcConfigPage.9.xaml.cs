@@ -47,7 +47,7 @@ namespace DeviceManagerMobileUi.Views
                     Margin = new Thickness(10, 0, 0, 0),
                     TextColor = Color.Black,
                     VerticalTextAlignment = TextAlignment.Center,
-                    FontFamily = (OnPlatform<string>)Application.Current.Resources["BoldFont"],
+                    FontFamily = (string)Application.Current.Resources["BoldFont"],
                     FontSize = 15,
                 };
                 Grid.SetColumn(label, 0);
@@ -81,7 +81,7 @@ namespace DeviceManagerMobileUi.Views
                 shapeView.Content = new Label
                 {
                     Text = "\uf128",
-                    FontFamily = (OnPlatform<string>)Application.Current.Resources["FontAwesomeSolid"],
+                    FontFamily = (string)Application.Current.Resources["FontAwesomeSolid"],
                     FontSize = 15,
                     TextColor = (Color)Application.Current.Resources["ela_light_blue"],
                     HorizontalOptions = LayoutOptions.Center,

@@ -1,4 +1,5 @@
 using DeviceManagerMobileUi.AppManager;
+using DeviceManagerMobileUi.Controls;
 using DeviceManagerMobileUi.ViewModel;
 using DeviceManagerMobileUi.ViewModel.Base;
 using DeviceManagerMobileUi.Views.Tabs;
@@ -16,6 +17,21 @@ namespace DeviceManagerMobileUi.Views
         public NfcConfigPage()
         {
             InitializeComponent();
+            // The row templates are built in code (NfcConfigPage.2 to .12); the datalogger kinds
+            // never come in this list, so they get an empty cell.
+            NfcList.ItemTemplate = new TemplateSelector
+            {
+                CustomHeader = CreateNfcListItemTemplate(),
+                CustomText = new DataTemplate(new ah { root = this }.LoadDataTemplate),
+                CustomEntry = (DataTemplate)LoadDataTemplate(),
+                CustomSwitch = CreateSwitchTemplate(),
+                CustomPicker = loadDataTemplate(),
+                CustomSensor = CreatePropertyItemTemplate(),
+                CustomDate = EmptyCellTemplate,
+                CustomHour = EmptyCellTemplate,
+                CustomTempCalib = EmptyCellTemplate,
+                CustomPolyExpo = EmptyCellTemplate
+            };
             // The string payload of either message is never read.
             MessagingCenter.Subscribe<App, string>(Application.Current, "AddDataloggerSecuTabs", addDataloggerPages);
             MessagingCenter.Subscribe<App, string>(Application.Current, "ClearTabsDataloggerSecu", clearTabs);

@@ -1,6 +1,5 @@
 using DeviceManagerMobileUi.Controls;
 using Plugin.BluetoothLE;
-using JalnotorDeviceManager.DevicesDataManagement;
 using System.Reactive.Subjects;
 using System.Runtime.CompilerServices;
 using Xamarin.Essentials;

@@ -9,7 +9,6 @@ using DeviceManagerMobileUi.Constants;
 using DeviceManagerMobileUi.Controls;
 using DeviceManagerMobileUi.Ela;
 using DeviceManagerMobileUi.Ela.Export;
-using DeviceManagerMobileUi.Interface.Bluetooth;
 using DeviceManagerMobileUi.MarkupExtension;
 using DeviceManagerMobileUi.Model;
 using DeviceManagerMobileUi.Service;
@@ -440,7 +439,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             }
         }
 
-        private void OnTagDisconnected(BluetoothService sender, string arg)
+        private void OnTagDisconnected(App sender, string arg)
         {
             OpenPopUpWarning();
         }
@@ -450,7 +449,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             // Subscriptions are keyed on this instance and are never removed here, so the handlers
             // stay registered for as long as MessagingCenter keeps them.
             MessagingCenter.Subscribe<BluetoothService, String>(this, "DataReceived", OnDataReceived);
-            MessagingCenter.Subscribe<BluetoothService, String>(this, "TagDisconnected", OnTagDisconnected);
+            MessagingCenter.Subscribe<App, String>(this, "TagDisconnected", OnTagDisconnected);
         }
 
         public string EntryFileName

@@ -1,17 +1,12 @@
 using DeviceManagerMobileUi.AppManager;
 using DeviceManagerMobileUi.Controls;
-using DeviceManagerMobileUi.Jalnotor;
-using DeviceManagerMobileUi.Jalnotor.Export;
+using DeviceManagerMobileUi.Ela;
+using DeviceManagerMobileUi.Ela.Export;
 using DeviceManagerMobileUi.MarkupExtension;
 using DeviceManagerMobileUi.Model;
-using DeviceManagerMobileUi.Model.Formats.Common;
 using DeviceManagerMobileUi.Utils;
-using DeviceManagerMobileUi.View.Bluetooth;
-using DeviceManagerMobileUi.View.Bluetooth.Popup;
-using DeviceManagerMobileUi.View.History;
 using DeviceManagerMobileUi.ViewModel.Bluetooth.Popup;
-using DeviceManagerMobileUi.ViewModel.History;
-using JalnotorTagClassLibrary.JalnotorTags.Bluetooth.Commands.BleConnected;
+using ElaTagClassLibrary.ElaTags.Bluetooth.Commands.BleConnected;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -245,16 +240,16 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             OpenPopUpLoading();
             initExport();
             // Starts the read chain handled in computeReceiveCommand.
-            sendCmdPwd(JalnotorBleAvailableCommand.READ_CALIB_COEF_STR);
+            sendCmdPwd(ElaBleAvailableCommand.READ_CALIB_COEF_STR);
             Task.Delay(3000);
             RemovePopup();
         }
 
         private void initExport()
         {
-            // Only SwitchEn12830Format is set here. The Toggled logic runs only through
-            // SwitchEn12Value, so the check box state set below stays unlocked.
-            SwitchEn12830Format = true;
+            // The switch starts on; the lists and check boxes set below then replace what its
+            // Toggled logic chose.
+            SwitchEn12Value = true;
 
             LabelTagName = DataHandler.getInstance().DataToExport.TagName;
             LabelTagFormat = DataHandler.getInstance().Format;
@@ -424,14 +419,14 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
         
         private async Task stopDatalogger()
         {
-            sendCmdPwd(JalnotorBleAvailableCommand.DATALOGGER_STOP_STR);
+            sendCmdPwd(ElaBleAvailableCommand.DATALOGGER_STOP_STR);
         }
 
         private async Task SendCalibState()
         {
             // The option is the parsed value of the current button text, which computeSendCommand
             // and the read chain keep set to the opposite of the current state.
-            sendCmdPwd(JalnotorBleAvailableCommand.SET_CALIB_EN_STR, (DataloggerFactory.getInstance().parseToBool(SetCalibState)));
+            sendCmdPwd(ElaBleAvailableCommand.SET_CALIB_EN_STR, (DataloggerFactory.getInstance().parseToBool(SetCalibState)));
         }
 
         private void sendCmdPwd(string cmd, string opt = "")
@@ -467,7 +462,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
 
         private void computeSendCommand(string data)
         {
-            if (data.Contains(JalnotorBleAvailableCommand.SET_CALIB_EN_STR))
+            if (data.Contains(ElaBleAvailableCommand.SET_CALIB_EN_STR))
             {
                 // "1" is tested before "0", so a reply containing both digits counts as
                 // calibration active. On success the button text is set to the opposite action.
@@ -491,7 +486,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
                     OpenFailPage();
                 }
             }
-            else if (data.Contains(JalnotorBleAvailableCommand.DATALOGGER_START_STR))
+            else if (data.Contains(ElaBleAvailableCommand.DATALOGGER_START_STR))
             {
                 if (data.Contains("Success"))
                 {
@@ -504,7 +499,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
                     OpenFailPage();
                 }
             }
-            else if (data.Contains(JalnotorBleAvailableCommand.DATALOGGER_STOP_STR))
+            else if (data.Contains(ElaBleAvailableCommand.DATALOGGER_STOP_STR))
             {
                 if (data.Contains("Success"))
                 {
@@ -521,34 +516,34 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
 
         private void computeReceiveCommand(string data)
         {
-            if (data.Contains(JalnotorBleAvailableCommand.KEY_EN_NO_COEFF))
+            if (data.Contains(ElaBleAvailableCommand.KEY_EN_NO_COEFF))
             {
                 PolyCoeff = TranslateExtension.GetLangRessource("DataloggerNoCoeff");
                 DataHandler.getInstance().DataToExport.Coeffs = PolyCoeff;
-                sendCmdPwd(JalnotorBleAvailableCommand.READ_CALIB_EN_STR);
+                sendCmdPwd(ElaBleAvailableCommand.READ_CALIB_EN_STR);
                
             }
-            else if (data.Contains(JalnotorBleAvailableCommand.KEY_EN_COEFF))
+            else if (data.Contains(ElaBleAvailableCommand.KEY_EN_COEFF))
             {
                 PolyCoeff = DataloggerFactory.getInstance().parseCoeff(data);
                 DataHandler.getInstance().DataToExport.Coeffs = PolyCoeff;
-                sendCmdPwd(JalnotorBleAvailableCommand.READ_CALIB_EN_STR);
+                sendCmdPwd(ElaBleAvailableCommand.READ_CALIB_EN_STR);
             }
-            else if (data.Contains(JalnotorBleAvailableCommand.READ_CALIB_EN_STR))
+            else if (data.Contains(ElaBleAvailableCommand.READ_CALIB_EN_STR))
             {
                 StateCalib = DataloggerFactory.getInstance().parseCalibEn(data);
                 DataHandler.getInstance().DataToExport.CalibrationState = StateCalib;
                 SetCalibState = DataloggerFactory.getInstance().getCalibAction(data);
-                sendCmdPwd(JalnotorBleAvailableCommand.READ_REPORT_RES_STR);
+                sendCmdPwd(ElaBleAvailableCommand.READ_REPORT_RES_STR);
             }
-            else if (data.Contains(JalnotorBleAvailableCommand.READ_REPORT_RES_STR))
+            else if (data.Contains(ElaBleAvailableCommand.READ_REPORT_RES_STR))
             {
                 // The report result goes through the same parser as the calibration enable state.
                 ResCalibState = DataloggerFactory.getInstance().parseCalibEn(data);
                 DataHandler.getInstance().DataToExport.StateReportCalibration = ResCalibState;
-                sendCmdPwd(JalnotorBleAvailableCommand.READ_START_DATE_STR);
+                sendCmdPwd(ElaBleAvailableCommand.READ_START_DATE_STR);
             }
-            else if (data.Contains(JalnotorBleAvailableCommand.READ_START_DATE_STR))
+            else if (data.Contains(ElaBleAvailableCommand.READ_START_DATE_STR))
             {
                 DateStartDatalogger = DataloggerFactory.getInstance().parseDateStart(data);
                 DataHandler.getInstance().DataToExport.StartDateReport = DateStartDatalogger;

@@ -3,7 +3,6 @@ using DeviceManagerMobileUi.MarkupExtension;
 using DeviceManagerMobileUi.Model;
 using DeviceManagerMobileUi.Service.Bluetooth;
 using DeviceManagerMobileUi.ViewModel.Bluetooth.Popup;
-using DeviceManagerMobileUi.ViewModel.Init;
 using ElaTagClassLibrary.ElaTags.Bluetooth.Commands.BleConnected;
 using MvvmHelpers;
 using System;
@@ -73,7 +72,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
         private void InitSubscribeMessage()
         {
             MessagingCenter.Subscribe<BluetoothService, string>(this, "DataReceived", OnDataReceived);
-            MessagingCenter.Subscribe<BluetoothService, String>(this, "TagDisconnected", OnTagDisconnected);
+            MessagingCenter.Subscribe<App, String>(this, "TagDisconnected", OnTagDisconnected);
         }
         private string dataReport = string.Empty;
         /// <summary>
@@ -86,7 +85,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             computeData(arg);
         }
 
-        private void OnTagDisconnected(BluetoothService sender, string arg)
+        private void OnTagDisconnected(App sender, string arg)
         {
             OpenPopUpWarning();
         }

@@ -3,7 +3,6 @@ using DeviceManagerMobileUi.MarkupExtension;
 using DeviceManagerMobileUi.Model;
 using DeviceManagerMobileUi.Service.Bluetooth;
 using DeviceManagerMobileUi.ViewModel.Bluetooth.Popup;
-using DeviceManagerMobileUi.ViewModel.Init;
 using ElaTagClassLibrary.ElaTags.Bluetooth.Commands.BleConnected;
 using MvvmHelpers;
 using System;
@@ -147,8 +146,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             Data = generateTab();
             IsRefresh = false;
             DataReport = Report.Data;
-            // The buffer is cleared for the next download, before the caller copies fullReport, so
-            // FullRerport receives an empty string.
+            // The buffer is cleared for the next download; the caller copied it to FullRerport.
             fullReport = string.Empty;
             DataHandler.getInstance().DataToExport.TagMacAdress = TagMac;
             DataHandler.getInstance().DataToExport.StartDateReport = ReportStartDate;
@@ -184,12 +182,12 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             // parsed.
             if (arg.Contains("DOWNLOAD_END"))
             {
-                computeData();
                 DataHandler.getInstance().FullRerport = fullReport;
+                computeData();
             }
         }
 
-        private void OnTagDisconnected(BluetoothService sender, string arg)
+        private void OnTagDisconnected(App sender, string arg)
         {
             OpenPopUpWarning();
         }
@@ -197,7 +195,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
         private void InitSubscribeMessage()
         {
             MessagingCenter.Subscribe<BluetoothService, string>(this, "DataReceived", OnDataReceived);
-            MessagingCenter.Subscribe<BluetoothService, String>(this, "TagDisconnected", OnTagDisconnected);
+            MessagingCenter.Subscribe<App, String>(this, "TagDisconnected", OnTagDisconnected);
         }
         void sendCmdPwd(string cmd, string opt = "")
         {

@@ -66,7 +66,7 @@ namespace DeviceManagerMobileUi.ViewModel.Custom
             await RemovePopup();
 
             // Matches the tapped name against menu entries by position: MenuList 0 to 3 and
-            // ConfigList 1; an unmatched name only closes the popup.
+            // ConfigList 0 and 1; an unmatched name only closes the popup.
             if (o.Equals(Preferences.MenuList[0].NameRoom))
             {
                  await OpenNfcPage();
@@ -82,6 +82,10 @@ namespace DeviceManagerMobileUi.ViewModel.Custom
             else if (o.Equals(Preferences.MenuList[3].NameRoom))
             {
                 await OpenDocuPage();
+            }
+            else if (o.Equals(Preferences.ConfigList[0].NameRoom))
+            {
+                await NavigationService.NavigateToAsync<Preference.PreferenceViewModel>(true);
             }
             else if (o.Equals(Preferences.ConfigList[1].NameRoom))
             {

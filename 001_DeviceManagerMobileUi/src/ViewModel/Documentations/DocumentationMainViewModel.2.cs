@@ -8,13 +8,11 @@ namespace DeviceManagerMobileUi.ViewModel.Documentations
     /// <summary>
     /// Page model for the documentation screen.
     /// </summary>
-    public class DocumentationMainViewModel : ViewModelBase
+    public partial class DocumentationMainViewModel : ViewModelBase
     {
         /// <summary>
-        /// Does nothing when called.
+        /// The main NavigationPage's stack, on which OpenNewDocPage (DocumentationMainViewModel.cs) pushes the topic pages.
         /// </summary>
-        public void OpenNewDocPage(string title)
-        {
-        }
+        INavigation _navigation => Application.Current.MainPage.Navigation;
     }
 }

@@ -1,14 +1,12 @@
 using Xamarin.Forms;
 using Rg.Plugins.Popup.Services;
-using ELA.Views.Device;
 using DeviceManagerMobileUi.Constants;
-using DeviceManagerMobileUi.Views.Popup;
+using DeviceManagerMobileUi.Views.PopUp;
 using DeviceManagerMobileUi.Views.Documentations;
-using DeviceManagerMobileUi.CustomPages;
 
 namespace DeviceManagerMobileUi.ViewModel.Documentations
 {
-    public class DocumentationMainViewModel : ELA.ViewModel.DeviceManager.BaseViewModel
+    public partial class DocumentationMainViewModel
     {
         /// <summary>
         /// Opens the new document page.

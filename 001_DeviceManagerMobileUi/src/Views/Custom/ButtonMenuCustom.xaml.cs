@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using DeviceManagerMobileUi.Utils;
-using DeviceManagerMobileUi.Views.Buy;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;

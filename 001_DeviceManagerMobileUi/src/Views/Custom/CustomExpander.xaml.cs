@@ -11,6 +11,9 @@ namespace DeviceManagerMobileUi.Views.Custom
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CustomExpander : StackLayout
     {
+        // Expander lives in its own stand-in assembly; XamlC sees its XmlnsDefinition only when this IL references the type.
+        static readonly Type ExpanderType = typeof(Expander);
+
         public static readonly BindableProperty LabelExpandTitleProperty = BindableProperty.Create("ExpandTitle", typeof(string),
                                                                                     typeof(CustomExpander), default(string), BindingMode.TwoWay);
 
@@ -78,6 +81,14 @@ namespace DeviceManagerMobileUi.Views.Custom
 
             // The sender is the tapped ShapeView. Its BindingContext is the topic item from
             // ContentList.
+            Clicked?.Invoke(sender, e);
+        }
+
+        /// <summary>
+        /// A tap on the topic's title opens it as the arrow does; the sender's BindingContext is the topic.
+        /// </summary>
+        private void Tap_Title(object sender, EventArgs e)
+        {
             Clicked?.Invoke(sender, e);
         }
     }

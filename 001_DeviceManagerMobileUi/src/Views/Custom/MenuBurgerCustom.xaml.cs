@@ -6,6 +6,7 @@ using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Menu = DeviceManagerMobileUi.Model.Menu;
 
 namespace DeviceManagerMobileUi.Views.Custom
 {

@@ -38,9 +38,10 @@ namespace DeviceManagerMobileUi.Views.Documentations
 
         void CustomExpander_Clicked(object sender, System.EventArgs e)
         {
-            // The expander's binding context supplies the title passed on, so the page's
-            // BindingContext must be a DocumentationMainViewModel.
-            ExpanderItem i = (sender as CustomExpander).BindingContext as ExpanderItem;
+            // CustomExpander raises Clicked with the tapped view of a topic row, whose binding
+            // context is the topic (ExpanderItem); the page's BindingContext must be a
+            // DocumentationMainViewModel.
+            ExpanderItem i = (sender as BindableObject).BindingContext as ExpanderItem;
             (BindingContext as ViewModel.Documentations.DocumentationMainViewModel).OpenNewDocPage(i.DetailTitle);
         }
 	}

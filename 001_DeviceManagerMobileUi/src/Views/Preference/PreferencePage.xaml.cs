@@ -5,11 +5,8 @@ using System;
 using System.Linq;
 using ElaTagClassLibrary.Commons;
 using Acr.UserDialogs;
-using ElaTagClassLibrary.Bluetooth;
 using System.Reactive.Linq;
 using DeviceManagerMobileUi.MarkupExtension;
-using DeviceManagerMobileUi.Services.Config;
-using DeviceManagerMobileUi.Services;
 using static Xamarin.Essentials.Permissions;
 using Plugin.Permissions.Abstractions;
 

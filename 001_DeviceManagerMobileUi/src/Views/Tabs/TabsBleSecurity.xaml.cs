@@ -1,4 +1,3 @@
-using DeviceManagerMobileUi.Services.Dependencies;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;

@@ -1,4 +1,3 @@
-using DeviceManagerMobileUi.ViewModels.Tabs;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using XFShapeView;

@@ -17,17 +17,9 @@ namespace DeviceManagerMobileUi.Views.Tabs
         private ListView NfcListD;
 
         /// <summary>
-        /// Class constructor
-        /// </summary>
-        public TabsDatalogger()
-        {
-            InitializeComponent();
-        }
-
-        /// <summary>
         /// Builds the page layout
         /// </summary>
-        private void InitializeComponent()
+        private void BuildPage()
         {
             var customDatePicker = new DataTemplate(LoadDatePickerTemplate);
             var customTempCalib = new DataTemplate(LoadTempCalibTemplate);

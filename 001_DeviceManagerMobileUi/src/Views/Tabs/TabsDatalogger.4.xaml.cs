@@ -1,4 +1,3 @@
-using DeviceManagerMobileUi.ViewModels;
 using Xamarin.Forms;
 using XFShapeView;
 
@@ -6,11 +5,6 @@ namespace DeviceManagerMobileUi.Views.Tabs
 {
     public partial class TabsDatalogger : ContentPage
     {
-        public TabsDatalogger()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds one list row: name and help button in a grid, with a date picker below bound to
         /// the item's ActualDate in its DateFormat.

@@ -1,50 +1,15 @@
 using System;
 using DeviceManagerMobileUi.Constants;
 using DeviceManagerMobileUi.MarkupExtension;
-using DeviceManagerMobileUi.Models;
-using DeviceManagerMobileUi.ViewModels.Tabs;
-using SkiaSharp.Views.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using XFShapeView;
 
 namespace DeviceManagerMobileUi.Views.Tabs
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TabsDatalogger : ContentPage
     {
-        DataLoggerViewModel vm;
-
-        #region Constructor
-        public TabsDatalogger ()
-		{
-			InitializeComponent ();
-            
-            BindingContext = vm = new DataLoggerViewModel(this.Navigation);
-        }
-        #endregion
-
         #region Private method
-        async private void root_Loaded(object sender, EventArgs e)
-        {
-            
-        }
-
-        async private void OnAppearing(object sender, EventArgs e)
-        {
-             
-        }
-
-        async private void Tap_Write(object sender, EventArgs e)
-        {
-            
-        }
-
-        async private void SaveWindow_Tapped(object sender, EventArgs e)
-        {
-            
-        }
-
         /// <summary>
         /// Builds the row template: property name with a help button, the calibration value, then a
         /// row with a button that runs ModifyTemp.

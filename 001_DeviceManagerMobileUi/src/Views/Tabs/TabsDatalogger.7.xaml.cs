@@ -18,7 +18,7 @@ namespace DeviceManagerMobileUi.Views.Tabs
                 Margin = new Thickness(10, 0, 0, 0),
                 VerticalTextAlignment = TextAlignment.Center,
                 TextColor = Color.Black,
-                FontFamily = (OnPlatform<string>)Application.Current.Resources["BoldFont"],
+                FontFamily = (string)Application.Current.Resources["BoldFont"],
                 FontSize = 15
             };
             label.SetBinding(Label.TextProperty, "PropertieName");
@@ -69,7 +69,7 @@ namespace DeviceManagerMobileUi.Views.Tabs
             {
                 Margin = new Thickness(10, 0, 0, 0),
                 TextColor = Color.Black,
-                FontFamily = (OnPlatform<string>)Application.Current.Resources["RegularFont"],
+                FontFamily = (string)Application.Current.Resources["RegularFont"],
                 FontSize = 15
             };
             Grid.SetColumn(expoLabel, 1);
@@ -81,7 +81,7 @@ namespace DeviceManagerMobileUi.Views.Tabs
                 VerticalTextAlignment = TextAlignment.Center,
                 Text = (string)((IMarkupExtension)new TranslateExtension { Text = "TxtModifyExpoPoly" }).ProvideValue(null),
                 TextColor = Color.Black,
-                FontFamily = (OnPlatform<string>)Application.Current.Resources["RegularFont"],
+                FontFamily = (string)Application.Current.Resources["RegularFont"],
                 FontSize = 15
             };
             Grid.SetColumn(modifyLabel, 0);
@@ -124,34 +124,6 @@ namespace DeviceManagerMobileUi.Views.Tabs
             return new ViewCell
             {
                 View = root
-            };
-        }
-
-        /// <summary>
-        /// Builds the round 30×30 button used for both icons. The glyph is drawn with the
-        /// FontAwesomeSolid font, and a missing resource key throws when the cell is built.
-        /// </summary>
-        private static ShapeView CreateIconButton(string glyph)
-        {
-            return new ShapeView
-            {
-                Margin = new Thickness(0, 5, 0, 0),
-                ShapeType = ShapeType.Circle,
-                VerticalOptions = LayoutOptions.Center,
-                HorizontalOptions = LayoutOptions.End,
-                HeightRequest = 30,
-                WidthRequest = 30,
-                BorderWidth = 2f,
-                BorderColor = (Color)Application.Current.Resources["ela_light_blue"],
-                Content = new Label
-                {
-                    Text = glyph,
-                    FontFamily = (OnPlatform<string>)Application.Current.Resources["FontAwesomeSolid"],
-                    FontSize = 15,
-                    TextColor = (Color)Application.Current.Resources["ela_light_blue"],
-                    HorizontalOptions = LayoutOptions.Center,
-                    VerticalOptions = LayoutOptions.Center
-                }
             };
         }
     }

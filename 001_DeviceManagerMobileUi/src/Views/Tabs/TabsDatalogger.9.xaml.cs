@@ -7,6 +7,8 @@ namespace DeviceManagerMobileUi.Views.Tabs
     {
         private sealed partial class PropertyRowTemplate
         {
+            internal TabsDatalogger root;
+
             /// <summary>
             /// Builds a fresh cell tree on every call, so rows share no views.
             /// </summary>

@@ -3,6 +3,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using XFShapeView;
 using System.Threading.Tasks;
+using Xamarin.Forms.Internals;
 
 namespace DeviceManagerMobileUi.Views.Tabs
 {
@@ -12,7 +13,24 @@ namespace DeviceManagerMobileUi.Views.Tabs
         public TabsDatalogger()
         {
             InitializeComponent();
+            // The hour row keeps the template of the XAML; the page itself is built in code
+            // (TabsDatalogger.2), which replaces the page's resources.
+            hourTemplate = (DataTemplate)Resources["LoadDataTemplate"];
+            BuildPage();
+            // The XAML template and the switch row look the list up by this name.
+            NameScope.GetNameScope(this).RegisterName("NfcListD", NfcListD);
         }
+
+        private readonly DataTemplate hourTemplate;
+
+        // The row builders of the pieces, under the names TabsDatalogger.2 uses.
+        private object LoadDatePickerTemplate() => CreateDataloggerItemCell();
+        private object LoadTempCalibTemplate() => CreatePropertyTemplate().CreateContent();
+        private object LoadExpoPolyTemplate() => LoadDataTemplate();
+        private object LoadEmptyTemplate() => CreateItemTemplate().CreateContent();
+        private object LoadSwitchTemplate() => new PropertyRowTemplate { root = this }.LoadDataTemplate();
+        private object LoadPickerTemplate() => CreatePropertyItemTemplate().CreateContent();
+        private object LoadHourPickerTemplate() => hourTemplate.CreateContent();
 
         /// <summary>
         /// Requires the sender to be a ShapeView and both color keys in application resources, or

@@ -4,7 +4,7 @@ using DeviceManagerMobileUi.Controls;
 using DeviceManagerMobileUi.Model;
 using Newtonsoft.Json.Linq;
 
-namespace DeviceManagerMobileUi.Jalnotor.Export.Advertising
+namespace DeviceManagerMobileUi.Ela.Export.Advertising
 {
     /// <summary>
     /// Builds a JSON export of advertising readings. The whole report is built once, in the

@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using DeviceManagerMobileUi.Controls;
 using DeviceManagerMobileUi.Model;
 
-namespace DeviceManagerMobileUi.Jalnotor.Export.Advertising
+namespace DeviceManagerMobileUi.Ela.Export.Advertising
 {
     /// <summary>
     /// Builds a semicolon-separated text export. It has a header block, a column line chosen by the

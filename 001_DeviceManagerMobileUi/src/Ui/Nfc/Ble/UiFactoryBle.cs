@@ -1,6 +1,5 @@
 using DeviceManagerMobileUi.Constants;
 using DeviceManagerMobileUi.Model;
-using DeviceManagerMobileUi.Ui.Nfc.Common;
 using DeviceManagerMobileUi.Utils;
 
 using ElaTagClassLibrary.ElaTags.Bluetooth;
@@ -273,15 +272,15 @@ namespace DeviceManagerMobileUi.Ui.Nfc.Ble
                     }
                     else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagBleConstants.KEY_TAG_BLE_EVT_REC)))
                     {
-                        ((GenericProperties300)tag.properties).EvtRec.value = ConverterNfc.toDouble(item.PropertieValue);
+                        tag.properties.EvtRec.value = ConverterNfc.toDouble(item.PropertieValue);
                     }
                     else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagBleConstants.KEY_TAG_BLE_IT_FR)))
                     {
-                        ((GenericProperties300)tag.properties).NbITFrames.value = ConverterNfc.toDouble(item.PropertieValue);
+                        tag.properties.NbITFrames.value = ConverterNfc.toDouble(item.PropertieValue);
                     }
                     else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagBleConstants.KEY_TAG_BLE_PIR_LVL)))
                     {
-                        ((GenericProperties300)tag.properties).PirSenseLvl.value = ConverterNfc.toInt(item.ItemSelected);
+                        tag.properties.PirSenseLvl.value = ConverterNfc.toInt(item.ItemSelected);
                     }
                 }
             }

@@ -1,20 +1,20 @@
 using DeviceManagerMobileUi.Constants;
-using DeviceManagerMobileUi.Jalnotor;
+using DeviceManagerMobileUi.Ela;
 using DeviceManagerMobileUi.Model;
 using DeviceManagerMobileUi.Utils;
-using JalnotorTagClassLibrary.JalnotorTags.Common.Json;
-using JalnotorTagClassLibrary.JalnotorTags.Bluetooth;
-using JalnotorTagClassLibrary.JalnotorTags.Lora;
-using JalnotorTagClassLibrary.JalnotorTags.Lora.Configuration;
+using ElaTagClassLibrary.ElaTags.Common.Json;
+using ElaTagClassLibrary.ElaTags.Bluetooth;
+using ElaTagClassLibrary.ElaTags.Lora;
+using ElaTagClassLibrary.ElaTags.Lora.Configuration;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using static JalnotorTagClassLibrary.JalnotorTags.Lora.TagLoraConstants;
-using static JalnotorTagClassLibrary.JalnotorTags.Lora.TagLoraRules;
+using static ElaTagClassLibrary.ElaTags.Lora.TagLoraConstants;
+using static ElaTagClassLibrary.ElaTags.Lora.TagLoraRules;
 using Xamarin.Forms;
 using static DeviceManagerMobileUi.Constants.HeaderConstants;
-using static JalnotorTagClassLibrary.JalnotorTags.Lora.Configuration.TagLora;
-using static JalnotorTagClassLibrary.JalnotorTags.Lora.Configuration.TagLora.LoRaProperties;
+using static ElaTagClassLibrary.ElaTags.Lora.Configuration.TagLora;
+using static ElaTagClassLibrary.ElaTags.Lora.Configuration.TagLora.LoRaProperties;
 
 namespace DeviceManagerMobileUi.Ui.Nfc.LoRa
 {
@@ -269,7 +269,7 @@ namespace DeviceManagerMobileUi.Ui.Nfc.LoRa
         {
             // A row with only a Header set is a section title. It has no PropertieName, so
             // validation and write-back skip it.
-            Items.Add(new Parameter { Header = JALNOTOR });
+            Items.Add(new Parameter { Header = ELA });
             if (properties.Name != null)
             {
                 // Each row is added only when its property exists on this tag, so the set of rows

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using DeviceManagerMobileUi.Constants;
 using DeviceManagerMobileUi.Ela;
 using DeviceManagerMobileUi.Model;
-using DeviceManagerMobileUi.Ui.Common;
 using DeviceManagerMobileUi.Utils;
 using ElaTagClassLibrary.ElaTags.Bluetooth;
 using ElaTagClassLibrary.ElaTags.Quuppa;

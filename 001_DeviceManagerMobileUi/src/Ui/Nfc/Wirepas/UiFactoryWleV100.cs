@@ -592,7 +592,7 @@ namespace DeviceManagerMobileUi.Ui.Nfc.Wirepas
                 //BT ADVERT INTERVAL
                 Items.Add(new Parameter
                 {
-                    PropertieName = TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_EMIT_PERIOD),
+                    PropertieName = TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_EMIT_PERIOD_OLD),
                     PropertieValue = properties.advRec.ToString(),
                     KeyboardType = Keyboard.Numeric
                 });

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using DeviceManagerMobileUi.Model;
-using DeviceManagerMobileUi.Ui.Common;
 using ElaTagClassLibrary.ElaTags.Bluetooth;
 using ElaTagClassLibrary.ElaTags.Bluetooth.Rules;
 using ElaTagClassLibrary.ElaTags.Wirepas;
@@ -61,7 +60,7 @@ namespace DeviceManagerMobileUi.Ui.Nfc.Wirepas
                 else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_CHANNEL_110)))
                     properties.Chan.value = i.PropertieValue;
                 else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_CLASS_110)))
-                    properties.Class.value = i.ItemSelected;
+                    properties.Class.value = i.PropertieValue;
                 else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ENABLE_110)))
                     properties.EN.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.SwitchValue);
                 else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ROLE_V110)))

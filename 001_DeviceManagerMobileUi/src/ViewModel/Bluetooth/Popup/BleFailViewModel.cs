@@ -1,7 +1,6 @@
 using DeviceManagerMobileUi.Controls;
 using DeviceManagerMobileUi.MarkupExtension;
 using DeviceManagerMobileUi.Utils;
-using DeviceManagerMobileUi.ViewModel.Param;
 using MvvmHelpers;
 using System;
 using System.Threading.Tasks;

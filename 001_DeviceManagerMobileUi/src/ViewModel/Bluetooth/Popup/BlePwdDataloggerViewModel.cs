@@ -2,8 +2,6 @@ using DeviceManagerMobileUi.Controls;
 using DeviceManagerMobileUi.MarkupExtension;
 using DeviceManagerMobileUi.Model;
 using DeviceManagerMobileUi.Utils;
-using DeviceManagerMobileUi.View.Popup;
-using DeviceManagerMobileUi.ViewModel.Init;
 using MvvmHelpers;
 using System;
 using System.Threading.Tasks;
