@@ -20,6 +20,7 @@ using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.DataGrid;
 using Xamarin.Forms.Internals;
+using Application = Xamarin.Forms.Application;
 
 namespace AndroidHost
 {
@@ -429,6 +430,12 @@ namespace AndroidHost
             return $"nfc-save: {data.Length} bytes to {path}";
         }
 
+        // A toolbar item without text is shown by its icon's file name.
+        private static string ItemText(ToolbarItem item)
+        {
+            return string.IsNullOrEmpty(item.Text) ? (item.IconImageSource as FileImageSource)?.File : item.Text;
+        }
+
         private string Files()
         {
             var lines = Directory.GetFiles(StorageDirectory, "*", SearchOption.AllDirectories)
@@ -524,6 +531,12 @@ namespace AndroidHost
                 {
                     return rowTap;
                 }
+            }
+            // A caption under a tile: the tile beside it takes the tap.
+            var tile = (target.Element?.Parent as Layout<View>)?.Children.FirstOrDefault(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
+            if (tile != null)
+            {
+                return () => SendTaps(tile.GestureRecognizers, tile);
             }
             return null;
         }
@@ -661,11 +674,11 @@ namespace AndroidHost
             foreach (var item in toolbar)
             {
                 var controller = (IMenuItemController)item;
-                targets.Add(new Target { Element = item, Text = item.Text, Tap = () => controller.Activate() });
+                targets.Add(new Target { Element = item, Text = ItemText(item), Tap = () => controller.Activate() });
             }
             if (toolbar.Count > 0)
             {
-                sb.AppendLine("toolbar: " + string.Join(" ", toolbar.Select(t => "[" + t.Text + "]")));
+                sb.AppendLine("toolbar: " + string.Join(" ", toolbar.Select(t => "[" + ItemText(t) + "]")));
             }
             if (page is ContentPage content)
             {

@@ -393,6 +393,14 @@ namespace Android.Content
     {
         internal static readonly Context AppContext = new Context();
 
+        // The app's own folder in the external storage, as Android names it.
+        public Java.IO.File GetExternalFilesDir(string type)
+        {
+            var dir = System.IO.Path.Combine(Android.OS.Environment.ExternalStorageDirectory.AbsolutePath, "Android", "data", "com.companyname.device_manager_mobile", "files");
+            System.IO.Directory.CreateDirectory(dir);
+            return new Java.IO.File(dir);
+        }
+
         // Permissions the user has granted (the phone's user allows every request).
         internal static readonly HashSet<string> Granted = new HashSet<string>();
     }
@@ -490,6 +498,11 @@ namespace Android.App
     using Android.OS;
     using Android.Runtime;
     using Android.Views;
+
+    public class Application : Context
+    {
+        public static Context Context => Android.Content.Context.AppContext;
+    }
 
     public enum Result
     {

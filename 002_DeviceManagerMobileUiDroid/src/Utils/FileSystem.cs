@@ -6,13 +6,13 @@ using Xamarin.Forms;
 namespace DeviceManagerMobileUi.Droid.Utils
 {
     /// <summary>
-    /// Exported files live in the phone's external storage folder.
+    /// Exported files live in the app's folder of the external storage (its path ends in "files").
     /// </summary>
     public class FileSystem : IFileSystem
     {
         public string GetExternalStorage()
         {
-            return Android.OS.Environment.ExternalStorageDirectory.AbsolutePath;
+            return Android.App.Application.Context.GetExternalFilesDir(null).AbsolutePath;
         }
     }
 }

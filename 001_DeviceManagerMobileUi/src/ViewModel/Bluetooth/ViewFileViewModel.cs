@@ -31,7 +31,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             var message = new EmailMessage
             {
                 Subject = "Export - " + DateTime.Now.ToString("dd/MM/yyyy") + " - " + DateTime.Now.ToString("HH:mm:ss"),
-                Body = DataHandler.getInstance().DataToExport.FileName
+                Body = DataHandler.getInstance().FileName
             };
             var path = FileTools.GetFilePath(DataHandler.getInstance().FileName);
             message.Attachments.Add(new EmailAttachment((path)));
