@@ -10,6 +10,8 @@ namespace DeviceManagerMobileUi
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class App : Application
     {
+        static bool located;
+
         /// <summary>
         /// The language follows the phone's culture, the theme the edition; the Locator is built
         /// before the home page makes its view model.
@@ -19,7 +21,12 @@ namespace DeviceManagerMobileUi
             AppConfiguration.lang = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "fr" ? "fr-FR" : "en-US";
             InitializeComponent();
             Resources.MergedDictionaries.Add(AppConfiguration.IXVETIA_VERSION ? (ResourceDictionary)new ThemeIxvetia() : new ThemeJalnotor());
-            Locator.Instance.Build();
+            // The Locator lives as long as the process: an app opened again keeps its container.
+            if (!located)
+            {
+                Locator.Instance.Build();
+                located = true;
+            }
             MainPage = new NavigationPage(new MainPage());
         }
     }

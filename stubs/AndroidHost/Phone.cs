@@ -227,8 +227,10 @@ namespace AndroidHost
             var space = command.IndexOf(' ');
             var verb = space < 0 ? command : command.Substring(0, space);
             var rest = space < 0 ? "" : command.Substring(space + 1).Trim();
-            string First() => rest.Split(' ')[0];
-            string AfterFirst() => rest.IndexOf(' ') < 0 ? "" : rest.Substring(rest.IndexOf(' ') + 1).Trim();
+            // A name of several words is quoted: type "Logging interval" 300.
+            var cut = rest.StartsWith("\"") ? rest.IndexOf('"', 1) + 1 : rest.IndexOf(' ');
+            string First() => (cut <= 0 ? rest : rest.Substring(0, cut)).Trim('"');
+            string AfterFirst() => cut <= 0 ? "" : rest.Substring(cut).Trim();
             switch (verb)
             {
                 case "":
@@ -458,6 +460,14 @@ namespace AndroidHost
         private Target Find(string query, Func<Target, bool> fits, bool near = false)
         {
             Render();
+            // "row > item": the first item that follows the row, e.g. tap Logging interval > {question}.
+            var arrow = query.IndexOf(" > ", StringComparison.Ordinal);
+            if (arrow > 0)
+            {
+                var anchor = Find(query.Substring(0, arrow), t => true);
+                var item = query.Substring(arrow + 3);
+                return anchor == null ? null : targets.Skip(targets.IndexOf(anchor) + 1).FirstOrDefault(t => t.Text != null && t.Text.IndexOf(item, StringComparison.OrdinalIgnoreCase) >= 0 && fits(t));
+            }
             var ranks = new Func<Target, bool>[]
             {
                 t => names.TryGetValue(t.Element ?? new Label(), out var n) && n == query,

@@ -23,7 +23,8 @@ namespace DeviceManagerMobileUi.Service.Navigation
     /// <summary>
     /// Each navigation makes a new view model from the Locator and its page from the map below,
     /// binds them, runs InitializeAsync and pushes the page on the main NavigationPage, or on the
-    /// popup stack for popups.
+    /// popup stack for popups. Removing popups closes all of them: a popup opened over another
+    /// one (the write progress over "approach the tag") ends with it.
     /// </summary>
     public class NavigationService : INavigationService
     {
@@ -78,7 +79,7 @@ namespace DeviceManagerMobileUi.Service.Navigation
             {
                 return Task.CompletedTask;
             }
-            return PopupNavigation.Instance.PopAsync(animate);
+            return PopupNavigation.Instance.PopAllAsync(animate);
         }
 
         static async Task<Page> CreatePageAsync(Type viewModelType)

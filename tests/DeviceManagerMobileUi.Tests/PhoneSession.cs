@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using AndroidHost;
+using DeviceManagerMobileUi.Droid;
+
+namespace DeviceManagerMobileUi.Tests
+{
+    /// <summary>
+    /// Starts the program as the phone does (MainActivity.OnCreate, OnResume) in a storage folder
+    /// of its own; tag and device files are taken from Data/.
+    /// </summary>
+    public sealed class PhoneSession : IDisposable
+    {
+        public PhoneSession(string culture = null, string storage = null)
+        {
+            Storage = storage ?? Path.Combine(Path.GetTempPath(), "dmm-test-" + Guid.NewGuid().ToString("N"));
+            Phone = new Phone(() => new MainActivity(), Storage, culture)
+            {
+                BaseDirectory = Path.Combine(AppContext.BaseDirectory, "Data")
+            };
+            Home = Phone.Start();
+        }
+
+        public Phone Phone { get; }
+
+        public string Storage { get; }
+
+        public string Home { get; }
+
+        /// <summary>Plays the commands in turn and returns the last screen; a failed command throws.</summary>
+        public string Run(params string[] commands)
+        {
+            string screen = null;
+            foreach (var command in commands)
+            {
+                screen = Phone.Run(command);
+                if (Phone.LastError != null)
+                {
+                    throw new InvalidOperationException(command + ": " + Phone.LastError + "\n" + screen);
+                }
+            }
+            return screen;
+        }
+
+        public void Dispose()
+        {
+            Phone.Stop();
+        }
+    }
+}
