@@ -314,9 +314,9 @@ namespace DeviceManagerMobileUi.Droid.Nfc
                                         // When the first record's pages are done, the second
                                         // record's header is written at this page. The loop then
                                         // restarts with k = -1 on "/json" + second record, from
-                                        // the next page. Setting isWle to 10000 keeps it non-zero,
-                                        // so this branch stays active.
-                                        if (k >= json_record1.Length / 4)
+                                        // the next page. Setting isWle to 10000 keeps this branch
+                                        // active without writing the header again.
+                                        if (k >= isWle / 4)
                                         {
                                             writeSecondConfigWle(mifare, k + initialStart, json_record);
                                             message = "/json" + json_record;

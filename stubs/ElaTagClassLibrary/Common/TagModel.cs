@@ -29,7 +29,7 @@ namespace ElaTagClassLibrary.ElaTags.Common
             return tag;
         }
 
-        public string toJson()
+        public virtual string toJson()
         {
             return JsonPatch.Write(this, source);
         }

@@ -36,12 +36,12 @@
 //    "MacAddr":{"value":"E0:7D:EA:12:34:56"},"AccEN":{"value":1},"AccThresh":{"value":250},
 //    "StorageLS":{"value":0},"MovLat":{"value":10,"items":[1,5,10,30,60]}}}
 // Wirepas configuration + values, firmware 1.0.0 to 1.0.3 (short keys, see TagWleValues; 1.0.0 has
-// "class":249 instead of fmt, rtls and cls):
-//   {"techno":"WIREPAS","FirmwareVersion":"1.0.2"}...r/json{"en":true,"acc":"16","pmin":10,"pmax":600,
+// "class":249 instead of fmt, rtls and cls; the configuration is padded with spaces to whole 4-byte pages):
+//   {"techno":"WIREPAS","FirmwareVersion":"1.0.2"}  ...r/json{"en":true,"acc":"16","pmin":10,"pmax":600,
 //    "thr":"0.5","fmt":"T","rtls":false,"id":"1234","net":"51966","chan":"5","cls":"F9","role":"42",
 //    "mode":0,"ble":2,"bname":"WP 1234","brec":1000,"bpwr":0}
 // Wirepas configuration + values, firmware 0.0.6:
-//   {"techno":"WIREPAS","FirmwareVersion":"0.0.6"}...r/json{"en":true,"acc":"16","rtls":true,"per":60,
+//   {"techno":"WIREPAS","FirmwareVersion":"0.0.6"}  ...r/json{"en":true,"acc":"16","rtls":true,"per":60,
 //    "name":"1234","netid":"51966","netch":"5","nrole":"3","nflag":"00","mode":0,"badv":false,
 //    "bnm":"WP 1234","adv":1000,"pwr":0}
 // Wirepas "2.0" single record (firmware 1.1.0; "schema":"2.0" is what the app looks for, so the

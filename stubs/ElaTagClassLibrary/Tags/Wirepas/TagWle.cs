@@ -9,11 +9,20 @@ using Newtonsoft.Json;
 
 namespace ElaTagClassLibrary.ElaTags.Wirepas.Configuration
 {
-    /// <summary>First record of a two-record Wirepas tag: {"techno":"WIREPAS","FirmwareVersion":"1.0.1"}.</summary>
+    /// <summary>
+    /// First record of a two-record Wirepas tag: {"techno":"WIREPAS","FirmwareVersion":"1.0.1"}, padded with
+    /// spaces to whole NFC pages of 4 bytes (the app writes the values' record header on the page after it).
+    /// </summary>
     public class TagWleConfig : TagModel
     {
         public string techno;
         public string FirmwareVersion;
+
+        public override string toJson()
+        {
+            string json = base.toJson();
+            return json.PadRight((json.Length + 3) / 4 * 4);
+        }
     }
 
     /// <summary>
