@@ -227,7 +227,7 @@ namespace AndroidHost
             var space = command.IndexOf(' ');
             var verb = space < 0 ? command : command.Substring(0, space);
             var rest = space < 0 ? "" : command.Substring(space + 1).Trim();
-            // A name of several words is quoted: type "Logging interval" 300.
+            // A name of several words is quoted: type "Logging interval" 300; a text may be quoted too ("" is empty).
             var cut = rest.StartsWith("\"") ? rest.IndexOf('"', 1) + 1 : rest.IndexOf(' ');
             string First() => (cut <= 0 ? rest : rest.Substring(0, cut)).Trim('"');
             string AfterFirst() => cut <= 0 ? "" : rest.Substring(cut).Trim();
@@ -240,7 +240,8 @@ namespace AndroidHost
                     Looper.Invoke(() => Tap(rest));
                     return null;
                 case "type":
-                    Looper.Invoke(() => Type(First(), AfterFirst()));
+                    var text = AfterFirst();
+                    Looper.Invoke(() => Type(First(), text.Length >= 2 && text[0] == '"' && text[text.Length - 1] == '"' ? text.Substring(1, text.Length - 2) : text));
                     return null;
                 case "pick":
                     Looper.Invoke(() => Pick(First(), AfterFirst()));
@@ -415,10 +416,13 @@ namespace AndroidHost
                 tag = Tag.FromData(File.ReadAllBytes(path));
                 tags[path] = tag;
             }
+            // The tag is held to the phone until the app is done with it (at most 10 s), then taken away.
             var task = NfcAdapter.Field.Present(tag);
-            if (!task.Wait(TimeSpan.FromSeconds(60)))
+            var done = task.Wait(TimeSpan.FromSeconds(10));
+            NfcAdapter.Field.Remove(tag);
+            if (!done)
             {
-                return "nfc: the app still handles the tag";
+                return task.Wait(TimeSpan.FromSeconds(10)) ? "nfc: the tag was taken away while the app used it" : "nfc: the app still handles the tag";
             }
             return task.Result ? null : "nfc: no app is reading tags";
         }

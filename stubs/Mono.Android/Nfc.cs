@@ -69,6 +69,9 @@ namespace Android.Nfc
         /// <summary>The tag most recently connected to (read or written) or brought into the field.</summary>
         public static Tag LastUsed { get; internal set; }
 
+        /// <summary>False once the tag has been taken away: its operations then throw TagLostException.</summary>
+        public bool InField { get; internal set; }
+
         /// <summary>Sector 0 then sector 1.</summary>
         public byte[] Memory => Sectors.SelectMany(s => s).ToArray();
 
@@ -219,8 +222,8 @@ namespace Android.Nfc
             /// <summary>
             /// The tag comes into the field. Reader mode gets it on a binder thread (OnTagDiscovered);
             /// otherwise foreground dispatch delivers an ACTION_TAG_DISCOVERED intent to OnNewIntent on the
-            /// main thread. The task ends when the app's callback returns; its result tells whether anyone
-            /// was listening.
+            /// main thread. The task ends when the app's callback (or OnNewIntent) returns; its result tells
+            /// whether anyone was listening.
             /// </summary>
             public static Task<bool> Present(Tag tag)
             {
@@ -232,6 +235,7 @@ namespace Android.Nfc
                     activity = dispatchActivity;
                 }
                 Tag.LastUsed = tag;
+                tag.InField = true;
                 if (callback != null)
                 {
                     return Task.Run(() =>
@@ -243,10 +247,27 @@ namespace Android.Nfc
                 if (activity != null)
                 {
                     var intent = new Intent(ActionTagDiscovered).PutExtra(ExtraTag, tag);
-                    Looper.MainLooper.Post(() => activity.PerformNewIntent(intent));
-                    return Task.FromResult(true);
+                    var handled = new TaskCompletionSource<bool>();
+                    Looper.MainLooper.Post(() =>
+                    {
+                        try
+                        {
+                            activity.PerformNewIntent(intent);
+                        }
+                        finally
+                        {
+                            handled.SetResult(true);
+                        }
+                    });
+                    return handled.Task;
                 }
                 return Task.FromResult(false);
+            }
+
+            /// <summary>The tag is taken away from the phone.</summary>
+            public static void Remove(Tag tag)
+            {
+                tag.InField = false;
             }
         }
     }
@@ -368,6 +389,10 @@ namespace Android.Nfc.Tech
             if (!IsConnected)
             {
                 throw new InvalidOperationException("Call connect() first!");
+            }
+            if (!tag.InField)
+            {
+                throw new TagLostException();
             }
         }
     }

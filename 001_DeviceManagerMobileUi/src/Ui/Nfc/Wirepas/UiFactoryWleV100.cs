@@ -127,7 +127,7 @@ namespace DeviceManagerMobileUi.Ui.Nfc.Wirepas
                             isValid &= TagWleRules.matchWirepasBleEmitPeriodOld(ConverterNfc.toInt(p.PropertieValue));
                         }
                     }
-                    else if (p.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_EMIT_PERIOD)))
+                    if (p.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_EMIT_PERIOD)))
                     {
                         isValid &= TagWleRules.matchWirepasBleEmitPeriod(ConverterNfc.toInt(p.PropertieValue));
                     }
