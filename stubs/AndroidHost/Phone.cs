@@ -144,6 +144,11 @@ namespace AndroidHost
                     Activity.PerformPause();
                     Activity.PerformStop();
                     Activity.PerformDestroy();
+                    // The app's windows go with it: popups left open close.
+                    foreach (var popup in PopupNavigation.Instance.PopupStack.Reverse())
+                    {
+                        PopupNavigation.Instance.RemovePageAsync(popup, false);
+                    }
                 });
                 Settle();
             }

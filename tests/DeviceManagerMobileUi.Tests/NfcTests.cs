@@ -1,0 +1,199 @@
+using System.IO;
+using System.Linq;
+using ElaTagClassLibrary.ElaTags.Bluetooth.Rules;
+using ElaTagClassLibrary.ElaTags.Lora;
+using ElaTagClassLibrary.ElaTags.Quuppa;
+using ElaTagClassLibrary.ElaTags.Wirepas;
+using Xunit;
+
+namespace DeviceManagerMobileUi.Tests
+{
+    public class NfcTests
+    {
+        [Theory]
+        [InlineData("ble.json", "3.0.0", "iBeacon UUID | {question} | Entry: \"E2C56DB5DFFB48D2B060D0F5A71096E0\"")]
+        [InlineData("ble-v200.json", "2.1.0", "Bluetooth name | {question} | Entry: \"P T 210\"")]
+        [InlineData("ble-config-values.json", "0.0.9", "Advertising interval | {question} | Entry: \"152.5\"")]
+        [InlineData("lora.json", "2.0.5", "Sensors | {question} | T,RH")]
+        [InlineData("quuppa.json", "1.1.0", "MAC address | {question} | E0:7D:EA:12:34:56")]
+        [InlineData("wirepas-v100.json", "1.0.2", "Node class | {question} | Picker: F9")]
+        [InlineData("wirepas-v006.json", "0.0.6", "Message period | {question} | Entry: \"60\"")]
+        [InlineData("wirepas-v110.json", "1.1.0", "Node class | {question} | Entry: \"F9\"")]
+        public void ReadTagListsItsParametersStateAndVersion(string file, string version, string row)
+        {
+            using (var s = new PhoneSession())
+            {
+                var screen = s.Run("tap Configuration", "nfc Tags/" + file);
+                Assert.Contains("{f00c} #TagStateGlyph", screen);
+                Assert.Contains(version + " #TagVersionLabel", screen);
+                Assert.Contains(row, screen);
+            }
+        }
+
+        [Fact]
+        public void TextThatIsNoTagShowsTheFailPopup()
+        {
+            using (var s = new PhoneSession())
+            {
+                var file = Path.Combine(s.Storage, "text.json");
+                File.WriteAllText(file, "{\"hello\":1}");
+                Assert.Contains("popup: NfcFail", s.Run("tap Configuration", "nfc " + file));
+            }
+        }
+
+        [Theory]
+        [InlineData("ble.json", "type \"Bluetooth name\" NEW", "type \"Advertising interval\" 2000", "\"Name\":{\"value\":\"NEW\"}", "\"AdvRec\":{\"value\":2000}")]
+        [InlineData("ble-v200.json", "type \"Bluetooth name\" NEW", "pick \"Transmission power\" -8", "\"Name\":{\"value\":\"NEW\"}", "\"Power\":{\"value\":-8")]
+        [InlineData("ble-config-values.json", "type \"Bluetooth name\" NEW", "type \"Logging interval\" 120", "\"name\":\"NEW\"", "\"log\":120")]
+        [InlineData("lora.json", "type \"Device name\" NEW", "type \"Standard period\" 1800", "\"Name\":{\"value\":\"NEW\"}", "\"StandardPeriod\":{\"value\":1800}")]
+        [InlineData("quuppa.json", "type \"Tag name\" NEW", "pick \"Movement latency\" 30", "\"Name\":{\"value\":\"NEW\"}", "\"MovLat\":{\"value\":30")]
+        [InlineData("wirepas-v100.json", "type \"Minimum period\" 20", "pick \"Node class\" FA", "\"pmin\":20", "\"cls\":\"FA\"")]
+        [InlineData("wirepas-v006.json", "type \"Message period\" 120", "type \"Beacon interval\" 2000", "\"per\":120", "\"adv\":2000")]
+        [InlineData("wirepas-v110.json", "type \"Node class\" FA", "type \"Bluetooth name\" NEW", "\"Class\":{\"value\":\"FA\"}", "\"Name\":{\"value\":\"NEW\"}")]
+        public void EditedTagIsWrittenAndReadBack(string file, string edit1, string edit2, string json1, string json2)
+        {
+            using (var s = new PhoneSession())
+            {
+                var saved = Path.Combine(s.Storage, "saved.json");
+                var before = s.Run("tap Configuration", "nfc Tags/" + file);
+                s.Run(edit1, edit2);
+                Assert.Contains("popup: NfcApproachTag", s.Run("tap Write a chip"));
+                s.Run("nfc Tags/" + file, "nfc-save " + saved);
+                var json = File.ReadAllText(saved);
+                Assert.Contains(json1, json);
+                Assert.Contains(json2, json);
+                var rows = s.Run("nfc " + saved).Split('\n').Where(l => l.StartsWith("  - ")).ToList();
+                Assert.Equal(2, rows.Except(before.Split('\n')).Count());
+            }
+        }
+
+        [Fact]
+        public void WriteWarnsWithoutTagAndRefusesABadValue()
+        {
+            using (var s = new PhoneSession())
+            {
+                Assert.Contains("popup: NfcWarning", s.Run("tap Configuration", "tap Write a chip"));
+                s.Run("tap Ok", "nfc Tags/quuppa.json", "type \"Tag name\" \"\"");
+                var screen = s.Run("tap Write a chip");
+                Assert.Contains("dialog: Error - We advise you", screen);
+                Assert.Contains("NFC readerTag name", screen);
+                Assert.DoesNotContain("NfcApproachTag", screen);
+                Assert.Contains("Entry: \"QP 0001\"", s.Run("answer Ok", "nfc Tags/quuppa.json"));
+            }
+        }
+
+        [Theory]
+        [InlineData("ble.json", "\"EN\":{\"value\":0}", "\"EN\":{\"value\":1}")]
+        [InlineData("wirepas-v100.json", "\"en\":false", "\"en\":true")]
+        public void EasyDisableAndEnableFlipTheTagsState(string file, string off, string on)
+        {
+            using (var s = new PhoneSession())
+            {
+                var saved = Path.Combine(s.Storage, "saved.json");
+                s.Run("tap Configuration", "nfc Tags/" + file, "tab Easy", "tap Disable", "nfc Tags/" + file, "nfc-save " + saved);
+                Assert.Contains(off, File.ReadAllText(saved));
+                s.Run("tap Enable", "nfc Tags/" + file, "nfc-save " + saved);
+                Assert.Contains(on, File.ReadAllText(saved));
+            }
+        }
+
+        [Fact]
+        public void EraseFillsTheDataPagesWithThePattern()
+        {
+            using (var s = new PhoneSession())
+            {
+                var saved = Path.Combine(s.Storage, "saved.bin");
+                s.Run("tap Configuration", "nfc Tags/ble.json", "tab Easy", "tap trash", "nfc Tags/ble.json", "nfc-save " + saved);
+                var data = File.ReadAllBytes(saved);
+                Assert.True(data.Take(215 * 4).All(b => b == 0x14));
+                Assert.True(data.Skip(215 * 4).All(b => b == 0));
+            }
+        }
+
+        [Fact]
+        public void RawJsonShowsBothRecords()
+        {
+            using (var s = new PhoneSession())
+            {
+                var screen = s.Run("tap Configuration", "nfc Tags/wirepas-v006.json", "tap Raw JSON");
+                Assert.Contains("{\"techno\":\"WIREPAS\",\"FirmwareVersion\":\"0.0.6\"}", screen);
+                Assert.Contains("{\"en\":true,\"acc\":\"16\",\"rtls\":true,\"per\":60,", screen);
+            }
+        }
+
+        [Fact]
+        public void HelpShowsTheRowsDescriptionAndConstraint()
+        {
+            using (var s = new PhoneSession())
+            {
+                var screen = s.Run("tap Configuration", "nfc Tags/ble.json", "tap Event frames > {question}");
+                Assert.Contains("Number of frames sent for each event.", screen);
+                Assert.Contains("Whole number from 1 to 255.", screen);
+            }
+        }
+
+        [Fact]
+        public void ChosenLoraSensorsReachTheRowAndTheTag()
+        {
+            using (var s = new PhoneSession())
+            {
+                var saved = Path.Combine(s.Storage, "saved.json");
+                s.Run("tap Configuration", "nfc Tags/lora.json", "tap Click to choose a new configuration", "toggle RH", "toggle BATT");
+                Assert.Contains("Sensors | {question} | T,BATT |", s.Run("tap Ok"));
+                s.Run("tap Write a chip", "nfc Tags/lora.json", "nfc-save " + saved);
+                var json = File.ReadAllText(saved);
+                Assert.Contains("\"NbSensors\":{\"value\":2}", json);
+                Assert.Contains("\"Sensor2\":{\"value\":\"BATT\"", json);
+            }
+        }
+
+        [Fact]
+        public void BluetoothRulesRefuseWhatTheirConstraintsExclude()
+        {
+            Assert.True(TagBluetoothRules.matchName("P T 1"));
+            Assert.False(TagBluetoothRules.matchName(""));
+            Assert.False(TagBluetoothRules.matchName("ABCDEFGHIJKLMNOP"));
+            Assert.False(TagBluetoothRules.matchBluetoothAdvertising(19));
+            Assert.False(TagBluetoothRules.matchiBeaconUUID("E2C56DB5"));
+            Assert.False(TagBluetoothRules.matchiBeaconMajor("65536"));
+            Assert.False(TagBluetoothRules.matchEddyNID("0011223344556677889G"));
+            Assert.False(TagBluetoothRules.matchDataLoggerRec(0));
+            Assert.False(TagBluetoothRules.matchAccelerationThreshold(15));
+            Assert.False(TagBluetoothRules.matchAccelerationThreshold("0.0159"));
+            Assert.False(TagBluetoothRules.matchManufacturerID("75"));
+            Assert.False(TagBluetoothRules.matchNumberItFrame(1.5));
+        }
+
+        [Fact]
+        public void WirepasRulesRefuseWhatTheirConstraintsExclude()
+        {
+            Assert.True(TagWleRules.matchTagClass("fa"));
+            Assert.False(TagWleRules.matchTagClass("F7"));
+            Assert.False(TagWleRules.matchThresold("100.5"));
+            Assert.False(TagWleRules.matchThresold("0,5"));
+            Assert.False(TagWleRules.matchTagNameId("0"));
+            Assert.False(TagWleRules.matchWirepasAddress("16777215"));
+            Assert.False(TagWleRules.matchTagChannel("41"));
+            Assert.False(TagWleRules.matchTagRole("03"));
+            Assert.False(TagWleRules.matchTagRoleOld(4));
+            Assert.False(TagWleRules.matchTagNodeRoleFlag("20"));
+            Assert.False(TagWleRules.matchEnablePmax(86401));
+            Assert.False(TagWleRules.matchWirepasBleEmitPeriod(99));
+        }
+
+        [Fact]
+        public void QuuppaAndLoraRulesRefuseWhatTheirConstraintsExclude()
+        {
+            Assert.False(TagQpRules.matchTagName(""));
+            Assert.False(TagQpRules.matchAccThreshold110(16001));
+            Assert.False(TagQpRules.matchAccThreshold("16.001"));
+            Assert.True(TagLoraRules.matchLoraName("LORA-01"));
+            Assert.False(TagLoraRules.matchLoraName("LORA 01"));
+            Assert.False(TagLoraRules.matchLoraName105("LORA-0001"));
+            Assert.False(TagLoraRules.matchLoraAPPEUI("70B3D57ED000000"));
+            Assert.False(TagLoraRules.matchLoraAPPKEY("2B7E151628AED2A6ABF7158809CF4F3X"));
+            Assert.False(TagLoraRules.matchLoraStdPeriod(59));
+            Assert.False(TagLoraRules.matchLoraAccThresh("1.5"));
+        }
+    }
+}
