@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Essentials (not served here): what the phone does for Email, Browser and
+// Stand-in for Xamarin.Essentials (the served assembly throws for every platform feature, so it is replaced whole): what the phone does for Email, Browser and
 // Launcher (it prints one line saying what was asked), and Platform's Android hooks. Android types
 // are taken as object so that this stand-in stays netstandard2.0.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Essentials (not served here): Preferences, kept as one JSON object in the
+// Stand-in for Xamarin.Essentials (the served assembly throws for every platform feature, so it is replaced whole): Preferences, kept as one JSON object in the
 // file Preferences.FilePath. The file is read again on every call, so values written by an earlier
 // run of the program (a restart of the phone) are found again.
 using System;
