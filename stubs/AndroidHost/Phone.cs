@@ -246,7 +246,7 @@ namespace AndroidHost
                     Looper.Invoke(() => Pick(First(), AfterFirst()));
                     return null;
                 case "toggle":
-                    Looper.Invoke(() => Toggle(rest));
+                    Looper.Invoke(() => Toggle(rest.Trim('"')));
                     return null;
                 case "tab":
                     Looper.Invoke(() => Tab(rest));
@@ -460,13 +460,16 @@ namespace AndroidHost
         private Target Find(string query, Func<Target, bool> fits, bool near = false)
         {
             Render();
-            // "row > item": the first item that follows the row, e.g. tap Logging interval > {question}.
+            // "row > item": the first item that follows the row, e.g. tap Logging interval > {question};
+            // if near is set, a field just after that item (type "Value 2 > Measured" 21).
             var arrow = query.IndexOf(" > ", StringComparison.Ordinal);
             if (arrow > 0)
             {
                 var anchor = Find(query.Substring(0, arrow), t => true);
                 var item = query.Substring(arrow + 3);
-                return anchor == null ? null : targets.Skip(targets.IndexOf(anchor) + 1).FirstOrDefault(t => t.Text != null && t.Text.IndexOf(item, StringComparison.OrdinalIgnoreCase) >= 0 && fits(t));
+                var rest = anchor == null ? new List<Target>() : targets.Skip(targets.IndexOf(anchor) + 1).ToList();
+                bool Has(Target t) => t.Text != null && t.Text.IndexOf(item, StringComparison.OrdinalIgnoreCase) >= 0;
+                return rest.FirstOrDefault(t => Has(t) && fits(t)) ?? (near ? rest.SkipWhile(t => !Has(t)).Skip(1).Take(4).FirstOrDefault(fits) : null);
             }
             var ranks = new Func<Target, bool>[]
             {

@@ -112,9 +112,10 @@ namespace ElaTagClassLibrary.ElaTags.Bluetooth.Rules
             password != null && password.Length >= BleLimits.PASSWORD_MIN_LENGTH && password.Length <= BleLimits.PASSWORD_MAX_LENGTH
             && password.All(c => c < 128 && char.IsLetterOrDigit(c));
 
-        /// <summary>A real date written ddMMyyyy.</summary>
+        /// <summary>A real date of the years 2000 to 2099, written ddMMyyyy.</summary>
         public static bool matchDataloggerDate(string date) =>
-            date != null && DateTime.TryParseExact(date, "ddMMyyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out _);
+            date != null && DateTime.TryParseExact(date, "ddMMyyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day)
+            && day.Year >= 2000 && day.Year <= 2099;
 
         /// <summary>HH:mm:ss on the 24-hour clock.</summary>
         public static bool matchDataloggerHour(string hour) => hour != null && Regex.IsMatch(hour, @"^([01]\d|2[0-3]):[0-5]\d:[0-5]\d$");

@@ -11,8 +11,7 @@ namespace DeviceManagerMobileUi.Views.Tabs
     public partial class TabsDatalogger : ContentPage
     {
         /// <summary>
-        /// Assigned only inside InitializeComponent, so it is null until the constructor has run
-        /// it.
+        /// Assigned only inside BuildPage, so it is null until the constructor has run it.
         /// </summary>
         private ListView NfcListD;
 
