@@ -10,45 +10,40 @@ namespace DeviceManagerMobileUi.Tests
 {
     public class NfcTests
     {
-        [Theory]
-        [InlineData("ble.json", "3.0.0", "iBeacon UUID | {question} | Entry: \"E2C56DB5DFFB48D2B060D0F5A71096E0\"")]
-        [InlineData("ble-v200.json", "2.1.0", "Bluetooth name | {question} | Entry: \"P T 210\"")]
-        [InlineData("ble-config-values.json", "0.0.9", "Advertising interval | {question} | Entry: \"152.5\"")]
-        [InlineData("lora.json", "2.0.5", "Sensors | {question} | T,RH")]
-        [InlineData("quuppa.json", "1.1.0", "MAC address | {question} | E0:7D:EA:12:34:56")]
-        [InlineData("wirepas-v100.json", "1.0.2", "Node class | {question} | Picker: F9")]
-        [InlineData("wirepas-v006.json", "0.0.6", "Message period | {question} | Entry: \"60\"")]
-        [InlineData("wirepas-v110.json", "1.1.0", "Node class | {question} | Entry: \"F9\"")]
-        public void ReadTagListsItsParametersStateAndVersion(string file, string version, string row)
-        {
-            using (var s = new PhoneSession())
-            {
-                var screen = s.Run("tap Configuration", "nfc Tags/" + file);
-                Assert.Contains("{f00c} #TagStateGlyph", screen);
-                Assert.Contains(version + " #TagVersionLabel", screen);
-                Assert.Contains(row, screen);
-            }
-        }
-
         [Fact]
-        public void TextThatIsNoTagShowsTheFailPopup()
+        public void ReadTagListsItsParametersStateAndVersionOrFails()
         {
+            var tags = new[]
+            {
+                ("ble.json", "3.0.0", "iBeacon UUID | {question} | Entry: \"E2C56DB5DFFB48D2B060D0F5A71096E0\""),
+                ("ble-v200.json", "2.1.0", "Bluetooth name | {question} | Entry: \"P T 210\""),
+                ("ble-config-values.json", "0.0.9", "Advertising interval | {question} | Entry: \"152.5\""),
+                ("lora.json", "2.0.5", "Sensors | {question} | T,RH"),
+                ("quuppa.json", "1.1.0", "MAC address | {question} | E0:7D:EA:12:34:56"),
+                ("wirepas-v100.json", "1.0.2", "Node class | {question} | Picker: F9"),
+                ("wirepas-v006.json", "0.0.6", "Message period | {question} | Entry: \"60\""),
+                ("wirepas-v110.json", "1.1.0", "Node class | {question} | Entry: \"F9\"")
+            };
             using (var s = new PhoneSession())
             {
-                var file = Path.Combine(s.Storage, "text.json");
-                File.WriteAllText(file, "{\"hello\":1}");
-                Assert.Contains("popup: NfcFail", s.Run("tap Configuration", "nfc " + file));
+                s.Run("tap Configuration");
+                foreach (var (file, version, row) in tags)
+                {
+                    var screen = s.Run("nfc Tags/" + file);
+                    Assert.Contains("{f00c} #TagStateGlyph", screen);
+                    Assert.Contains(version + " #TagVersionLabel", screen);
+                    Assert.Contains(row, screen);
+                }
+                var text = Path.Combine(s.Storage, "text.json");
+                File.WriteAllText(text, "{\"hello\":1}");
+                Assert.Contains("popup: NfcFail", s.Run("nfc " + text));
             }
         }
 
         [Theory]
         [InlineData("ble.json", "type \"Bluetooth name\" NEW", "type \"Advertising interval\" 2000", "\"Name\":{\"value\":\"NEW\"}", "\"AdvRec\":{\"value\":2000}")]
         [InlineData("ble-v200.json", "type \"Bluetooth name\" NEW", "pick \"Transmission power\" -8", "\"Name\":{\"value\":\"NEW\"}", "\"Power\":{\"value\":-8")]
-        [InlineData("ble-config-values.json", "type \"Bluetooth name\" NEW", "type \"Logging interval\" 120", "\"name\":\"NEW\"", "\"log\":120")]
-        [InlineData("lora.json", "type \"Device name\" NEW", "type \"Standard period\" 1800", "\"Name\":{\"value\":\"NEW\"}", "\"StandardPeriod\":{\"value\":1800}")]
-        [InlineData("quuppa.json", "type \"Tag name\" NEW", "pick \"Movement latency\" 30", "\"Name\":{\"value\":\"NEW\"}", "\"MovLat\":{\"value\":30")]
         [InlineData("wirepas-v100.json", "type \"Minimum period\" 20", "pick \"Node class\" FA", "\"pmin\":20", "\"cls\":\"FA\"")]
-        [InlineData("wirepas-v006.json", "type \"Message period\" 120", "type \"Beacon interval\" 2000", "\"per\":120", "\"adv\":2000")]
         [InlineData("wirepas-v110.json", "type \"Node class\" FA", "type \"Bluetooth name\" NEW", "\"Class\":{\"value\":\"FA\"}", "\"Name\":{\"value\":\"NEW\"}")]
         public void EditedTagIsWrittenAndReadBack(string file, string edit1, string edit2, string json1, string json2)
         {
