@@ -506,12 +506,17 @@ namespace AndroidHost
             {
                 return target.Tap;
             }
+            // A disabled element and what it holds take no tap; as on Android, the tap goes on to the elements around it.
+            Element disabled = null;
             for (Element e = target.Element; e != null && !(e is Page); e = e.Parent)
             {
                 if (e is VisualElement ve && !ve.IsEnabled)
                 {
-                    return () => throw new ArgumentException((target.Text ?? "it") + " is disabled");
+                    disabled = e;
                 }
+            }
+            for (Element e = disabled?.Parent ?? target.Element; e != null && !(e is Page); e = e.Parent)
+            {
                 if (e is Button button)
                 {
                     return () => button.SendClicked();
@@ -541,6 +546,10 @@ namespace AndroidHost
                 {
                     return rowTap;
                 }
+            }
+            if (disabled != null)
+            {
+                return () => throw new ArgumentException((target.Text ?? "it") + " is disabled");
             }
             // A caption under a tile: the tile beside it takes the tap.
             var tile = (target.Element?.Parent as Layout<View>)?.Children.FirstOrDefault(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
@@ -660,6 +669,14 @@ namespace AndroidHost
 
         private void PrintPage(Page page, StringBuilder sb)
         {
+            // The title bar's view (NavigationPage.TitleView), e.g. the burger button {bars}.
+            var titleView = page == null ? null : NavigationPage.GetTitleView(page);
+            if (titleView != null)
+            {
+                var bar = new List<string>();
+                PrintView(titleView, bar);
+                sb.AppendLine("title bar: " + string.Join(" ", bar));
+            }
             switch (page)
             {
                 case NavigationPage nav:

@@ -83,13 +83,5 @@ namespace DeviceManagerMobileUi.Views.Custom
             // ContentList.
             Clicked?.Invoke(sender, e);
         }
-
-        /// <summary>
-        /// A tap on the topic's title opens it as the arrow does; the sender's BindingContext is the topic.
-        /// </summary>
-        private void Tap_Title(object sender, EventArgs e)
-        {
-            Clicked?.Invoke(sender, e);
-        }
     }
 }
