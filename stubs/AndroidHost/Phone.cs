@@ -141,6 +141,12 @@ namespace AndroidHost
             {
                 Looper.Invoke(() =>
                 {
+                    // The app leaves the screen: its pages disappear, as the renderers tell them.
+                    foreach (var page in shownPages.AsEnumerable().Reverse())
+                    {
+                        page.SendDisappearing();
+                    }
+                    shownPages.Clear();
                     Activity.PerformPause();
                     Activity.PerformStop();
                     Activity.PerformDestroy();
