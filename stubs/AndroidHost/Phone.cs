@@ -894,6 +894,11 @@ namespace AndroidHost
         private void AddCell(List<string> lines, Cell cell, string line, Action tap)
         {
             lines.Add(line);
+            // A row whose view has its own tap recognizer takes the tap there, as on Android.
+            if (tap != null && cell is ViewCell tapped && tapped.View != null && tapped.View.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
+            {
+                tap = () => SendTaps(tapped.View.GestureRecognizers, tapped.View);
+            }
             if (tap != null)
             {
                 rowTaps[cell] = tap;

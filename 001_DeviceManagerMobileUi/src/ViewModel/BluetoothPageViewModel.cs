@@ -542,7 +542,7 @@ namespace DeviceManagerMobileUi.ViewModel
                         {
                             Type = TagType.MAG_MOV,
                             Date = DateTime.Now.ToString("dd/MM/yyyy"),
-                            Hour = DateTime.Now.ToString("hh:mm:ss"),
+                            Hour = DateTime.Now.ToString("HH:mm:ss"),
                             Rssi = this.Rssi,
                             Value1 = tuple1.Item3.ToString(),
                             Value2 = tuple2.Item3.ToString(),
@@ -574,8 +574,8 @@ namespace DeviceManagerMobileUi.ViewModel
                         }
                         else
                         {
-                            // Every row whose icon is not the second-value glyph takes the first
-                            // tuple's text and icon.
+                            // Every row whose icon is neither the second-value glyph nor the
+                            // battery glyph takes the first tuple's text and icon.
                             foreach (var adv in ItemsAdv)
                             {
                                 if (adv.SensorImage == "\uF2F2")
@@ -583,7 +583,7 @@ namespace DeviceManagerMobileUi.ViewModel
                                     tuple2 = advValue.LtValues[1];
                                     adv.ValueAdv = tuple2.Item1.ToString() + " : " + tuple2.Item3.ToString();
                                 }
-                                else
+                                else if (adv.SensorImage != "\uF243")
                                 {
                                     tuple1 = advValue.LtValues[0];
                                     string imagem = "\uF204";
@@ -606,7 +606,7 @@ namespace DeviceManagerMobileUi.ViewModel
                         {
                             Type = TagType.ANG,
                             Date = DateTime.Now.ToString("dd/MM/yyyy"),
-                            Hour = DateTime.Now.ToString("hh:mm:ss"),
+                            Hour = DateTime.Now.ToString("HH:mm:ss"),
                             Rssi = this.Rssi,
                             Value1 = advValue.LtValues[0].Item3.ToString() + advValue.LtValues[0].Item2,
                             Value2 = advValue.LtValues[1].Item3.ToString() + advValue.LtValues[0].Item2,
@@ -646,7 +646,7 @@ namespace DeviceManagerMobileUi.ViewModel
                             {
                                 Type = TagType.ID,
                                 Date = DateTime.Now.ToString("dd/MM/yyyy"),
-                                Hour = DateTime.Now.ToString("hh:mm:ss"),
+                                Hour = DateTime.Now.ToString("HH:mm:ss"),
                                 Rssi = this.Rssi,
                                 Batt = advValue.StrDataValue + advValue.StrDataUnit,
                             };
@@ -687,7 +687,7 @@ namespace DeviceManagerMobileUi.ViewModel
                     {
                         Type = TagType.ID,
                         Date = DateTime.Now.ToString("dd/MM/yyyy"),
-                        Hour = DateTime.Now.ToString("hh:mm:ss"),
+                        Hour = DateTime.Now.ToString("HH:mm:ss"),
                         Rssi = this.Rssi,
                     };
                     tableTag = tableReport;
