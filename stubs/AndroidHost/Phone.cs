@@ -132,8 +132,9 @@ namespace AndroidHost
         }
 
         /// <summary>
-        /// Pauses, stops and destroys the activity as Android does when the app is closed, and stops listening
-        /// to toasts and crashes (another Phone may start after it in the same process).
+        /// Pauses, stops and destroys the activity as Android does when the app is closed (its pages disappear,
+        /// its message subscriptions end), and stops listening to toasts and crashes (another Phone may start
+        /// after it in the same process).
         /// </summary>
         public void Stop()
         {
@@ -150,9 +151,17 @@ namespace AndroidHost
                     Activity.PerformPause();
                     Activity.PerformStop();
                     Activity.PerformDestroy();
+                    // The renderers are disposed with the activity: the pages on screen disappear.
+                    foreach (var gone in shownPages.AsEnumerable().Reverse())
+                    {
+                        gone.SendDisappearing();
+                    }
+                    shownPages = new List<Page>();
                 });
                 Settle();
             }
+            // The subscriptions of this app end with its process; the next phone starts without them.
+            typeof(MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.Static | BindingFlags.NonPublic)?.Invoke(null, null);
             UserDialogs.ToastShown -= onToast;
             Looper.Crashed -= onCrash;
         }

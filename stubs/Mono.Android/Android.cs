@@ -282,6 +282,12 @@ namespace Android.OS
             queue.Add(action);
         }
 
+        /// <summary>Posts a frame of an animation: it runs in turn but does not keep the phone from being idle.</summary>
+        internal void PostFrame(Action action)
+        {
+            queue.Add(new Frame(action).Run);
+        }
+
         /// <summary>Runs the function on the main thread and waits for its result.</summary>
         public T Invoke<T>(Func<T> function)
         {
@@ -352,9 +358,27 @@ namespace Android.OS
                 }
                 finally
                 {
-                    Interlocked.Exchange(ref lastActivity, Stopwatch.GetTimestamp());
+                    if (!(action.Target is Frame))
+                    {
+                        Interlocked.Exchange(ref lastActivity, Stopwatch.GetTimestamp());
+                    }
                     Volatile.Write(ref busy, 0);
                 }
+            }
+        }
+
+        private sealed class Frame
+        {
+            private readonly Action action;
+
+            public Frame(Action action)
+            {
+                this.action = action;
+            }
+
+            public void Run()
+            {
+                action();
             }
         }
 

@@ -195,7 +195,7 @@ namespace Xamarin.Forms
 
             protected override void EnableTimer()
             {
-                timer = new Timer(_ => looper.Post(() => SendSignals()), null, 16, 16);
+                timer = new Timer(_ => looper.PostFrame(() => SendSignals()), null, 16, 16);
             }
 
             protected override void DisableTimer()
