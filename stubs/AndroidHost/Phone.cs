@@ -151,12 +151,6 @@ namespace AndroidHost
                     Activity.PerformPause();
                     Activity.PerformStop();
                     Activity.PerformDestroy();
-                    // The renderers are disposed with the activity: the pages on screen disappear.
-                    foreach (var gone in shownPages.AsEnumerable().Reverse())
-                    {
-                        gone.SendDisappearing();
-                    }
-                    shownPages = new List<Page>();
                 });
                 Settle();
             }
