@@ -23,19 +23,9 @@ namespace DeviceManagerMobileUi.Tests
                     Assert.Contains("  - " + group.Key + "\n", about);
                     group.Value.ForEach(version => Assert.Contains("| " + version + "\n", about));
                 }
-                var console = Console.Out;
-                var printed = new StringWriter();
-                Console.SetOut(printed);
-                try
-                {
-                    s.Run("tap support@devicemanager.example", "tap https://devicemanager.example/");
-                }
-                finally
-                {
-                    Console.SetOut(console);
-                }
-                Assert.Contains("[launcher] mailto:", printed.ToString());
-                Assert.Contains("[browser] https://", printed.ToString());
+                var printed = s.Printed("tap support@devicemanager.example", "tap https://devicemanager.example/");
+                Assert.Contains("[launcher] mailto:", printed);
+                Assert.Contains("[browser] https://", printed);
             }
         }
 

@@ -42,6 +42,23 @@ namespace DeviceManagerMobileUi.Tests
             return screen;
         }
 
+        /// <summary>What the phone prints to its console (e-mail, browser) while the commands run.</summary>
+        public string Printed(params string[] commands)
+        {
+            var console = Console.Out;
+            var printed = new StringWriter();
+            Console.SetOut(printed);
+            try
+            {
+                Run(commands);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return printed.ToString();
+        }
+
         public void Dispose()
         {
             Phone.Stop();

@@ -18,22 +18,6 @@ namespace DeviceManagerMobileUi.Tests
                 .TakeWhile(l => l.StartsWith("  - ")).Select(l => l.Substring(4)).ToArray();
         }
 
-        /// <summary>What the phone prints to its console (e-mail, browser) while the commands run.</summary>
-        private static string Printed(PhoneSession s, params string[] commands)
-        {
-            var console = Console.Out;
-            var printed = new StringWriter();
-            Console.SetOut(printed);
-            try
-            {
-                s.Run(commands);
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            return printed.ToString();
-        }
 
         [Fact]
         public void ScannerListsDevicesWithRssiFiltersStopsAndStarts()
@@ -125,7 +109,7 @@ namespace DeviceManagerMobileUi.Tests
                 Assert.Equal(table.Select(r => string.Join(";", r)),
                     values.Select(v => string.Join(";", new[] { "day", "time", "rssi", "axisX", "axisY", "axisZ", "battery" }.Select(k => (string)v[k]))));
 
-                var mail = Printed(s, "tap Export", "answer txt", "answer E-mail");
+                var mail = s.Printed("tap Export", "answer txt", "answer E-mail");
                 var txt = File.ReadAllLines(stem + ".txt").Where(l => l.Length > 0).ToList();
                 Assert.Equal("Tag Name : P ANG 000105", txt[2]);
                 Assert.Equal(table.Select(r => string.Join(";", r)), txt.Skip(4));
@@ -148,7 +132,7 @@ namespace DeviceManagerMobileUi.Tests
                 var view = s.Run("tap " + name + ".csv");
                 Assert.Contains("Day;Time;RSSI;Temperature;Battery", view);
                 Assert.Contains(File.ReadAllText(Path.Combine(s.Storage, Files, name + ".csv")).Trim(), view.Replace("\r", ""));
-                Assert.Contains("attachment=" + Path.Combine(s.Storage, Files, name + ".csv"), Printed(s, "tap export.png"));
+                Assert.Contains("attachment=" + Path.Combine(s.Storage, Files, name + ".csv"), s.Printed("tap export.png"));
             }
         }
     }
