@@ -138,7 +138,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
 
             // Default file name is the tag name with spaces replaced by underscores plus the date
             // and time, e.g. "Tag_1_05032024_14h07".
-            EntryFileName = DataHandler.getInstance().DataToExport.TagName.Replace(' ', '_') + "_" + DateTime.Now.Date.ToString("ddMMyyyy") + "_" + DateTime.Now.ToString("HHhmm");
+            EntryFileName = DataHandler.getInstance().DataToExport.TagName.Replace(' ', '_') + "_" + DateTime.Now.Date.ToString("ddMMyyyy") + "_" + DateTime.Now.ToString("HH'h'mm");
         }
 
         private async Task ExportClick()
@@ -398,12 +398,13 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             {
                 newData.Add(new TableReport
                 {
-                    Date = $"{part.Key.Split(' ')[0]}",
-                    Hour = $"{part.Key.Split(' ')[1]}",
+                    Day = $"{part.Key.Split(' ')[0]}",
+                    Time = $"{part.Key.Split(' ')[1]}",
                     Gmt = $"{part.Key.Split(' ')[2]}",
-                    Value = part.Value
+                    Value1 = part.Value
                 });
             }
+            DataHandler.getInstance().DataToExport.ListReportFull = newData.ToList();
 
             return newData;
         }
