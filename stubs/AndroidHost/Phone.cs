@@ -144,6 +144,13 @@ namespace AndroidHost
                     Activity.PerformPause();
                     Activity.PerformStop();
                     Activity.PerformDestroy();
+                    // The app is gone: its popups close and its pages stop hearing messages (the next app's
+                    // StartScanner would restart the old scanner page's animation, and the main thread would never idle).
+                    if (PopupNavigation.Instance.PopupStack.Count > 0)
+                    {
+                        PopupNavigation.Instance.PopAllAsync(false);
+                    }
+                    typeof(MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
                 });
                 Settle();
             }
