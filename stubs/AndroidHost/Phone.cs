@@ -161,8 +161,6 @@ namespace AndroidHost
                 });
                 Settle();
             }
-            // The subscriptions of this app end with its process; the next phone starts without them.
-            typeof(MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.Static | BindingFlags.NonPublic)?.Invoke(null, null);
             UserDialogs.ToastShown -= onToast;
             Looper.Crashed -= onCrash;
         }
