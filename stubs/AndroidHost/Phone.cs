@@ -132,8 +132,9 @@ namespace AndroidHost
         }
 
         /// <summary>
-        /// Pauses, stops and destroys the activity as Android does when the app is closed, and stops listening
-        /// to toasts and crashes (another Phone may start after it in the same process).
+        /// Pauses, stops and destroys the activity as Android does when the app is closed (its pages disappear,
+        /// its message subscriptions end), and stops listening to toasts and crashes (another Phone may start
+        /// after it in the same process).
         /// </summary>
         public void Stop()
         {
@@ -141,14 +142,22 @@ namespace AndroidHost
             {
                 Looper.Invoke(() =>
                 {
+                    // The app leaves the screen: its pages disappear, as the renderers tell them.
+                    foreach (var page in shownPages.AsEnumerable().Reverse())
+                    {
+                        page.SendDisappearing();
+                    }
+                    shownPages.Clear();
                     Activity.PerformPause();
                     Activity.PerformStop();
                     Activity.PerformDestroy();
-                    // The app's windows go with it: popups left open close.
-                    foreach (var popup in PopupNavigation.Instance.PopupStack.Reverse())
+                    // The app is gone: its popups close and its pages stop hearing messages (the next app's
+                    // StartScanner would restart the old scanner page's animation, and the main thread would never idle).
+                    if (PopupNavigation.Instance.PopupStack.Count > 0)
                     {
-                        PopupNavigation.Instance.RemovePageAsync(popup, false);
+                        PopupNavigation.Instance.PopAllAsync(false);
                     }
+                    typeof(MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
                 });
                 Settle();
             }
@@ -518,12 +527,17 @@ namespace AndroidHost
             {
                 return target.Tap;
             }
+            // A disabled element and what it holds take no tap; as on Android, the tap goes on to the elements around it.
+            Element disabled = null;
             for (Element e = target.Element; e != null && !(e is Page); e = e.Parent)
             {
                 if (e is VisualElement ve && !ve.IsEnabled)
                 {
-                    return () => throw new ArgumentException((target.Text ?? "it") + " is disabled");
+                    disabled = e;
                 }
+            }
+            for (Element e = disabled?.Parent ?? target.Element; e != null && !(e is Page); e = e.Parent)
+            {
                 if (e is Button button)
                 {
                     return () => button.SendClicked();
@@ -553,6 +567,10 @@ namespace AndroidHost
                 {
                     return rowTap;
                 }
+            }
+            if (disabled != null)
+            {
+                return () => throw new ArgumentException((target.Text ?? "it") + " is disabled");
             }
             // A caption under a tile: the tile beside it takes the tap.
             var tile = (target.Element?.Parent as Layout<View>)?.Children.FirstOrDefault(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
@@ -672,6 +690,14 @@ namespace AndroidHost
 
         private void PrintPage(Page page, StringBuilder sb)
         {
+            // The title bar's view (NavigationPage.TitleView), e.g. the burger button {bars}.
+            var titleView = page == null ? null : NavigationPage.GetTitleView(page);
+            if (titleView != null)
+            {
+                var bar = new List<string>();
+                PrintView(titleView, bar);
+                sb.AppendLine("title bar: " + string.Join(" ", bar));
+            }
             switch (page)
             {
                 case NavigationPage nav:
@@ -880,6 +906,11 @@ namespace AndroidHost
         private void AddCell(List<string> lines, Cell cell, string line, Action tap)
         {
             lines.Add(line);
+            // A row whose view has its own tap recognizer takes the tap there, as on Android.
+            if (tap != null && cell is ViewCell tapped && tapped.View != null && tapped.View.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
+            {
+                tap = () => SendTaps(tapped.View.GestureRecognizers, tapped.View);
+            }
             if (tap != null)
             {
                 rowTaps[cell] = tap;
