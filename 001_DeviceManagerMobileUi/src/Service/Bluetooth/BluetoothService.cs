@@ -159,7 +159,7 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
                 {
                     if (lines[i].Contains("---DOWNLOAD_START---"))
                     {
-                        DataHandler.getInstance().DataloggReport += "---DOWNLOAD_START---" + "\n";
+                        DataHandler.getInstance().DataloggReport = "---DOWNLOAD_START---" + "\n";
                         // Whatever follows the start marker on the same line is kept as the first
                         // line of DataloggReport.
                         DataHandler.getInstance().DataloggReport += lines[i].Split(new[] { "---DOWNLOAD_START---" }, StringSplitOptions.None)[1] + "\n";
