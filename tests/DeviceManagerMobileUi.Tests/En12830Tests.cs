@@ -13,9 +13,6 @@ namespace DeviceManagerMobileUi.Tests
     {
         private static PhoneSession Connect()
         {
-            // Pages of earlier sessions stay subscribed to "DataReceived" until they are collected.
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
             var s = new PhoneSession();
             s.Run("ble Ble/en12830.json", "tap Scanner", "wait 1000", "tap P T EN 000401", "tap Connect", "wait 2000");
             return s;
@@ -26,58 +23,48 @@ namespace DeviceManagerMobileUi.Tests
         [Fact]
         public void PasswordSummaryCalibrationLoggingReportsAndExports()
         {
-            var console = Console.Out;
-            var radio = new StringWriter();
-            Console.SetOut(radio);
-            try
+            using (var s = Connect())
             {
-                using (var s = Connect())
+                Assert.Contains(T("TxtBadPwd"), s.Run("tap Datalogger", "type EntryPassword 9999", "tap SendPassword", "wait 700"));
+                var page = s.Run("tap OK", "tap Datalogger", "type EntryPassword 1234", "tap SendPassword", "wait 1500");
+                foreach (var text in new[] { "0.0003x² + 1.0012x + -0.051", T("TxtCalibActive"), "10/12/2024 09:30:00 +01:00" })
                 {
-                    Assert.Contains(T("TxtBadPwd"), s.Run("tap Datalogger", "type EntryPassword 9999", "tap SendPassword", "wait 700"));
-                    var page = s.Run("tap OK", "tap Datalogger", "type EntryPassword 1234", "tap SendPassword", "wait 1500");
-                    foreach (var text in new[] { "0.0003x² + 1.0012x + -0.051", T("TxtCalibActive"), "10/12/2024 09:30:00 +01:00" })
-                    {
-                        Assert.Contains(text, page);
-                    }
-                    Assert.Contains(T("TxtSucessDesactive"), s.Run("tap SetCalib", "wait 300"));
-                    Assert.Contains(T("TxtCalibInactive"), s.Run("tap OK"));
-                    Assert.Contains(T("TxtSucessActive"), s.Run("tap SetCalib", "wait 300"));
-                    Assert.Contains(T("TxtSucessDatalogStart"), s.Run("tap OK", "tap StartDatalogger", "pick StartDate 2024-12-20",
-                        "pick StartTime 08:15:00", "pick PickerTimeZone +02:00", "tap SendStart", "wait 1200"));
-                    Assert.Contains(T("TxtSucessDatalogStop"), s.Run("tap OK", "tap StopDatalogger", "wait 300"));
-                    Assert.Contains(T("TxtLogAlreadyStoped"), s.Run("tap OK", "tap StopDatalogger", "wait 300"));
-
-                    // The report is downloaded twice: the plain EN 12830 export keeps the last one only.
-                    s.Run("tap OK", "tap ShowFullReport", "wait 500", "back", "tap ShowFullReport", "wait 500");
-                    Assert.Contains("10/12/2024 | 10:45:00 | +01:00 | 3.12", s.Run("tab Datalogger raw data"));
-                    Assert.Contains("08:15:00=3.22", s.Run("tab Datalogger chart"));
-                    Assert.Contains("D4:A1:00:04:01:01", s.Run("tab Resume"));
-                    Assert.Contains("40.0 | 39.8", s.Run("back", "tap ShowCalibReport", "wait 300"));
-                    s.Run("back", "type EntryFileName raw", "tap ExportData", "wait 500", "toggle SwitchEn12830", "toggle ChkSummary", "toggle ChkCalib");
-                    foreach (var format in new[] { "txt", "csv", "json" })
-                    {
-                        s.Run("pick PickerFormat " + format, "type EntryFileName en", "tap ExportData", "wait 500");
-                    }
-                    var folder = Path.Combine(s.Storage, "Android", "data", "com.companyname.device_manager_mobile", "files");
-                    string Read(string name) => File.ReadAllText(Path.Combine(folder, name));
-                    Assert.Single(Regex.Matches(Read("raw.txt"), "DOWNLOAD_START"));
-                    Assert.Contains("10/12/2024 10:45:00 +01:00 3.12\nDATA_END\nCRC:B71E", Read("raw.txt"));
-                    foreach (var text in new[] { "Coeff. Calibration : 0.0003x²", "|   39.8    |   40.0  |", "| 10/12/2024 | 08:15:00 | +01:00 | 3.2°C |" })
-                    {
-                        Assert.Contains(text, Read("en.txt"));
-                    }
-                    Assert.Contains("20.1;20.0\n", Read("en.csv"));
-                    Assert.Contains("10/12/2024;10:45:00;+01:00;3.12\n", Read("en.csv"));
-                    Assert.Contains("\"measured\": \"-4.9\"", Read("en.json"));
-                    Assert.Contains("\"temperature\": \"3.60\"", Read("en.json"));
+                    Assert.Contains(text, page);
                 }
+                Assert.Contains("received SET_CALIB_EN 1234 0", s.Printed("tap SetCalib", "wait 300"));
+                Assert.Contains(T("TxtSucessDesactive"), s.Run("screen"));
+                Assert.Contains(T("TxtCalibInactive"), s.Run("tap OK"));
+                Assert.Contains(T("TxtSucessActive"), s.Run("tap SetCalib", "wait 300"));
+                Assert.Matches(@"received DATALOGGER_START 1234 \S+ 08:15:00 \+02:00", s.Printed("tap OK", "tap StartDatalogger",
+                    "pick StartDate 2024-12-20", "pick StartTime 08:15:00", "pick PickerTimeZone +02:00", "tap SendStart", "wait 1200"));
+                Assert.Contains(T("TxtSucessDatalogStart"), s.Run("screen"));
+                Assert.Contains(T("TxtSucessDatalogStop"), s.Run("tap OK", "tap StopDatalogger", "wait 300"));
+                Assert.Contains(T("TxtLogAlreadyStoped"), s.Run("tap OK", "tap StopDatalogger", "wait 300"));
+
+                // The report is downloaded twice: the plain EN 12830 export keeps the last one only.
+                s.Run("tap OK", "tap ShowFullReport", "wait 500", "back", "tap ShowFullReport", "wait 500");
+                Assert.Contains("10/12/2024 | 10:45:00 | +01:00 | 3.12", s.Run("tab Datalogger raw data"));
+                Assert.Contains("08:15:00=3.22", s.Run("tab Datalogger chart"));
+                Assert.Contains("D4:A1:00:04:01:01", s.Run("tab Resume"));
+                Assert.Contains("40.0 | 39.8", s.Run("back", "tap ShowCalibReport", "wait 300"));
+                s.Run("back", "type EntryFileName raw", "tap ExportData", "wait 500", "toggle SwitchEn12830", "toggle ChkSummary", "toggle ChkCalib");
+                foreach (var format in new[] { "txt", "csv", "json" })
+                {
+                    s.Run("pick PickerFormat " + format, "type EntryFileName en", "tap ExportData", "wait 500");
+                }
+                var folder = Path.Combine(s.Storage, "Android", "data", "com.companyname.device_manager_mobile", "files");
+                string Read(string name) => File.ReadAllText(Path.Combine(folder, name));
+                Assert.Single(Regex.Matches(Read("raw.txt"), "DOWNLOAD_START"));
+                Assert.Contains("10/12/2024 10:45:00 +01:00 3.12\nDATA_END\nCRC:B71E", Read("raw.txt"));
+                foreach (var text in new[] { "Coeff. Calibration : 0.0003x²", "|   39.8    |   40.0  |", "| 10/12/2024 | 08:15:00 | +01:00 | 3.2°C |" })
+                {
+                    Assert.Contains(text, Read("en.txt"));
+                }
+                Assert.Contains("20.1;20.0\n", Read("en.csv"));
+                Assert.Contains("10/12/2024;10:45:00;+01:00;3.12\n", Read("en.csv"));
+                Assert.Contains("\"measured\": \"-4.9\"", Read("en.json"));
+                Assert.Contains("\"temperature\": \"3.60\"", Read("en.json"));
             }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Contains("received SET_CALIB_EN 1234 0", radio.ToString());
-            Assert.Matches(@"received DATALOGGER_START 1234 \S+ 08:15:00 \+02:00", radio.ToString());
         }
 
         [Fact]
