@@ -274,9 +274,9 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             SelectedItemExport = AppConfiguration.EXPORT_DEVICE_ANDROID[0];
 
             // File name is the tag name with spaces turned into underscores, then the date as
-            // ddMMyyyy and the time as HHhmm, so tag "Tag A" at 14:07 gives
+            // ddMMyyyy and the time as HH, "h", mm, so tag "Tag A" at 14:07 gives
             // "Tag_A_<ddMMyyyy>_14h07". The extension is added only at export time.
-            EntryFileName = DataHandler.getInstance().DataToExport.TagName.Replace(' ', '_') + "_" + DateTime.Now.Date.ToString("ddMMyyyy") + "_" + DateTime.Now.ToString("HHhmm");
+            EntryFileName = DataHandler.getInstance().DataToExport.TagName.Replace(' ', '_') + "_" + DateTime.Now.Date.ToString("ddMMyyyy") + "_" + DateTime.Now.ToString("HH'h'mm");
 
             ChkCalibEna = true;
             ChkSummaryEna = true;
