@@ -52,7 +52,7 @@ namespace DeviceManagerMobileUi.Tests
                 {
                     s.Run("pick PickerFormat " + format, "type EntryFileName en", "tap ExportData", "wait 500");
                 }
-                var folder = Path.Combine(s.Storage, "Android", "data", "com.companyname.device_manager_mobile", "files");
+                var folder = s.Files;
                 string Read(string name) => File.ReadAllText(Path.Combine(folder, name));
                 Assert.Single(Regex.Matches(Read("raw.txt"), "DOWNLOAD_START"));
                 Assert.Contains("10/12/2024 10:45:00 +01:00 3.12\nDATA_END\nCRC:B71E", Read("raw.txt"));

@@ -27,6 +27,9 @@ namespace DeviceManagerMobileUi.Tests
 
         public string Home { get; }
 
+        /// <summary>The app's folder of the external storage, where its exports are written.</summary>
+        public string Files => Path.Combine(Storage, "Android", "data", "com.companyname.device_manager_mobile", "files");
+
         /// <summary>Plays the commands in turn and returns the last screen; a failed command throws.</summary>
         public string Run(params string[] commands)
         {

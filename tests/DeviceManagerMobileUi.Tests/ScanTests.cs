@@ -9,7 +9,6 @@ namespace DeviceManagerMobileUi.Tests
 {
     public class ScanTests
     {
-        private const string Files = "Android/data/com.companyname.device_manager_mobile/files";
 
         /// <summary>The rows printed under the line that starts with header (a list or a table).</summary>
         private static string[] Rows(string screen, string header)
@@ -97,7 +96,7 @@ namespace DeviceManagerMobileUi.Tests
                 s.Run("ble Ble/scan.json", "tap Scanner", "wait 800", "tap P ANG 000105", "wait 1500", "tab Available chips", "tap Radio state");
                 var table = Rows(s.Run("tab Scanned tag info:"), "Table:").Select(r => r.Split(" | ")).ToList();
                 Assert.True(table.Count > 0);
-                var stem = Path.Combine(s.Storage, Files, "Export_P ANG 000105" + DateTime.Now.ToString("_ddMMyyyy"));
+                var stem = Path.Combine(s.Files, "Export_P ANG 000105" + DateTime.Now.ToString("_ddMMyyyy"));
 
                 s.Run("tap Export", "answer csv", "answer Local storage");
                 var csv = File.ReadAllLines(stem + ".csv").Where(l => l.Length > 0).ToList();
@@ -131,8 +130,8 @@ namespace DeviceManagerMobileUi.Tests
 
                 var view = s.Run("tap " + name + ".csv");
                 Assert.Contains("Day;Time;RSSI;Temperature;Battery", view);
-                Assert.Contains(File.ReadAllText(Path.Combine(s.Storage, Files, name + ".csv")).Trim(), view.Replace("\r", ""));
-                Assert.Contains("attachment=" + Path.Combine(s.Storage, Files, name + ".csv"), s.Printed("tap export.png"));
+                Assert.Contains(File.ReadAllText(Path.Combine(s.Files, name + ".csv")).Trim(), view.Replace("\r", ""));
+                Assert.Contains("attachment=" + Path.Combine(s.Files, name + ".csv"), s.Printed("tap export.png"));
             }
         }
     }

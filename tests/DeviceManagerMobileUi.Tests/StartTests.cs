@@ -31,7 +31,7 @@ namespace DeviceManagerMobileUi.Tests
         {
             using (var session = new PhoneSession())
             {
-                var folder = System.IO.Path.Combine(session.Storage, "Android", "data", "com.companyname.device_manager_mobile", "files");
+                var folder = session.Files;
                 System.IO.Directory.CreateDirectory(folder);
                 System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "Export_T1.csv"), "Day;Time;Value");
                 Assert.Contains("Export_T1.csv", session.Run("tap Local data"));
