@@ -55,7 +55,7 @@ namespace DeviceManagerMobileUi.Tests
             {
                 Connect(s, "datalogger-new.json", "P T 000301");
                 Assert.Contains("12/12/2024 | 10:45:00 | 4.70", s.Run("tap Datalogger", "wait 500"));
-                Assert.Contains("08:15:00=4.31", s.Run("tab Datalogger chart"));
+                Assert.Contains("08:00:00=4.25", s.Run("tab Datalogger chart"));
                 s.Run("tab Export", "type EntryFileName log", "pick \"Export format\" csv", "tap Export > Export");
                 var file = Path.Combine(s.Files, "log.csv");
                 Assert.Contains("12/12/2024;08:00:00;4.25\n", File.ReadAllText(file));

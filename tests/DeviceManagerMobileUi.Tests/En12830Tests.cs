@@ -11,9 +11,9 @@ namespace DeviceManagerMobileUi.Tests
 {
     public class En12830Tests
     {
-        private static PhoneSession Connect()
+        private static PhoneSession Connect(string culture = null)
         {
-            var s = new PhoneSession();
+            var s = new PhoneSession(culture);
             s.Run("ble Ble/en12830.json", "tap Scanner", "wait 1000", "tap P T EN 000401", "tap Connect", "wait 2000");
             return s;
         }
@@ -23,7 +23,7 @@ namespace DeviceManagerMobileUi.Tests
         [Fact]
         public void PasswordSummaryCalibrationLoggingReportsAndExports()
         {
-            using (var s = Connect())
+            using (var s = Connect("en-US"))
             {
                 Assert.Contains(T("TxtBadPwd"), s.Run("tap Datalogger", "type EntryPassword 9999", "tap SendPassword", "wait 700"));
                 var page = s.Run("tap OK", "tap Datalogger", "type EntryPassword 1234", "tap SendPassword", "wait 1500");
@@ -35,7 +35,7 @@ namespace DeviceManagerMobileUi.Tests
                 Assert.Contains(T("TxtSucessDesactive"), s.Run("screen"));
                 Assert.Contains(T("TxtCalibInactive"), s.Run("tap OK"));
                 Assert.Contains(T("TxtSucessActive"), s.Run("tap SetCalib", "wait 300"));
-                Assert.Matches(@"received DATALOGGER_START 1234 \S+ 08:15:00 \+02:00", s.Printed("tap OK", "tap StartDatalogger",
+                Assert.Contains("received DATALOGGER_START 1234 20/12/2024 08:15:00 +02:00", s.Printed("tap OK", "tap StartDatalogger",
                     "pick StartDate 2024-12-20", "pick StartTime 08:15:00", "pick PickerTimeZone +02:00", "tap SendStart", "wait 1200"));
                 Assert.Contains(T("TxtSucessDatalogStart"), s.Run("screen"));
                 Assert.Contains(T("TxtSucessDatalogStop"), s.Run("tap OK", "tap StopDatalogger", "wait 300"));
@@ -64,6 +64,7 @@ namespace DeviceManagerMobileUi.Tests
                 Assert.Contains("10/12/2024;10:45:00;+01:00;3.12\n", Read("en.csv"));
                 Assert.Contains("\"measured\": \"-4.9\"", Read("en.json"));
                 Assert.Contains("\"temperature\": \"3.60\"", Read("en.json"));
+                Assert.Contains("\"dateCalibration\": \"09/12/24\"", Read("en.json"));
             }
         }
 

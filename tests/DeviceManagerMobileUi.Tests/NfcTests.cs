@@ -102,6 +102,7 @@ namespace DeviceManagerMobileUi.Tests
                 var data = File.ReadAllBytes(saved);
                 Assert.True(data.Take(215 * 4).All(b => b == 0x14));
                 Assert.True(data.Skip(215 * 4).All(b => b == 0));
+                Assert.StartsWith("popup: NfcFail", s.Run("nfc Tags/ble.json"));
             }
         }
 

@@ -134,9 +134,9 @@ namespace DeviceManagerMobileUi.Droid.Nfc
 
 
                     // Near the end of sector 0 (j >= 223 - 8 - 3 = 212), reading switches to
-                    // sector 1. Setting j = -4 makes the next pass read page 0 after the loop adds
-                    // 4.
-                    if (j >= SECTOR_MAX_SIZE_WLE_V101 - initialStart - 3)
+                    // sector 1, once. Setting j = -4 makes the next pass read page 0 after the loop
+                    // adds 4.
+                    if (initialStart != 0 && j >= SECTOR_MAX_SIZE_WLE_V101 - initialStart - 3)
                     {
                         selectSector(mifare, 1);
                         j = -4;

@@ -138,15 +138,15 @@ namespace DeviceManagerMobileUi.Views.Custom
         {
             List<ChartEntry> entries = new List<ChartEntry>();
             int index = 0;
-            // A reading is drawn only when its position is above min and at most max, so page 1
-            // covers positions 1 to 10 and page 2 covers 11 to 20.
+            // A reading is drawn only when its position, counted from 0, is at least min and below
+            // max, so page 1 covers readings 1 to 10 and page 2 covers 11 to 20.
             var min = 10 * (ActualPage - 1);
             var max = 10 + 10 * (ActualPage - 1);
             foreach (var item in Data)
             {
                 // Dictionary enumeration order decides which readings fall on a page.
-                if (index > max) break;
-                if (index > min)
+                if (index >= max) break;
+                if (index >= min)
                 {
                     // Invariant culture keeps '.' as the decimal separator whatever the device
                     // locale is.
@@ -193,8 +193,8 @@ namespace DeviceManagerMobileUi.Views.Custom
             var max = 10 + 10 * (ActualPage - 1);
             foreach (var item in Data)
             {
-                if (index > max) break;
-                if (index > min)
+                if (index >= max) break;
+                if (index >= min)
                 {
                     // The value must hold temperature and humidity separated by a single space,
                     // temperature first.
@@ -265,8 +265,8 @@ namespace DeviceManagerMobileUi.Views.Custom
             var max = 10 + 10 * (ActualPage - 1);
             foreach (var item in Data)
             {
-                if (index > max) break;
-                if (index > min)
+                if (index >= max) break;
+                if (index >= min)
                 {
                     // Both values come from the same integer reading: the counter is everything
                     // above the lowest bit and the state is that bit.
@@ -307,8 +307,8 @@ namespace DeviceManagerMobileUi.Views.Custom
             var max = 10 + 10 * (ActualPage - 1);
             foreach (var item in Data)
             {
-                if (index > max) break;
-                if (index > min)
+                if (index >= max) break;
+                if (index >= min)
                 {
                     // A value with fewer than three space-separated parts ends the whole page
                     // rather than skipping that reading.

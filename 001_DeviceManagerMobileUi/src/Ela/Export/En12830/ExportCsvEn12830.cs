@@ -45,8 +45,6 @@ namespace DeviceManagerMobileUi.Ela.Export.En12830
 
             if (calibData)
             {
-                // The CSV and text exports take the date from DateEtalonReport, while the JSON
-                // export uses StateReportCalibration.
                 DataText += "Calibration Date : ;" + currentData.DateEtalonReport + "\n";
                 DataText += "Calibration Measures : ;" + currentData.NbMeasureEtalon + "\n";
                 DataText += "Calibration Values : \n";

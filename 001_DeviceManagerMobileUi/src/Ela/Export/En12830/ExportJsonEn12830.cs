@@ -70,9 +70,7 @@ namespace DeviceManagerMobileUi.Ela.Export.En12830
         private JObject buildCalibration()
         {
             var calib = new JObject();
-            // The dateCalibration key is filled from StateReportCalibration, not from
-            // DateEtalonReport as in the CSV and text exports.
-            calib[JsonExportField.FIELD_CALIB_DATE] = currentData.StateReportCalibration;
+            calib[JsonExportField.FIELD_CALIB_DATE] = currentData.DateEtalonReport;
             calib[JsonExportField.FIELD_NB] = currentData.NbMeasureEtalon;
             calib[JsonExportField.FIELD_VALUES] = buildCalibValues();
             return calib;

@@ -6,6 +6,7 @@ using DeviceManagerMobileUi.ViewModel.Base;
 using BleConnected = ElaTagClassLibrary.ElaTags.Bluetooth.Commands.BleConnected;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reactive.Subjects;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -168,9 +169,8 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth.Popup
 
             // Builds a leading space, the date part before the first space, the time without
             // fractional seconds, then the offset. For 14:05:30.1234 the time part is "14:05:30".
-            // The date text depends on the current culture's format.
             String sendOption = " "
-                + ActualDate.ToString().Split(' ')[0]
+                + ActualDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture)
                 + " "
                 + ActualTime.ToString().Split('.')[0]
                 + " "
