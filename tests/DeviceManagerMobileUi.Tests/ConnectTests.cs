@@ -18,33 +18,23 @@ namespace DeviceManagerMobileUi.Tests
         [Fact]
         public void ConnectShowsTheDiagnosticsAndSendsTheCommands()
         {
-            var console = Console.Out;
-            var radio = new StringWriter();
-            Console.SetOut(radio);
-            try
+            using (var s = new PhoneSession())
             {
-                using (var s = new PhoneSession())
+                var page = Connect(s, "diag.json", "P T 000201");
+                foreach (var text in new[] { "[Connected]", "2.2.0", "STANDARD", "Hardware: 1.3.0", "Product: TAG T", "Format: T", "Formats: Id,RHT,T," })
                 {
-                    var page = Connect(s, "diag.json", "P T 000201");
-                    foreach (var text in new[] { "[Connected]", "2.2.0", "STANDARD", "Hardware: 1.3.0", "Product: TAG T", "Format: T", "Formats: Id,RHT,T," })
-                    {
-                        Assert.Contains(text, page);
-                    }
-                    Assert.Contains("3,012 V", s.Run("tap AskBattery", "wait 300"));
-                    Assert.Contains("3,008 V", s.Run("tap RefreshBattery", "wait 300"));
-                    s.Run("tap LED_ON", "tap BUZZ_ON", "tap LED_OFF", "tap BUZZ_OFF");
-                    // Past the 10 s watchdog, which would otherwise drop the next test's tag.
-                    Assert.Contains("[Disconnected]", s.Run("wait 6500", "tap Connected"));
-                    Assert.Contains("P T 000202", s.Run("tab Available chips"));
+                    Assert.Contains(text, page);
                 }
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            foreach (var command in new[] { "LED_ON", "BUZZ_ON", "LED_OFF", "BUZZ_OFF" })
-            {
-                Assert.Contains("D4:A1:00:02:01:01 received " + command, radio.ToString());
+                Assert.Contains("3,012 V", s.Run("tap AskBattery", "wait 300"));
+                Assert.Contains("3,008 V", s.Run("tap RefreshBattery", "wait 300"));
+                var radio = s.Printed("tap LED_ON", "tap BUZZ_ON", "tap LED_OFF", "tap BUZZ_OFF");
+                foreach (var command in new[] { "LED_ON", "BUZZ_ON", "LED_OFF", "BUZZ_OFF" })
+                {
+                    Assert.Contains("D4:A1:00:02:01:01 received " + command, radio);
+                }
+                // Past the 10 s watchdog, which would otherwise drop the next test's tag.
+                Assert.Contains("[Disconnected]", s.Run("wait 6500", "tap Connected"));
+                Assert.Contains("P T 000202", s.Run("tab Available chips"));
             }
         }
 

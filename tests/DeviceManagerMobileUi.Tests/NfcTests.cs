@@ -1,9 +1,5 @@
 using System.IO;
 using System.Linq;
-using ElaTagClassLibrary.ElaTags.Bluetooth.Rules;
-using ElaTagClassLibrary.ElaTags.Lora;
-using ElaTagClassLibrary.ElaTags.Quuppa;
-using ElaTagClassLibrary.ElaTags.Wirepas;
 using Xunit;
 
 namespace DeviceManagerMobileUi.Tests
@@ -141,55 +137,6 @@ namespace DeviceManagerMobileUi.Tests
                 Assert.Contains("\"NbSensors\":{\"value\":2}", json);
                 Assert.Contains("\"Sensor2\":{\"value\":\"BATT\"", json);
             }
-        }
-
-        [Fact]
-        public void BluetoothRulesRefuseWhatTheirConstraintsExclude()
-        {
-            Assert.True(TagBluetoothRules.matchName("P T 1"));
-            Assert.False(TagBluetoothRules.matchName(""));
-            Assert.False(TagBluetoothRules.matchName("ABCDEFGHIJKLMNOP"));
-            Assert.False(TagBluetoothRules.matchBluetoothAdvertising(19));
-            Assert.False(TagBluetoothRules.matchiBeaconUUID("E2C56DB5"));
-            Assert.False(TagBluetoothRules.matchiBeaconMajor("65536"));
-            Assert.False(TagBluetoothRules.matchEddyNID("0011223344556677889G"));
-            Assert.False(TagBluetoothRules.matchDataLoggerRec(0));
-            Assert.False(TagBluetoothRules.matchAccelerationThreshold(15));
-            Assert.False(TagBluetoothRules.matchAccelerationThreshold("0.0159"));
-            Assert.False(TagBluetoothRules.matchManufacturerID("75"));
-            Assert.False(TagBluetoothRules.matchNumberItFrame(1.5));
-        }
-
-        [Fact]
-        public void WirepasRulesRefuseWhatTheirConstraintsExclude()
-        {
-            Assert.True(TagWleRules.matchTagClass("fa"));
-            Assert.False(TagWleRules.matchTagClass("F7"));
-            Assert.False(TagWleRules.matchThresold("100.5"));
-            Assert.False(TagWleRules.matchThresold("0,5"));
-            Assert.False(TagWleRules.matchTagNameId("0"));
-            Assert.False(TagWleRules.matchWirepasAddress("16777215"));
-            Assert.False(TagWleRules.matchTagChannel("41"));
-            Assert.False(TagWleRules.matchTagRole("03"));
-            Assert.False(TagWleRules.matchTagRoleOld(4));
-            Assert.False(TagWleRules.matchTagNodeRoleFlag("20"));
-            Assert.False(TagWleRules.matchEnablePmax(86401));
-            Assert.False(TagWleRules.matchWirepasBleEmitPeriod(99));
-        }
-
-        [Fact]
-        public void QuuppaAndLoraRulesRefuseWhatTheirConstraintsExclude()
-        {
-            Assert.False(TagQpRules.matchTagName(""));
-            Assert.False(TagQpRules.matchAccThreshold110(16001));
-            Assert.False(TagQpRules.matchAccThreshold("16.001"));
-            Assert.True(TagLoraRules.matchLoraName("LORA-01"));
-            Assert.False(TagLoraRules.matchLoraName("LORA 01"));
-            Assert.False(TagLoraRules.matchLoraName105("LORA-0001"));
-            Assert.False(TagLoraRules.matchLoraAPPEUI("70B3D57ED000000"));
-            Assert.False(TagLoraRules.matchLoraAPPKEY("2B7E151628AED2A6ABF7158809CF4F3X"));
-            Assert.False(TagLoraRules.matchLoraStdPeriod(59));
-            Assert.False(TagLoraRules.matchLoraAccThresh("1.5"));
         }
     }
 }

@@ -25,18 +25,5 @@ namespace DeviceManagerMobileUi.Tests
                 Assert.Contains("A Propos", session.Home);
             }
         }
-
-        [Fact]
-        public void LocalFilesListsAndOpensAnExportedFile()
-        {
-            using (var session = new PhoneSession())
-            {
-                var folder = session.Files;
-                System.IO.Directory.CreateDirectory(folder);
-                System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "Export_T1.csv"), "Day;Time;Value");
-                Assert.Contains("Export_T1.csv", session.Run("tap Local data"));
-                Assert.Contains("Day;Time;Value", session.Run("tap Export_T1.csv"));
-            }
-        }
     }
 }

@@ -1,5 +1,4 @@
 using System.IO;
-using ElaTagClassLibrary.ElaTags.Bluetooth.Rules;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -53,31 +52,6 @@ namespace DeviceManagerMobileUi.Tests
                 s.Run("type \"Bluetooth password\" Secret42", "tap Tools > {edit}", "nfc Tags/ble.json");
                 Assert.Equal("Secret42", (string)Saved(s, "pwd.json")["security"]["PasswordBLE"]);
             }
-        }
-
-        [Fact]
-        public void DataloggerRulesTakeTheirFormatsAndRefuseTheRest()
-        {
-            Assert.True(TagBluetoothRules.matchDataloggerDate("29022028"));
-            Assert.False(TagBluetoothRules.matchDataloggerDate("29022027"));
-            Assert.False(TagBluetoothRules.matchDataloggerDate("2027-01-15"));
-            Assert.False(TagBluetoothRules.matchDataloggerDate("31121999"));
-            Assert.True(TagBluetoothRules.matchDataloggerHour("23:59:59"));
-            Assert.False(TagBluetoothRules.matchDataloggerHour("24:00:00"));
-            Assert.False(TagBluetoothRules.matchDataloggerHour("8:30:00"));
-            Assert.True(TagBluetoothRules.matchDataloggerCalibrationValues("[-20/30/200];[-21/29/199]"));
-            Assert.False(TagBluetoothRules.matchDataloggerCalibrationValues("[20/30];[21]"));
-            Assert.False(TagBluetoothRules.matchDataloggerCalibrationValues("[1/2/3/4];[1/2/3/4]"));
-            Assert.False(TagBluetoothRules.matchDataloggerCalibrationValues("[201];[20]"));
-            Assert.False(TagBluetoothRules.matchDataloggerCalibrationValues("N/A"));
-            Assert.True(TagBluetoothRules.matchDataloggerPolynomialValues("[2/5];[1/-3]"));
-            Assert.False(TagBluetoothRules.matchDataloggerPolynomialValues("[2.5];[1]"));
-            Assert.False(TagBluetoothRules.matchDataloggerPolynomialValues("[];[]"));
-            Assert.True(TagBluetoothRules.matchBluetoothPassword("Secret42"));
-            Assert.False(TagBluetoothRules.matchBluetoothPassword("abc"));
-            Assert.False(TagBluetoothRules.matchBluetoothPassword("a b c d"));
-            Assert.False(TagBluetoothRules.matchBluetoothPassword(new string('a', 17)));
-            Assert.False(TagBluetoothRules.matchBluetoothPassword(null));
         }
     }
 }

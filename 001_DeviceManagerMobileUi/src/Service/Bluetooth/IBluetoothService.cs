@@ -8,11 +8,7 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
 
         void GetDataloggerData();
 
-        void ComputeDataloggerValue(string arg);
-
         void GetCalibData();
-
-        void ComputeDataCalib(string arg);
 
         void setFilter(string filter);
 
@@ -23,8 +19,6 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
         bool CheckBluetoothState();
 
         void StopScanner();
-
-        void SetTagToSearch(string tag);
 
         void SetCurrentTag(string name);
 
