@@ -69,9 +69,6 @@ namespace AndroidHost
         /// <summary>Relative file names of nfc/ble commands are looked up here (default: the current folder).</summary>
         public string BaseDirectory { get; set; } = Directory.GetCurrentDirectory();
 
-        /// <summary>A command is done when the main thread has been idle this long.</summary>
-        public int SettleMs { get; set; } = 60;
-
         public Activity Activity { get; private set; }
 
         /// <summary>The error of the last command, or null.</summary>
@@ -220,9 +217,10 @@ namespace AndroidHost
             }
         }
 
+        // A command is done when the main thread has been idle 60 ms.
         private void Settle()
         {
-            Looper.WaitIdle(SettleMs);
+            Looper.WaitIdle(60);
             try
             {
                 Looper.Invoke(UpdateAppearing);
@@ -231,7 +229,7 @@ namespace AndroidHost
             {
                 Event("crash: " + e.GetType().Name + ": " + e.Message);
             }
-            Looper.WaitIdle(SettleMs);
+            Looper.WaitIdle(60);
         }
 
         // ---------- commands ----------
@@ -308,21 +306,10 @@ namespace AndroidHost
 
         private void Type(string name, string text)
         {
-            var target = Find(name, t => t.Element is InputView || t.Element is SearchBar, true) ?? throw new ArgumentException("no text field: " + name);
-            switch (target.Element)
-            {
-                case Entry entry:
-                    entry.Text = text;
-                    entry.SendCompleted();
-                    break;
-                case SearchBar bar:
-                    bar.Text = text;
-                    bar.OnSearchButtonPressed();
-                    break;
-                case InputView input:
-                    input.Text = text;
-                    break;
-            }
+            var target = Find(name, t => t.Element is Entry, true) ?? throw new ArgumentException("no text field: " + name);
+            var entry = (Entry)target.Element;
+            entry.Text = text;
+            entry.SendCompleted();
         }
 
         private void Pick(string name, string item)
@@ -474,7 +461,8 @@ namespace AndroidHost
         }
 
         // By name, then exact text, then text ignoring case, then containing the text; among equals the first
-        // that fits. If nothing fits by name or text and near is set, the first fitting element after a match.
+        // that fits. If nothing fits by name or text and near is set, the fitting element beside a match in its
+        // row (a horizontal StackLayout, e.g. a check box before its label), else the first one after the match.
         private Target Find(string query, Func<Target, bool> fits, bool near = false)
         {
             Render();
@@ -507,7 +495,9 @@ namespace AndroidHost
                 }
                 if (near && matches.Count > 0)
                 {
-                    var after = targets.Skip(targets.IndexOf(matches[0]) + 1).Take(4).FirstOrDefault(fits);
+                    var row = matches[0].Element?.Parent as StackLayout;
+                    var after = (row?.Orientation == StackOrientation.Horizontal ? targets.FirstOrDefault(t => t.Element?.Parent == row && fits(t)) : null)
+                        ?? targets.Skip(targets.IndexOf(matches[0]) + 1).Take(4).FirstOrDefault(fits);
                     if (after != null)
                     {
                         return after;
@@ -542,22 +532,10 @@ namespace AndroidHost
                 {
                     return () => button.SendClicked();
                 }
-                if (e is ImageButton imageButton)
-                {
-                    return () => imageButton.SendClicked();
-                }
                 if (e == target.Element && ToggleProperty(e) != null && !(e is Layout))
                 {
                     var p = ToggleProperty(e);
                     return () => p.SetValue(e, !(bool)p.GetValue(e));
-                }
-                if (e is Label label && label.FormattedText != null)
-                {
-                    var span = label.FormattedText.Spans.FirstOrDefault(s => s.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
-                    if (span != null)
-                    {
-                        return () => SendTaps(span.GestureRecognizers, label);
-                    }
                 }
                 if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
                 {
@@ -603,7 +581,7 @@ namespace AndroidHost
             return main?.Navigation.ModalStack.LastOrDefault() ?? main;
         }
 
-        // The page and the pages it shows: NavigationPage, TabbedPage and FlyoutPage show their current child.
+        // The page and the pages it shows: NavigationPage and TabbedPage show their current child.
         private static List<Page> VisibleChain(Page page)
         {
             var chain = new List<Page>();
@@ -614,7 +592,6 @@ namespace AndroidHost
                 {
                     case NavigationPage nav: page = nav.CurrentPage; break;
                     case TabbedPage tabs: page = tabs.CurrentPage; break;
-                    case FlyoutPage flyout: page = flyout.IsPresented ? flyout.Flyout : flyout.Detail; break;
                     default: page = null; break;
                 }
             }
@@ -707,9 +684,6 @@ namespace AndroidHost
                     sb.AppendLine("tabs: " + string.Join(" ", tabs.Children.Select(c => c == tabs.CurrentPage ? "[" + c.Title + "]" : c.Title)));
                     PrintPage(tabs.CurrentPage, sb);
                     return;
-                case FlyoutPage flyout:
-                    PrintPage(flyout.IsPresented ? flyout.Flyout : flyout.Detail, sb);
-                    return;
             }
             if (page == null)
             {
@@ -795,12 +769,6 @@ namespace AndroidHost
                     Add(lines, entry, "Entry: \"" + shown + "\"" + (string.IsNullOrEmpty(entry.Text) && !string.IsNullOrEmpty(entry.Placeholder) ? " (" + entry.Placeholder + ")" : "") + Disabled(entry),
                         string.IsNullOrEmpty(entry.Text) ? entry.Placeholder : entry.Text);
                     return;
-                case SearchBar search:
-                    Add(lines, search, "Search: \"" + search.Text + "\"" + (string.IsNullOrEmpty(search.Text) ? " (" + search.Placeholder + ")" : ""), search.Placeholder);
-                    return;
-                case Editor editor:
-                    Add(lines, editor, "Editor: \"" + editor.Text + "\"" + Disabled(editor), editor.Placeholder);
-                    return;
                 case Switch sw:
                     Add(lines, sw, "Switch: " + (sw.IsToggled ? "on" : "off") + Disabled(sw), null);
                     return;
@@ -818,12 +786,6 @@ namespace AndroidHost
                 case TimePicker time:
                     Add(lines, time, "Time: " + DateTime.Today.Add(time.Time).ToString(string.IsNullOrEmpty(time.Format) ? "t" : time.Format, CultureInfo.CurrentCulture), null);
                     return;
-                case Slider slider:
-                    Add(lines, slider, "Slider: " + slider.Value.ToString(CultureInfo.InvariantCulture), null);
-                    return;
-                case Stepper stepper:
-                    Add(lines, stepper, "Stepper: " + stepper.Value.ToString(CultureInfo.InvariantCulture), null);
-                    return;
                 case ProgressBar progress:
                     Add(lines, progress, "Progress: " + Math.Round(progress.Progress * 100) + "%", null);
                     return;
@@ -835,9 +797,6 @@ namespace AndroidHost
                     return;
                 case Image image:
                     Add(lines, image, "[image]", null);
-                    return;
-                case ImageButton imageButton:
-                    Add(lines, imageButton, "[image button]", null);
                     return;
                 case BoxView _:
                     return;
@@ -872,30 +831,10 @@ namespace AndroidHost
         {
             Add(lines, list, "List:" + (list.IsRefreshing ? " (refreshing)" : ""), null);
             var templated = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
-            if (list.IsGroupingEnabled)
+            for (int i = 0; i < templated.Count; i++)
             {
-                for (int g = 0; g < templated.Count; g++)
-                {
-                    var group = templated.GetGroup(g);
-                    var header = group.HeaderContent;
-                    if (header != null)
-                    {
-                        AddCell(lines, header, "  [" + CellText(header) + "]", null);
-                    }
-                    for (int i = 0; i < group.Count; i++)
-                    {
-                        var (gi, ii, cell) = (g, i, group[i]);
-                        AddCell(lines, cell, "  - " + CellText(cell), () => list.NotifyRowTapped(gi, ii, cell));
-                    }
-                }
-            }
-            else
-            {
-                for (int i = 0; i < templated.Count; i++)
-                {
-                    var (index, cell) = (i, templated[i]);
-                    AddCell(lines, cell, "  - " + CellText(cell), () => list.NotifyRowTapped(index, cell));
-                }
+                var (index, cell) = (i, templated[i]);
+                AddCell(lines, cell, "  - " + CellText(cell), () => list.NotifyRowTapped(index, cell));
             }
             if (templated.Count == 0)
             {
@@ -932,12 +871,6 @@ namespace AndroidHost
                     PrintView(viewCell.View, inner);
                     targets.RemoveRange(count, targets.Count - count);
                     return string.Join(" | ", inner.Select(l => l.Trim()));
-                case SwitchCell sc:
-                    return sc.Text + ": " + (sc.On ? "on" : "off");
-                case EntryCell ec:
-                    return ec.Label + ": \"" + ec.Text + "\"";
-                case TextCell tc:
-                    return string.IsNullOrEmpty(tc.Detail) ? tc.Text : tc.Text + " | " + tc.Detail;
                 default:
                     return cell.BindingContext?.ToString();
             }

@@ -1,5 +1,4 @@
 using System;
-using DeviceManagerMobileUi.Model;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -15,15 +14,6 @@ namespace DeviceManagerMobileUi.Views
         public SensorConfigPage()
         {
             InitializeComponent();
-        }
-
-        /// <summary>
-        /// Names each check box after its sensor, so that it can be found by that name.
-        /// </summary>
-        void Check_BindingContextChanged(object sender, EventArgs e)
-        {
-            CheckBox box = (CheckBox)sender;
-            box.StyleId = (box.BindingContext as Sensor)?.SensorType;
         }
 
         async void Confirm_Clicked(object sender, EventArgs e)
