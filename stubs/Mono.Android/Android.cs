@@ -12,8 +12,6 @@ namespace Java.Lang
 {
     public class Object : IDisposable
     {
-        public bool IsDisposed { get; private set; }
-
         public void Dispose()
         {
             Dispose(true);
@@ -22,7 +20,6 @@ namespace Java.Lang
 
         protected virtual void Dispose(bool disposing)
         {
-            IsDisposed = true;
         }
     }
 
@@ -96,18 +93,6 @@ namespace Java.IO
         public string Path { get; }
 
         public string AbsolutePath => System.IO.Path.GetFullPath(Path);
-
-        public string Name => System.IO.Path.GetFileName(Path);
-
-        public bool Exists()
-        {
-            return System.IO.File.Exists(Path) || System.IO.Directory.Exists(Path);
-        }
-
-        public bool Mkdirs()
-        {
-            return System.IO.Directory.CreateDirectory(Path).Exists;
-        }
 
         public override string ToString()
         {
@@ -213,17 +198,6 @@ namespace Android.OS
 {
     public sealed class Bundle : Java.Lang.Object
     {
-        private readonly Dictionary<string, object> values = new Dictionary<string, object>();
-
-        public void PutString(string key, string value)
-        {
-            values[key] = value;
-        }
-
-        public string GetString(string key)
-        {
-            return values.TryGetValue(key, out var v) ? v as string : null;
-        }
     }
 
     public enum BuildVersionCodes
@@ -432,16 +406,13 @@ namespace Android.Content
     [Flags]
     public enum ActivityFlags
     {
-        SingleTop = 0x20000000,
-        NewTask = 0x10000000,
-        ClearTop = 0x04000000
+        SingleTop = 0x20000000
     }
 
     public class Intent : Java.Lang.Object
     {
         public const string ActionMain = "android.intent.action.MAIN";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
-        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
 
         private readonly Dictionary<string, Java.Lang.Object> extras = new Dictionary<string, Java.Lang.Object>();
 
@@ -538,8 +509,6 @@ namespace Android.App
     [Flags]
     public enum PendingIntentFlags
     {
-        UpdateCurrent = 0x08000000,
-        Immutable = 0x04000000
     }
 
     public sealed class PendingIntent : Java.Lang.Object
@@ -579,7 +548,6 @@ namespace Android.App
         public string[] Categories { get; set; }
         public string DataPathPrefix { get; set; }
         public string DataScheme { get; set; }
-        public string DataMimeType { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true)]
@@ -622,8 +590,6 @@ namespace Android.App
 
         public ActivityState State { get; private set; }
 
-        public bool IsFinishing { get; private set; }
-
         public void RunOnUiThread(Action action)
         {
             if (Looper.MainLooper.IsCurrentThread)
@@ -638,7 +604,6 @@ namespace Android.App
 
         public void Finish()
         {
-            IsFinishing = true;
         }
 
         protected virtual void OnCreate(Bundle savedInstanceState)
@@ -734,11 +699,6 @@ namespace Android.App
         public void PerformNewIntent(Intent intent)
         {
             OnNewIntent(intent);
-        }
-
-        public void PerformActivityResult(int requestCode, Result resultCode, Intent data)
-        {
-            OnActivityResult(requestCode, resultCode, data);
         }
     }
 }
@@ -883,16 +843,9 @@ namespace Android.Support.V4.App
             this.activity = activity;
         }
 
-        public IReadOnlyList<Fragment> Fragments => fragments;
-
         public FragmentTransaction BeginTransaction()
         {
             return new FragmentTransaction(this);
-        }
-
-        public Fragment FindFragmentByTag(string tag)
-        {
-            return fragments.Find(f => f.Tag == tag);
         }
 
         internal void Attach(Fragment fragment, string tag)

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
@@ -129,22 +128,14 @@ namespace Xamarin.Forms
             return Color.Default;
         }
 
-        public async Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken)
+        public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken)
         {
-            if (uri.IsFile)
-            {
-                return File.OpenRead(uri.LocalPath);
-            }
-            using (var client = new HttpClient())
-            {
-                var bytes = await client.GetByteArrayAsync(uri).ConfigureAwait(false);
-                return new MemoryStream(bytes);
-            }
+            throw new NotSupportedException();
         }
 
         public IIsolatedStorageFile GetUserStoreForApplication()
         {
-            return new FolderStorage(Path.Combine(global::Android.OS.Environment.ExternalStorageDirectory.AbsolutePath, ".isolated"));
+            throw new NotSupportedException();
         }
 
         public void OpenUriAction(Uri uri)
@@ -204,37 +195,6 @@ namespace Xamarin.Forms
                 timer = null;
             }
         }
-
-        private sealed class FolderStorage : IIsolatedStorageFile
-        {
-            private readonly string root;
-
-            public FolderStorage(string root)
-            {
-                this.root = root;
-                Directory.CreateDirectory(root);
-            }
-
-            private string Full(string path) => Path.Combine(root, path);
-
-            public Task CreateDirectoryAsync(string path)
-            {
-                Directory.CreateDirectory(Full(path));
-                return Task.CompletedTask;
-            }
-
-            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
-
-            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
-
-            public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
-
-            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) =>
-                Task.FromResult<Stream>(new FileStream(Full(path), mode, access));
-
-            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) =>
-                Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
-        }
     }
 }
 
@@ -262,7 +222,7 @@ namespace Xamarin.Forms.Platform.Android
             {
                 throw new InvalidOperationException("Call Forms.Init() before LoadApplication.");
             }
-            Application = application ?? throw new ArgumentNullException(nameof(application));
+            Application = application;
             Application.SetCurrentApplication(application);
         }
 

@@ -1,5 +1,5 @@
-// Stand-in for Mono.Android's NFC side (the Android host is not available here): NfcAdapter reader mode and
-// foreground dispatch, Tag, MifareUltralight over a page memory of two sectors of 256 pages (NTAG I2C style,
+// Stand-in for Mono.Android's NFC side (the Android host is not available here): NfcAdapter reader mode (foreground
+// dispatch does nothing), Tag, MifareUltralight over a page memory of two sectors of 256 pages (NTAG I2C style,
 // with the two-step sector-select command), TagLostException. The phone brings a tag into the field with
 // NfcAdapter.Field.Present(tag); Tag.FromData/ReadData lay out and read the data area from page 8.
 using System;
@@ -16,12 +16,7 @@ namespace Android.Nfc
     public enum NfcReaderFlags
     {
         NfcA = 0x1,
-        NfcB = 0x2,
-        NfcF = 0x4,
-        NfcV = 0x8,
-        NfcBarcode = 0x10,
-        SkipNdefCheck = 0x80,
-        NoPlatformSounds = 0x100
+        SkipNdefCheck = 0x80
     }
 
     public class TagLostException : Java.IO.IOException
@@ -33,11 +28,10 @@ namespace Android.Nfc
 
     public class NdefRecord : Java.Lang.Object
     {
-        public const short TnfMimeMedia = 2;
     }
 
     /// <summary>
-    /// A tag: its UID and its memory, sector by sector (256 pages of 4 bytes each). The data area starts at
+    /// A tag: its memory, sector by sector (256 pages of 4 bytes each). The data area starts at
     /// page 8 of sector 0, runs to page 223 and goes on from page 0 to 223 of sector 1 (as NfcUtility reads it); 0xFE ends it.
     /// </summary>
     public sealed class Tag : Java.Lang.Object
@@ -49,11 +43,9 @@ namespace Android.Nfc
         public const int LastDataPageOfSector0 = 223;
 
         internal readonly byte[][] Sectors;
-        private readonly byte[] id;
 
-        public Tag(byte[] id, byte[] memory)
+        public Tag(byte[] memory)
         {
-            this.id = (byte[])id.Clone();
             Sectors = new byte[SectorCount][];
             for (int s = 0; s < SectorCount; s++)
             {
@@ -74,16 +66,6 @@ namespace Android.Nfc
 
         /// <summary>Sector 0 then sector 1.</summary>
         public byte[] Memory => Sectors.SelectMany(s => s).ToArray();
-
-        public byte[] GetId()
-        {
-            return (byte[])id.Clone();
-        }
-
-        public string[] GetTechList()
-        {
-            return new[] { "android.nfc.tech.NfcA", "android.nfc.tech.MifareUltralight", "android.nfc.tech.NdefFormatable" };
-        }
 
         /// <summary>
         /// A tag whose data area holds the bytes, ended by 0xFE, with the NDEF TLV header (03 FF length) at page 4.
@@ -109,7 +91,7 @@ namespace Android.Nfc
             var hash = data.Aggregate(17, (h, b) => unchecked(h * 31 + b));
             var uid = new byte[] { 0x04, (byte)(hash >> 24), (byte)(hash >> 16), (byte)(hash >> 8), (byte)hash, 0x5A, 0x80 };
             Array.Copy(uid, image, uid.Length);
-            return new Tag(uid, image);
+            return new Tag(image);
         }
 
         /// <summary>The data area up to the first 0xFE (or its end).</summary>
@@ -145,7 +127,8 @@ namespace Android.Nfc
     }
 
     /// <summary>
-    /// The phone's NFC controller. Reader mode wins over foreground dispatch, as on Android.
+    /// The phone's NFC controller. Tags go to reader mode: the app turns foreground dispatch on only while reader
+    /// mode is on, and reader mode wins over it, as on Android.
     /// </summary>
     public sealed class NfcAdapter : Java.Lang.Object
     {
@@ -153,13 +136,10 @@ namespace Android.Nfc
         public const string ActionTechDiscovered = "android.nfc.action.TECH_DISCOVERED";
         public const string ActionTagDiscovered = "android.nfc.action.TAG_DISCOVERED";
         public const string ExtraTag = "android.nfc.extra.TAG";
-        public const string ExtraId = "android.nfc.extra.ID";
-        public const string ExtraNdefMessages = "android.nfc.extra.NDEF_MESSAGES";
 
         private static readonly object gate = new object();
         private static IReaderCallback readerCallback;
         private static Activity readerActivity;
-        private static Activity dispatchActivity;
 
         public interface IReaderCallback
         {
@@ -173,8 +153,6 @@ namespace Android.Nfc
         {
             return HasNfc ? new NfcAdapter() : null;
         }
-
-        public bool IsEnabled => HasNfc;
 
         public void EnableReaderMode(Activity activity, IReaderCallback callback, NfcReaderFlags flags, Bundle extras)
         {
@@ -199,40 +177,25 @@ namespace Android.Nfc
 
         public void EnableForegroundDispatch(Activity activity, PendingIntent intent, IntentFilter[] filters, string[][] techLists)
         {
-            lock (gate)
-            {
-                dispatchActivity = activity;
-            }
         }
 
         public void DisableForegroundDispatch(Activity activity)
         {
-            lock (gate)
-            {
-                if (dispatchActivity == activity)
-                {
-                    dispatchActivity = null;
-                }
-            }
         }
 
         /// <summary>The RF field: the phone brings tags to it.</summary>
         public static class Field
         {
             /// <summary>
-            /// The tag comes into the field. Reader mode gets it on a binder thread (OnTagDiscovered);
-            /// otherwise foreground dispatch delivers an ACTION_TAG_DISCOVERED intent to OnNewIntent on the
-            /// main thread. The task ends when the app's callback (or OnNewIntent) returns; its result tells
-            /// whether anyone was listening.
+            /// The tag comes into the field. Reader mode gets it on a binder thread (OnTagDiscovered).
+            /// The task ends when the app's callback returns; its result tells whether anyone was listening.
             /// </summary>
             public static Task<bool> Present(Tag tag)
             {
                 IReaderCallback callback;
-                Activity activity;
                 lock (gate)
                 {
                     callback = readerCallback;
-                    activity = dispatchActivity;
                 }
                 Tag.LastUsed = tag;
                 tag.InField = true;
@@ -243,23 +206,6 @@ namespace Android.Nfc
                         callback.OnTagDiscovered(tag);
                         return true;
                     });
-                }
-                if (activity != null)
-                {
-                    var intent = new Intent(ActionTagDiscovered).PutExtra(ExtraTag, tag);
-                    var handled = new TaskCompletionSource<bool>();
-                    Looper.MainLooper.Post(() =>
-                    {
-                        try
-                        {
-                            activity.PerformNewIntent(intent);
-                        }
-                        finally
-                        {
-                            handled.SetResult(true);
-                        }
-                    });
-                    return handled.Task;
                 }
                 return Task.FromResult(false);
             }
@@ -276,10 +222,10 @@ namespace Android.Nfc
 namespace Android.Nfc.Tech
 {
     /// <summary>
-    /// MIFARE Ultralight / NTAG access to a Tag: READ returns 4 pages (16 bytes, rolling over at the sector's
-    /// end), WRITE writes one page of 4 bytes (pages 0-2 are locked), and Transceive knows the sector-select
-    /// command: C2 FF answers ACK (0x0A), then the sector number (4 bytes) switches sector with a passive ACK,
-    /// which Android reports as a failed transceive (IOException). Connect starts in sector 0.
+    /// MIFARE Ultralight / NTAG access to a Tag: ReadPages returns 4 pages (16 bytes, rolling over at the sector's
+    /// end), WritePage writes one page of 4 bytes (pages 0-2 are locked), and Transceive knows only the
+    /// sector-select command: C2 FF answers ACK (0x0A), then the sector number (4 bytes) switches sector with a
+    /// passive ACK, which Android reports as a failed transceive (IOException). Connect starts in sector 0.
     /// </summary>
     public sealed class MifareUltralight : Java.Lang.Object
     {
@@ -297,13 +243,7 @@ namespace Android.Nfc.Tech
             return tag == null ? null : new MifareUltralight(tag);
         }
 
-        public Tag Tag => tag;
-
         public bool IsConnected { get; private set; }
-
-        public int MaxTransceiveLength => 253;
-
-        public int Timeout { get; set; } = 618;
 
         public void Connect()
         {
@@ -370,15 +310,6 @@ namespace Android.Nfc.Tech
             if (data.Length == 2 && data[0] == 0xC2 && data[1] == 0xFF)
             {
                 sectorSelectPending = true;
-                return new byte[] { 0x0A };
-            }
-            if (data.Length == 2 && data[0] == 0x30)
-            {
-                return ReadPages(data[1]);
-            }
-            if (data.Length == 6 && data[0] == 0xA2)
-            {
-                WritePage(data[1], data.Skip(2).ToArray());
                 return new byte[] { 0x0A };
             }
             return new byte[] { 0x00 };
