@@ -1,11 +1,10 @@
-// Stand-in for Acr.UserDialogs (not served here): alerts, confirmations, action sheets and toasts
+// Stand-in for Acr.UserDialogs (not served here): alerts, action sheets and toasts
 // that Device Manager Mobile shows. There is no screen here: the phone (stubs/AndroidHost) reads
 // UserDialogs.Open, shows its title, message and choices, and the user picks one with Answer,
 // which completes the awaiting call. Dialogs opened while one is open wait their turn in order.
 // Toasts are handed to the ToastShown event (printed on the console when nobody listens).
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -13,23 +12,15 @@ namespace Acr.UserDialogs
 {
     public interface IUserDialogs
     {
-        IDisposable Alert(string message, string title = null, string okText = null);
-
-        Task AlertAsync(string message, string title = null, string okText = null, CancellationToken? cancelToken = null);
-
-        Task<bool> ConfirmAsync(string message, string title = null, string okText = null, string cancelText = null, CancellationToken? cancelToken = null);
+        Task AlertAsync(string message, string title = null, string okText = null);
 
         Task<string> ActionSheetAsync(string title, string cancel, string destructive, CancellationToken? cancelToken = null, params string[] buttons);
 
-        IDisposable Toast(string title, TimeSpan? dismissTimer = null);
-
-        IDisposable Toast(ToastConfig config);
+        void Toast(ToastConfig config);
     }
 
     public class ToastConfig
     {
-        public static TimeSpan DefaultDuration { get; set; } = TimeSpan.FromSeconds(2.5);
-
         public ToastConfig(string message)
         {
             Message = message;
@@ -37,22 +28,11 @@ namespace Acr.UserDialogs
 
         public string Message { get; set; }
 
-        public TimeSpan Duration { get; set; } = DefaultDuration;
-
-        public ToastConfig SetDuration(TimeSpan duration)
-        {
-            Duration = duration;
-            return this;
-        }
-
-        public ToastConfig SetDuration(int millis)
-        {
-            return SetDuration(TimeSpan.FromMilliseconds(millis));
-        }
+        public TimeSpan Duration { get; set; }
     }
 
     /// <summary>
-    /// A dialog waiting for the user. Answer with one of Choices (case is ignored).
+    /// A dialog waiting for the user. Answer with one of Choices.
     /// </summary>
     public sealed class PendingDialog
     {
@@ -75,22 +55,8 @@ namespace Acr.UserDialogs
         /// <summary>Closes the dialog with this choice and completes the call that opened it.</summary>
         public void Answer(string choice)
         {
-            var picked = Choices.FirstOrDefault(c => string.Equals(c, choice, StringComparison.OrdinalIgnoreCase));
-            if (picked == null)
-            {
-                throw new ArgumentException("'" + choice + "' is not one of: " + string.Join(", ", Choices), nameof(choice));
-            }
-            if (!UserDialogs.Close(this))
-            {
-                throw new InvalidOperationException("This dialog is no longer open.");
-            }
-            complete(picked);
-        }
-
-        /// <summary>Closes the dialog without an answer (cancelled or dismissed by code).</summary>
-        internal void Cancel()
-        {
             UserDialogs.Close(this);
+            complete(choice);
         }
     }
 
@@ -100,9 +66,6 @@ namespace Acr.UserDialogs
         private static readonly List<PendingDialog> Queue = new List<PendingDialog>();
 
         public static IUserDialogs Instance { get; } = new DialogQueue();
-
-        /// <summary>The activity given to Init; null until then.</summary>
-        public static object Activity { get; private set; }
 
         /// <summary>The dialog on screen, or null when none is open.</summary>
         public static PendingDialog Open
@@ -119,9 +82,9 @@ namespace Acr.UserDialogs
         /// <summary>Raised with the text of each toast.</summary>
         public static event Action<string> ToastShown;
 
+        /// <summary>The Android head's call in OnCreate: the dialogs here need no activity.</summary>
         public static void Init(object activity)
         {
-            Activity = activity ?? throw new ArgumentNullException(nameof(activity));
         }
 
         internal static void Enqueue(PendingDialog dialog)
@@ -157,22 +120,9 @@ namespace Acr.UserDialogs
     /// <summary>IUserDialogs over the queue of pending dialogs.</summary>
     internal sealed class DialogQueue : IUserDialogs
     {
-        public IDisposable Alert(string message, string title = null, string okText = null)
+        public Task AlertAsync(string message, string title = null, string okText = null)
         {
-            var dialog = Show(title, message, new[] { okText ?? "OK" }, _ => { });
-            return new Dismiss(dialog);
-        }
-
-        public Task AlertAsync(string message, string title = null, string okText = null, CancellationToken? cancelToken = null)
-        {
-            return Ask(title, message, new[] { okText ?? "OK" }, cancelToken);
-        }
-
-        public async Task<bool> ConfirmAsync(string message, string title = null, string okText = null, string cancelText = null, CancellationToken? cancelToken = null)
-        {
-            string ok = okText ?? "OK";
-            string answer = await Ask(title, message, new[] { ok, cancelText ?? "Cancel" }, cancelToken);
-            return answer == ok;
+            return Ask(title, message, new[] { okText ?? "OK" });
         }
 
         public Task<string> ActionSheetAsync(string title, string cancel, string destructive, CancellationToken? cancelToken = null, params string[] buttons)
@@ -186,39 +136,18 @@ namespace Acr.UserDialogs
             {
                 choices.Add(cancel);
             }
-            return Ask(title, null, choices, cancelToken);
+            return Ask(title, null, choices);
         }
 
-        public IDisposable Toast(string title, TimeSpan? dismissTimer = null)
-        {
-            var config = new ToastConfig(title);
-            if (dismissTimer.HasValue)
-            {
-                config.SetDuration(dismissTimer.Value);
-            }
-            return Toast(config);
-        }
-
-        public IDisposable Toast(ToastConfig config)
+        public void Toast(ToastConfig config)
         {
             UserDialogs.RaiseToast(config.Message);
-            return new Dismiss(null);
         }
 
-        private static Task<string> Ask(string title, string message, IReadOnlyList<string> choices, CancellationToken? cancelToken)
+        private static Task<string> Ask(string title, string message, IReadOnlyList<string> choices)
         {
             var done = new TaskCompletionSource<string>();
-            var dialog = Show(title, message, choices, choice => done.TrySetResult(choice));
-            if (cancelToken.HasValue && cancelToken.Value.CanBeCanceled)
-            {
-                cancelToken.Value.Register(() =>
-                {
-                    if (done.TrySetCanceled())
-                    {
-                        dialog.Cancel();
-                    }
-                });
-            }
+            Show(title, message, choices, choice => done.TrySetResult(choice));
             return done.Task;
         }
 
@@ -227,22 +156,6 @@ namespace Acr.UserDialogs
             var dialog = new PendingDialog(title, message, choices, complete);
             UserDialogs.Enqueue(dialog);
             return dialog;
-        }
-
-        /// <summary>Disposing closes the dialog if the user has not answered it yet.</summary>
-        private sealed class Dismiss : IDisposable
-        {
-            private PendingDialog dialog;
-
-            public Dismiss(PendingDialog dialog)
-            {
-                this.dialog = dialog;
-            }
-
-            public void Dispose()
-            {
-                Interlocked.Exchange(ref dialog, null)?.Cancel();
-            }
         }
     }
 }

@@ -2,7 +2,6 @@
 // shows its Header and, while IsExpanded, its Content (built from ContentTemplate when no Content is set).
 // Tapping the header toggles IsExpanded. The XmlnsDefinition puts it in the Forms XAML namespace; XamlC
 // only sees it if the app's IL references this assembly (e.g. typeof(Expander)).
-using System;
 using Xamarin.Forms;
 
 [assembly: XmlnsDefinition("http://xamarin.com/schemas/2014/forms", "Xamarin.Forms")]
@@ -36,9 +35,6 @@ namespace Xamarin.Forms
             headerTap.Tapped += (sender, e) => OnHeaderTapped();
         }
 
-        /// <summary>Raised after a tap on the header has toggled IsExpanded.</summary>
-        public event EventHandler Tapped;
-
         /// <summary>Always shown; a tap on it toggles IsExpanded.</summary>
         public View Header
         {
@@ -69,7 +65,6 @@ namespace Xamarin.Forms
         private void OnHeaderTapped()
         {
             IsExpanded = !IsExpanded;
-            Tapped?.Invoke(this, EventArgs.Empty);
         }
 
         private void OnHeaderChanged(View oldHeader, View newHeader)

@@ -18,18 +18,16 @@
 //                                          // a record reaches the app as bytes [uuid low, uuid high, payload...]
 //       "packets": [["2A6E:E908"], ["2A6E:F208"]],
 //                                          // instead of serviceData: several packets taken in turn
-//       "connectable": true,               // false: ConnectWait fails with BleException (default true)
 //       "writeWithoutResponse": true,      // false: TX refuses write-without-response (default true)
-//       "connectDelayMs": 200,             // time to connect (default 200)
 //       "answerDelayMs": 20,               // time before each answer chunk (default 20)
 //       "answers": {                       // command text received on TX (trailing CR/LF removed) -> answer on RX
 //         "DIAG_FIRMWARE": "FW_INFO:...",  // a string: one UTF-8 notification
 //         "LOG_UART": ["part 1", "part 2"],// a list: one notification per chunk, in order
 //         "LED_ON": null,                  // null: the device never answers this command
-//         "READ_DATA 1234": { "chunks": ["..."], "delayMs": 10,
+//         "READ_DATA 1234": { "chunks": ["..."],
 //                             "then": { "READ_START_DATE 1234": "..." } },
-//                                          // object form: chunks (string or list or null), delay per chunk,
-//                                          // and "then": answers that replace/add to the table once this one is sent
+//                                          // object form: chunks (string or list or null) and "then": answers
+//                                          // that replace/add to the table once this one is sent
 //         "READ_DATA *": "DENIED",         // a key ending in '*' matches every command starting with the rest;
 //         "*": "Wrong command",            // "*" alone matches anything; exact keys win, then the longest prefix
 //         "DATALOGGER_START 1234 *": { "chunks": "OK", "then": { "READ_START_DATE 1234": "READ_START_DATE: {*}" } }

@@ -21,14 +21,15 @@ namespace Plugin.BluetoothLE
         internal static readonly Guid RxUuid = new Guid("6e400003-b5a3-f393-e0a9-e50e24dcca9e");
         private static readonly Guid CccdUuid = new Guid("00002902-0000-1000-8000-00805f9b34fb");
 
+        /// <summary>Time to connect.</summary>
+        private const int ConnectDelayMs = 200;
+
         private readonly SimulatedAdapter adapter;
         private readonly string name;
         private readonly string address;
         private readonly List<int> rssiValues = new List<int>();
         private readonly List<List<byte[]>> packets = new List<List<byte[]>>();
-        private readonly bool connectable;
         private readonly bool writeWithoutResponse;
-        private readonly int connectDelayMs;
         private readonly int answerDelayMs;
         private readonly Dictionary<string, JToken> answers = new Dictionary<string, JToken>(StringComparer.Ordinal);
         private readonly object sync = new object();
@@ -54,9 +55,7 @@ namespace Plugin.BluetoothLE
             name = (string)spec["name"] ?? string.Empty;
             address = ((string)spec["address"] ?? string.Empty).ToUpperInvariant();
             IntervalMs = Math.Max(50, (int?)spec["intervalMs"] ?? 1000);
-            connectable = (bool?)spec["connectable"] ?? true;
             writeWithoutResponse = (bool?)spec["writeWithoutResponse"] ?? true;
-            connectDelayMs = Math.Max(0, (int?)spec["connectDelayMs"] ?? 200);
             answerDelayMs = Math.Max(0, (int?)spec["answerDelayMs"] ?? 20);
 
             var rssi = spec["rssi"];
@@ -126,14 +125,14 @@ namespace Plugin.BluetoothLE
             return Observable.Create<IDevice>(observer =>
             {
                 adapter.CaptureContext();
-                Task.Delay(connectDelayMs).ContinueWith(_ => adapter.Dispatch(() => Connect(observer)));
+                Task.Delay(ConnectDelayMs).ContinueWith(_ => adapter.Dispatch(() => Connect(observer)));
                 return Disposable.Empty;
             });
         }
 
         private void Connect(IObserver<IDevice> observer)
         {
-            if (!connectable || adapter.Status != AdapterStatus.PoweredOn || !adapter.Devices().Contains(this))
+            if (adapter.Status != AdapterStatus.PoweredOn || !adapter.Devices().Contains(this))
             {
                 var error = new BleException("Connection to " + address + " failed");
                 Console.WriteLine("[ble] " + address + " connection failed");
@@ -243,7 +242,6 @@ namespace Plugin.BluetoothLE
             Console.WriteLine("[ble] " + address + " received " + command);
 
             List<string> chunks;
-            int delay = answerDelayMs;
             int gen;
             lock (sync)
             {
@@ -255,10 +253,6 @@ namespace Plugin.BluetoothLE
                 }
                 if (answer is JObject described)
                 {
-                    if (described["delayMs"] != null)
-                    {
-                        delay = Math.Max(0, (int)described["delayMs"]);
-                    }
                     if (described["then"] is JObject then)
                     {
                         foreach (var entry in then.Properties())
@@ -272,7 +266,7 @@ namespace Plugin.BluetoothLE
                 foreach (var chunk in chunks)
                 {
                     var data = Encoding.UTF8.GetBytes(chunk);
-                    answerQueue = answerQueue.ContinueWith(_ => Task.Delay(delay)).Unwrap().ContinueWith(_ =>
+                    answerQueue = answerQueue.ContinueWith(_ => Task.Delay(answerDelayMs)).Unwrap().ContinueWith(_ =>
                     {
                         if (IsCurrent(gen) && rx.NotificationsEnabled)
                         {

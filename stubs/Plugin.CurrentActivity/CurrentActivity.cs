@@ -1,8 +1,6 @@
 // Stand-in for Plugin.CurrentActivity (not served here): keeps the activity on screen, which
 // MainActivity sets in OnCreate and in its activity lifecycle callbacks. Android types are taken
 // as object so that this stand-in stays netstandard2.0.
-using System;
-
 namespace Plugin.CurrentActivity
 {
     public interface ICurrentActivity
@@ -23,7 +21,7 @@ namespace Plugin.CurrentActivity
 
         public void Init(object activity, object bundle)
         {
-            Activity = activity ?? throw new ArgumentNullException(nameof(activity));
+            Activity = activity;
         }
     }
 }

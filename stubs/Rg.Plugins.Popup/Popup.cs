@@ -1,9 +1,8 @@
 // Stand-in for Rg.Plugins.Popup (not served here): Popup.Init, PopupPage, the popup stack
-// (PopupNavigation), the Move and Scale animations and the INavigation extensions that
-// Device Manager Mobile uses. The phone (stubs/AndroidHost) draws the top of PopupStack.
+// (PopupNavigation) and the Move and Scale animations that Device Manager Mobile uses. The
+// phone (stubs/AndroidHost) draws the top of PopupStack.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Contracts;
 using Rg.Plugins.Popup.Enums;
@@ -18,15 +17,8 @@ namespace Rg.Plugins.Popup
     /// </summary>
     public static class Popup
     {
-        /// <summary>The activity (or context) given to Init; null until then.</summary>
-        public static object Context { get; private set; }
-
-        public static bool IsInitialized { get; private set; }
-
         public static void Init(object context, object bundle)
         {
-            Context = context ?? throw new ArgumentNullException(nameof(context));
-            IsInitialized = true;
         }
     }
 }
@@ -85,14 +77,8 @@ namespace Rg.Plugins.Popup.Pages
         public static readonly BindableProperty CloseWhenBackgroundIsClickedProperty =
             BindableProperty.Create(nameof(CloseWhenBackgroundIsClicked), typeof(bool), typeof(PopupPage), true);
 
-        public static readonly BindableProperty HasSystemPaddingProperty =
-            BindableProperty.Create(nameof(HasSystemPadding), typeof(bool), typeof(PopupPage), true);
-
         public static readonly BindableProperty IsAnimationEnabledProperty =
             BindableProperty.Create(nameof(IsAnimationEnabled), typeof(bool), typeof(PopupPage), true);
-
-        /// <summary>Raised when the user taps outside the popup's content.</summary>
-        public event EventHandler BackgroundClicked;
 
         public PopupPage()
         {
@@ -112,12 +98,6 @@ namespace Rg.Plugins.Popup.Pages
             set => SetValue(CloseWhenBackgroundIsClickedProperty, value);
         }
 
-        public bool HasSystemPadding
-        {
-            get => (bool)GetValue(HasSystemPaddingProperty);
-            set => SetValue(HasSystemPaddingProperty, value);
-        }
-
         public bool IsAnimationEnabled
         {
             get => (bool)GetValue(IsAnimationEnabledProperty);
@@ -125,19 +105,9 @@ namespace Rg.Plugins.Popup.Pages
         }
 
         /// <summary>
-        /// For the phone: a tap outside the content. Raises BackgroundClicked, then removes the
-        /// popup from the stack when OnBackgroundClicked returns true.
+        /// True closes the popup on a tap outside the content; by default as CloseWhenBackgroundIsClicked
+        /// says. The app's popups override it; the phone taps no background, so nothing calls it here.
         /// </summary>
-        public async Task SendBackgroundClick()
-        {
-            BackgroundClicked?.Invoke(this, EventArgs.Empty);
-            if (OnBackgroundClicked() && PopupNavigation.Instance.PopupStack.Contains(this))
-            {
-                await PopupNavigation.Instance.RemovePageAsync(this);
-            }
-        }
-
-        /// <summary>True closes the popup; by default as CloseWhenBackgroundIsClicked says.</summary>
         protected virtual bool OnBackgroundClicked()
         {
             return CloseWhenBackgroundIsClicked;
@@ -215,16 +185,8 @@ namespace Rg.Plugins.Popup.Services
 
         public async Task PushAsync(PopupPage page, bool animate = true)
         {
-            if (page == null)
-            {
-                throw new ArgumentNullException(nameof(page));
-            }
             lock (gate)
             {
-                if (stack.Contains(page))
-                {
-                    throw new InvalidOperationException("This popup is already on the popup stack.");
-                }
                 stack.Add(page);
             }
             await page.AppearAsync(animate);
@@ -263,16 +225,9 @@ namespace Rg.Plugins.Popup.Services
 
         public async Task RemovePageAsync(PopupPage page, bool animate = true)
         {
-            if (page == null)
-            {
-                throw new ArgumentNullException(nameof(page));
-            }
             lock (gate)
             {
-                if (!stack.Remove(page))
-                {
-                    throw new InvalidOperationException("This popup is not on the popup stack.");
-                }
+                stack.Remove(page);
             }
             await page.DisappearAsync(animate);
         }
@@ -281,27 +236,11 @@ namespace Rg.Plugins.Popup.Services
 
 namespace Rg.Plugins.Popup.Extensions
 {
-    /// <summary>Popup calls reachable from any INavigation (Navigation.PushPopupAsync...).</summary>
+    /// <summary>
+    /// Popup calls reachable from any INavigation. The app calls none of them; its menu's
+    /// code names the namespace.
+    /// </summary>
     public static class NavigationExtension
     {
-        public static Task PushPopupAsync(this INavigation navigation, PopupPage page, bool animate = true)
-        {
-            return PopupNavigation.Instance.PushAsync(page, animate);
-        }
-
-        public static Task PopPopupAsync(this INavigation navigation, bool animate = true)
-        {
-            return PopupNavigation.Instance.PopAsync(animate);
-        }
-
-        public static Task PopAllPopupAsync(this INavigation navigation, bool animate = true)
-        {
-            return PopupNavigation.Instance.PopAllAsync(animate);
-        }
-
-        public static Task RemovePopupPageAsync(this INavigation navigation, PopupPage page, bool animate = true)
-        {
-            return PopupNavigation.Instance.RemovePageAsync(page, animate);
-        }
     }
 }

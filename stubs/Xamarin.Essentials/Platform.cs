@@ -16,7 +16,7 @@ namespace Xamarin.Essentials
 
         public static void Init(object activity, object bundle)
         {
-            CurrentActivity = activity ?? throw new ArgumentNullException(nameof(activity));
+            CurrentActivity = activity;
         }
 
         /// <summary>
@@ -37,16 +37,10 @@ namespace Xamarin.Essentials
     {
         public EmailAttachment(string fullPath)
         {
-            if (string.IsNullOrWhiteSpace(fullPath))
-            {
-                throw new ArgumentException("An attachment needs a file path.", nameof(fullPath));
-            }
             FullPath = Path.GetFullPath(fullPath);
         }
 
         public string FullPath { get; }
-
-        public string FileName => Path.GetFileName(FullPath);
     }
 
     public class EmailMessage
@@ -54,8 +48,6 @@ namespace Xamarin.Essentials
         public string Subject { get; set; }
 
         public string Body { get; set; }
-
-        public List<string> To { get; set; } = new List<string>();
 
         public List<EmailAttachment> Attachments { get; set; } = new List<EmailAttachment>();
     }
@@ -65,21 +57,15 @@ namespace Xamarin.Essentials
         /// <summary>Hands the message to the phone's mail app: it prints the message's parts.</summary>
         public static Task ComposeAsync(EmailMessage message)
         {
-            if (message == null)
-            {
-                throw new ArgumentNullException(nameof(message));
-            }
-            string to = string.Join(",", message.To ?? new List<string>());
             string attachments = string.Join(";", (message.Attachments ?? new List<EmailAttachment>()).Select(a => a.FullPath));
-            Console.WriteLine("[email] to=" + to + " subject=" + message.Subject + " body-chars=" + (message.Body?.Length ?? 0) + " attachment=" + attachments);
+            Console.WriteLine("[email] subject=" + message.Subject + " body-chars=" + (message.Body?.Length ?? 0) + " attachment=" + attachments);
             return Task.CompletedTask;
         }
     }
 
     public enum BrowserLaunchMode
     {
-        SystemPreferred,
-        External
+        SystemPreferred
     }
 
     public static class Browser
@@ -87,11 +73,7 @@ namespace Xamarin.Essentials
         /// <summary>Hands the address to the phone's browser: it prints it.</summary>
         public static Task<bool> OpenAsync(string uri, BrowserLaunchMode launchMode)
         {
-            if (!Uri.TryCreate(uri, UriKind.Absolute, out var parsed))
-            {
-                throw new ArgumentException("Not an absolute address: " + uri, nameof(uri));
-            }
-            Console.WriteLine("[browser] " + parsed.OriginalString);
+            Console.WriteLine("[browser] " + uri);
             return Task.FromResult(true);
         }
     }
@@ -101,10 +83,6 @@ namespace Xamarin.Essentials
         /// <summary>Hands the address to the app that opens it (mail for mailto:): the phone prints it.</summary>
         public static Task OpenAsync(Uri uri)
         {
-            if (uri == null)
-            {
-                throw new ArgumentNullException(nameof(uri));
-            }
             Console.WriteLine("[launcher] " + uri.OriginalString);
             return Task.CompletedTask;
         }

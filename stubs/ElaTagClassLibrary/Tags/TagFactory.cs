@@ -1,11 +1,11 @@
 // Stand-in for the maker's tag library (ElaTagClassLibrary, not served here): reads the JSON text a tag
 // holds in its NFC memory and tells its technology and firmware.
 //
-// JSON shapes, one per tag type (example files: /work/notes/tags/<type>.json). Every record says its
-// technology in "techno" (BLE, LORA, QUUPPA, WIREPAS). A parameter of a single record is an object:
-// "value" its setting, "items" the choices of a picker. Two-record tags hold configuration record, a
-// 3-character record header ("..." in the app, 'R' 0x06 <length> on the tag), "r/json", values record
-// (at most 255 characters: its length is one byte);
+// JSON shapes, one per tag type (example files: tests/DeviceManagerMobileUi.Tests/Data/Tags/<type>.json).
+// Every record says its technology in "techno" (BLE, LORA, QUUPPA, WIREPAS). A parameter of a single
+// record is an object: "value" its setting, "items" the choices of a picker. Two-record tags hold
+// configuration record, a 3-character record header ("..." in the app, 'R' 0x06 <length> on the tag),
+// "r/json", values record (at most 255 characters: its length is one byte);
 // the configuration's FirmwareVersion tells how to read the values.
 //
 // BLE single record (firmware 2.x: "title":"BLE_V200", 3.x: "title":"BLE_V300"):
