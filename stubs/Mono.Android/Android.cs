@@ -414,8 +414,6 @@ namespace Android.Content
         public const string ActionMain = "android.intent.action.MAIN";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
 
-        private readonly Dictionary<string, Java.Lang.Object> extras = new Dictionary<string, Java.Lang.Object>();
-
         public Intent()
         {
         }
@@ -444,15 +442,10 @@ namespace Android.Content
             return this;
         }
 
-        public Intent PutExtra(string name, Java.Lang.Object value)
-        {
-            extras[name] = value;
-            return this;
-        }
-
+        /// <summary>Nothing here puts extras in an intent: there are none to get.</summary>
         public Java.Lang.Object GetParcelableExtra(string name)
         {
-            return extras.TryGetValue(name, out var value) ? value : null;
+            return null;
         }
     }
 
@@ -694,11 +687,6 @@ namespace Android.App
             State = ActivityState.Destroyed;
             DispatchState();
             OnDestroy();
-        }
-
-        public void PerformNewIntent(Intent intent)
-        {
-            OnNewIntent(intent);
         }
     }
 }

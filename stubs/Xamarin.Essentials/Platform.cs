@@ -11,12 +11,9 @@ namespace Xamarin.Essentials
 {
     public static class Platform
     {
-        /// <summary>The activity given to Init; null until then.</summary>
-        public static object CurrentActivity { get; private set; }
-
+        /// <summary>The Android head's call in OnCreate: nothing here needs the activity.</summary>
         public static void Init(object activity, object bundle)
         {
-            CurrentActivity = activity;
         }
 
         /// <summary>
