@@ -55,7 +55,10 @@ namespace Acr.UserDialogs
         /// <summary>Closes the dialog with this choice and completes the call that opened it.</summary>
         public void Answer(string choice)
         {
-            UserDialogs.Close(this);
+            if (!UserDialogs.Close(this))
+            {
+                throw new InvalidOperationException("This dialog is no longer open.");
+            }
             complete(choice);
         }
     }

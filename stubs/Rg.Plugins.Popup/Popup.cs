@@ -187,6 +187,10 @@ namespace Rg.Plugins.Popup.Services
         {
             lock (gate)
             {
+                if (stack.Contains(page))
+                {
+                    throw new InvalidOperationException("This popup is already on the popup stack.");
+                }
                 stack.Add(page);
             }
             await page.AppearAsync(animate);
@@ -227,7 +231,10 @@ namespace Rg.Plugins.Popup.Services
         {
             lock (gate)
             {
-                stack.Remove(page);
+                if (!stack.Remove(page))
+                {
+                    throw new InvalidOperationException("This popup is not on the popup stack.");
+                }
             }
             await page.DisappearAsync(animate);
         }
