@@ -413,8 +413,8 @@ namespace DeviceManagerMobileUi.Droid.Nfc
         }
 
         /// <summary>
-        /// Writes the TLV header page with a length of nbCara + 12. On failure it only closes the
-        /// tag, and the caller continues.
+        /// Writes the TLV header page with a length of nbCara + 12. On failure it closes the tag
+        /// and rethrows, so the caller reports the write as failed.
         /// </summary>
         public void writeConfig(MifareUltralight tag, int nbCara)
         {
@@ -431,7 +431,7 @@ namespace DeviceManagerMobileUi.Droid.Nfc
             {
 
                 tag.Close();
-
+                throw;
             }
         }
 
@@ -454,7 +454,7 @@ namespace DeviceManagerMobileUi.Droid.Nfc
             catch (Exception)
             {
                 tag.Close();
-                return 6;
+                throw;
             }
         }
 
@@ -473,6 +473,7 @@ namespace DeviceManagerMobileUi.Droid.Nfc
             catch (Exception)
             {
                 tag.Close();
+                throw;
             }
         }
 
