@@ -46,10 +46,13 @@ namespace DeviceManagerMobileUi.Tests
             using (var s = new PhoneSession())
             {
                 var saved = Path.Combine(s.Storage, "saved.json");
+                // Another tag of the same kind, brought after the read, is the one written.
+                var other = Path.Combine(s.Storage, "other.json");
+                File.Copy(Path.Combine(s.Phone.BaseDirectory, "Tags", file), other);
                 var before = s.Run("tap Configuration", "nfc Tags/" + file);
                 s.Run(edit1, edit2);
                 Assert.Contains("popup: NfcApproachTag", s.Run("tap Write a chip"));
-                s.Run("nfc Tags/" + file, "nfc-save " + saved);
+                s.Run("nfc " + other, "nfc-save " + saved);
                 var json = File.ReadAllText(saved);
                 Assert.Contains(json1, json);
                 Assert.Contains(json2, json);
@@ -94,11 +97,13 @@ namespace DeviceManagerMobileUi.Tests
             using (var s = new PhoneSession())
             {
                 var saved = Path.Combine(s.Storage, "saved.bin");
-                s.Run("tap Configuration", "nfc Tags/ble.json", "tab Easy", "tap trash", "nfc Tags/ble.json", "nfc-save " + saved);
+                var other = Path.Combine(s.Storage, "other.json");
+                File.Copy(Path.Combine(s.Phone.BaseDirectory, "Tags", "ble.json"), other);
+                s.Run("tap Configuration", "nfc Tags/ble.json", "tab Easy", "tap trash", "nfc " + other, "nfc-save " + saved);
                 var data = File.ReadAllBytes(saved);
                 Assert.True(data.Take(215 * 4).All(b => b == 0x14));
                 Assert.True(data.Skip(215 * 4).All(b => b == 0));
-                Assert.StartsWith("popup: NfcFail", s.Run("nfc Tags/ble.json"));
+                Assert.StartsWith("popup: NfcFail", s.Run("nfc " + other));
             }
         }
 

@@ -70,8 +70,7 @@ namespace DeviceManagerMobileUi.Droid.Nfc
 
         /// <summary>
         /// In write mode, an empty jsonOutput means erase, and anything else is written as the new
-        /// configuration. Writing uses the tag from the last read (mifareTag), not the tag passed
-        /// in here.
+        /// configuration. Writing uses the tag passed in here, kept in mifareTag as a read does.
         /// </summary>
         public void OnTagDiscovered(Tag tag)
         {
@@ -84,6 +83,7 @@ namespace DeviceManagerMobileUi.Droid.Nfc
             else
             {
                 Xamarin.Forms.MessagingCenter.Send((App)Xamarin.Forms.Application.Current, "TagIsWriting", string.Empty);
+                mifareTag = tag;
                 if (jsonOutput == string.Empty)
                 {
                     sendEraseTag();
