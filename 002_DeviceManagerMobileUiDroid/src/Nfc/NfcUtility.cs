@@ -185,6 +185,7 @@ namespace DeviceManagerMobileUi.Droid.Nfc
             }
             catch (Exception)
             {
+                mifare?.Close();
                 readState = true;
                 Xamarin.Forms.MessagingCenter.Send((App)Xamarin.Forms.Application.Current, "TagWriteNok", string.Empty);
             }
@@ -366,7 +367,7 @@ namespace DeviceManagerMobileUi.Droid.Nfc
             }
             catch (Exception)
             {
-                mifare.Close();
+                mifare?.Close();
                 readState = true;
                 Xamarin.Forms.MessagingCenter.Send((App)Xamarin.Forms.Application.Current, "TagWriteNok", string.Empty);
 
