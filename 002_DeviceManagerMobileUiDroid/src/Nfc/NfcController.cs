@@ -42,6 +42,13 @@ namespace DeviceManagerMobileUi.Droid.Nfc
         }
 
         /// <summary>
+        /// Used by Android when it recreates the fragment (rotation, process restore).
+        /// </summary>
+        public NfcController()
+        {
+        }
+
+        /// <summary>
         /// Holds the caller's callback weakly so the fragment does not keep it alive.
         /// </summary>
         public NfcController(WeakReference<AccountCallback> messageCallback)
