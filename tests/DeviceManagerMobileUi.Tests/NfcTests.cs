@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using DeviceManagerMobileUi.ViewModel.Nfc;
+using Xamarin.Forms;
 using Xunit;
 
 namespace DeviceManagerMobileUi.Tests
@@ -115,6 +117,11 @@ namespace DeviceManagerMobileUi.Tests
                 var screen = s.Run("tap Configuration", "nfc Tags/wirepas-v006.json", "tap Raw JSON");
                 Assert.Contains("{\"techno\":\"WIREPAS\",\"FirmwareVersion\":\"0.0.6\"}", screen);
                 Assert.Contains("{\"en\":true,\"acc\":\"16\",\"rtls\":true,\"per\":60,", screen);
+                // The open page follows the next read; once closed, its view model no longer does.
+                var raw = (NfcRawJsonViewModel)((NavigationPage)Application.Current.MainPage).CurrentPage.BindingContext;
+                Assert.Contains("\"FirmwareVersion\":\"1.0.2\"", s.Run("nfc Tags/wirepas-v100.json"));
+                s.Run("back", "nfc Tags/wirepas-v006.json");
+                Assert.Contains("\"FirmwareVersion\":\"1.0.2\"", raw.FirstRecord);
             }
         }
 

@@ -37,6 +37,14 @@ namespace DeviceManagerMobileUi.Views
             MessagingCenter.Subscribe<App, string>(Application.Current, "ClearTabsDataloggerSecu", clearTabs);
         }
 
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            // This page comes back on screen when the raw JSON page above it is closed: that
+            // page's view model stops following reads.
+            MessagingCenter.Unsubscribe<App, string>(Application.Current, "UpdateRawData");
+        }
+
         async void Tap_Write(object sender, EventArgs e)
         {
             ShapeView s = (ShapeView)sender;

@@ -23,8 +23,8 @@ namespace DeviceManagerMobileUi.ViewModel.Nfc
         {
             ShowRaw();
 
-            // Subscribes to refresh on "UpdateRawData" from the App; no unsubscribe is shown, so
-            // the subscription outlives the page.
+            // Subscribes to refresh on "UpdateRawData" from the App; NfcConfigPage unsubscribes
+            // when it comes back on screen, that is when this page is closed.
             MessagingCenter.Subscribe<App, string>(Application.Current, "UpdateRawData", ShowRaw);
         }
         /// <summary>
