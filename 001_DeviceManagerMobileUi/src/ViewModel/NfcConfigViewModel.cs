@@ -279,10 +279,10 @@ namespace DeviceManagerMobileUi.ViewModel
         {
             IsBusy = true;
             // No version means no tag has been read yet, so the warning popup is shown instead.
-            // IsBusy stays true on this path and on the validation-error path.
             if (TagVersion == null || TagVersion == string.Empty)
             {
                 await OpenPopUpWarning();
+                IsBusy = false;
                 return;
             }
 
@@ -294,6 +294,7 @@ namespace DeviceManagerMobileUi.ViewModel
             if (!textErr.Equals(string.Empty))
             {
                 showAlert("TxtErrorParameter", textErr);
+                IsBusy = false;
                 return;
             }
             // On Android the user is first asked to bring the tag close. Other platforms skip this
@@ -398,6 +399,7 @@ namespace DeviceManagerMobileUi.ViewModel
             if (TagVersion == null || TagVersion == string.Empty)
             {
                 await OpenPopUpWarning();
+                IsBusy = false;
                 return;
             }
 
@@ -438,6 +440,7 @@ namespace DeviceManagerMobileUi.ViewModel
             if (TagVersion == null || TagVersion == string.Empty)
             {
                 await OpenPopUpWarning();
+                IsBusy = false;
                 return;
             }
 
@@ -460,6 +463,7 @@ namespace DeviceManagerMobileUi.ViewModel
             if (TagVersion == null || TagVersion == string.Empty)
             {
                 await OpenPopUpWarning();
+                IsBusy = false;
                 return;
             }
 
