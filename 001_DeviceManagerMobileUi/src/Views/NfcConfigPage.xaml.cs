@@ -72,9 +72,12 @@ namespace DeviceManagerMobileUi.Views
             Datalogger.BindingContext = viewModelDatalogger;
 
             // Children is only changed on the main thread, because the message can arrive from any
-            // thread.
+            // thread; the count is checked again there, as an earlier message may have added the
+            // tabs since.
             Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
             {
+                if (Children.Count > 2) return;
+
                 // The Datalogger tab goes in before Security, and each tab is added before its
                 // view model is initialised with true.
                 Children.Add(Datalogger);
