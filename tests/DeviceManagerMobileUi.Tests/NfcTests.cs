@@ -35,6 +35,10 @@ namespace DeviceManagerMobileUi.Tests
                 var text = Path.Combine(s.Storage, "text.json");
                 File.WriteAllText(text, "{\"hello\":1}");
                 Assert.Contains("popup: NfcFail", s.Run("nfc " + text));
+                // A lone Wirepas record is read as a configuration.
+                var single = Path.Combine(s.Storage, "single.json");
+                File.WriteAllText(single, "{\"techno\":\"WIREPAS\",\"FirmwareVersion\":\"1.0.2\"}");
+                Assert.Contains("1.0.2 #TagVersionLabel", s.Run("nfc " + single));
             }
         }
 
@@ -75,6 +79,9 @@ namespace DeviceManagerMobileUi.Tests
                 Assert.Contains("NFC readerTag name", screen);
                 Assert.DoesNotContain("NfcApproachTag", screen);
                 Assert.Contains("Entry: \"QP 0001\"", s.Run("answer Ok", "nfc Tags/quuppa.json"));
+                s.Run("nfc Tags/wirepas-v006.json", "type \"Message period\" 0");
+                Assert.Contains("NFC readerMessage period", s.Run("tap Write a chip"));
+                s.Run("answer Ok");
             }
         }
 
@@ -148,6 +155,9 @@ namespace DeviceManagerMobileUi.Tests
                 var json = File.ReadAllText(saved);
                 Assert.Contains("\"NbSensors\":{\"value\":2}", json);
                 Assert.Contains("\"Sensor2\":{\"value\":\"BATT\"", json);
+                // With no sensor chosen, none is counted.
+                s.Run("tap Click to choose a new configuration", "toggle T", "toggle BATT", "tap Ok", "tap Write a chip", "nfc Tags/lora.json", "nfc-save " + saved);
+                Assert.Contains("\"NbSensors\":{\"value\":0}", File.ReadAllText(saved));
             }
         }
     }

@@ -294,6 +294,11 @@ namespace DeviceManagerMobileUi.Ela
                 {
                     result.Add(record);
                 }
+                // A single record has no separator and is returned whole.
+                if (result.Count < 2)
+                {
+                    return result;
+                }
                 // Splitting on "}{" removes both braces, so they are put back on each half. Only
                 // the first two records are kept whole.
                 result[0] = result[0] + "}";

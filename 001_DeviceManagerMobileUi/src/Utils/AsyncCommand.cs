@@ -14,9 +14,9 @@ namespace DeviceManagerMobileUi.Utils
         }
 
         /// <summary>
-        /// The command parameter is ignored; execute always receives null.
+        /// Execute receives the command parameter.
         /// </summary>
-        public AsyncCommand(Func<object, Task> execute) : base(() => execute(null))
+        public AsyncCommand(Func<object, Task> execute) : base(parameter => execute(parameter))
         {
         }
     }

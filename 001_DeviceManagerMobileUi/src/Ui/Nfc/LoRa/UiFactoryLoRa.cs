@@ -202,12 +202,12 @@ namespace DeviceManagerMobileUi.Ui.Nfc.LoRa
         /// Splits a comma-separated list into slots Sensor1..Sensor7 in order, writing both value
         /// and init. With "A,B", reading sensors[2] throws, the catch returns prop with Sensor1 =
         /// "A" and Sensor2 = "B", and Sensor3..7 keep the state of a fresh JsonField. Entries past
-        /// the seventh are ignored. An empty string splits into one empty entry, so Sensor1 becomes
-        /// "". The data argument must not be null.
+        /// the seventh are ignored. Empty entries are dropped, so an empty string fills no slot. The
+        /// data argument must not be null.
         /// </summary>
         public SensorsProperties computeLoraValue(List<object> lst, string data)
         {
-            String[] sensors = data.Split(',');
+            String[] sensors = data.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             SensorsProperties prop = new SensorsProperties()
             {
                 items = lst,

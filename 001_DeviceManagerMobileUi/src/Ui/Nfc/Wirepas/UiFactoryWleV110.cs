@@ -178,7 +178,7 @@ namespace DeviceManagerMobileUi.Ui.Nfc.Wirepas
 
             // Whether the whole network block appears depends on this one property being present.
             // When it is null, only the network header is added.
-            if (properties.Name != null)
+            if (properties.Id != null)
             {
                 // Values are shown through ToString, so an entry comes back as text and getFromUi
                 // stores the Id, address and channel text without converting it.
