@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using DeviceManagerMobileUi.Controls;
 using DeviceManagerMobileUi.Ela;
 using Xunit;
@@ -20,7 +21,11 @@ namespace DeviceManagerMobileUi.Tests
         {
             using (var s = new PhoneSession())
             {
-                var page = Connect(s, "diag.json", "P T 000201");
+                // A scanner page opened and closed before leaves no handler behind: the chain goes once.
+                s.Run("tap Scanner", "back");
+                var chain = s.Printed("ble Ble/diag.json", "tap Scanner", "wait 1000", "tap P T 000201", "tap Connect", "wait 2000");
+                Assert.Single(Regex.Matches(chain, "received DIAG_FIRMWARE"));
+                var page = s.Run("screen");
                 foreach (var text in new[] { "[Connected]", "2.2.0", "STANDARD", "Hardware: 1.3.0", "Product: TAG T", "Format: T", "Formats: Id,RHT,T," })
                 {
                     Assert.Contains(text, page);

@@ -67,7 +67,8 @@ namespace DeviceManagerMobileUi.Tests
                 ("D RHT 0203", "Humidity (%) | Battery state", "-42 | 3.00°C | 75% | 50%", new[] { "{f2c9} | 3.00°C", "{f043} | 75%", "{f243} | 50%" }),
                 ("D MAG 0204", "Counter state | Backup state | Battery state", "-43 | 0 | 300 | 40%", new[] { "{f204} | Magnet : 0", "{f2f2} | Counter : 300", "{f243} | 40%" }),
                 ("D MOV 0205", "Counter state | Backup state | Battery state", "-44 | 1 | 1 | 20%", new[] { "{f205} | Movement : 1", "{f2f2} | Counter : 1", "{f243} | 20%" }),
-                ("D ANG 0206", "Z axis values | Battery state", "-45 | -1° | 10° | -99.6° | 10%", new[] { "{f568} | X : -1°", "{f568} | Y : 10°", "{f568} | Z : -99.6°", "{f243} | 10%" })
+                ("D ANG 0206", "Z axis values | Battery state", "-45 | -1° | 10° | -99.6° | 10%", new[] { "{f568} | X : -1°", "{f568} | Y : 10°", "{f568} | Z : -99.6°", "{f243} | 10%" }),
+                ("D RHT 0207", "Humidity (%) | Battery state", "-46 | 3.00°C | 75% | 50%", new[] { "{f2c9} | 3.00°C", "{f243} | 50%" })
             };
             using (var s = new PhoneSession("en-US"))
             {
@@ -113,6 +114,13 @@ namespace DeviceManagerMobileUi.Tests
                 Assert.Equal("Tag Name : P ANG 000105", txt[2]);
                 Assert.Equal(table.Select(r => string.Join(";", r)), txt.Skip(4));
                 Assert.Contains("attachment=" + stem + ".txt", mail);
+
+                // A tag chosen while the scan is stopped has no reading yet: the header only, with
+                // the battery after the RSSI.
+                s.Run("tab Available chips", "tap P ID 000106", "tap Export", "answer csv", "answer Local storage", "tap Export", "answer txt", "answer Local storage");
+                var id = Path.Combine(s.Files, "Export_P ID 000106" + DateTime.Now.ToString("_ddMMyyyy"));
+                Assert.Equal("Day;Time;RSSI;Battery", File.ReadAllText(id + ".csv").Trim());
+                Assert.EndsWith("\nDay;Time;RSSI;Battery", File.ReadAllText(id + ".txt").Trim());
             }
         }
 

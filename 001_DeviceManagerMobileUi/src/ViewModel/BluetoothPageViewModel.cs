@@ -334,7 +334,16 @@ namespace DeviceManagerMobileUi.ViewModel
         private void InitSubscribeMessage()
         {
             // Every subscription is tied to the current App instance, so only messages sent by App
-            // reach these handlers.
+            // reach these handlers. Those of a scanner page closed before are dropped first, so
+            // each event is handled once.
+            foreach (var message in new[] { "ScannerDissapear", "ItemTapped", "TagConnected", "TagDisconnected", "DataReceived", "RetrySend", "SubscribeData" })
+            {
+                Xamarin.Forms.MessagingCenter.Unsubscribe<App, string>(Xamarin.Forms.Application.Current as App, message);
+            }
+            foreach (var message in new[] { "NewTagReceive", "UpdateRssi", "UpdateAdv" })
+            {
+                Xamarin.Forms.MessagingCenter.Unsubscribe<App, IScanResult>(Xamarin.Forms.Application.Current as App, message);
+            }
             Xamarin.Forms.MessagingCenter.Subscribe<App, string>(Xamarin.Forms.Application.Current as App, "ScannerDissapear", OnStopScan);
 
             Xamarin.Forms.MessagingCenter.Subscribe<App, IScanResult>(Xamarin.Forms.Application.Current as App, "NewTagReceive", OnNewTagAdd);
@@ -473,13 +482,15 @@ namespace DeviceManagerMobileUi.ViewModel
                     if (advValue.isThermometer())
                     {
                         //Special tag type to prepare data to export
+                        // A humidity entry read before it in this packet is kept.
                         var tableReport = new TableReport()
                         {
-                            Type = TagType.T,
+                            Type = tableTag == null ? TagType.T : TagType.RHT,
                             Date = DateTime.Now.ToString("dd/MM/yyyy"),
                             Hour = DateTime.Now.ToString("HH:mm:ss"),
                             Rssi = this.Rssi,
                             Value1 = advValue.StrDataValue + advValue.StrDataUnit,
+                            Value2 = tableTag?.Value2,
                         };
                         tableTag = tableReport;
                         //check if item and add it
@@ -508,6 +519,16 @@ namespace DeviceManagerMobileUi.ViewModel
                     //check if humidity datagram
                     if (advValue.isHumidity())
                     {
+                        // The humidity entry may come before the thermometer one.
+                        if (tableTag == null)
+                        {
+                            tableTag = new TableReport()
+                            {
+                                Date = DateTime.Now.ToString("dd/MM/yyyy"),
+                                Hour = DateTime.Now.ToString("HH:mm:ss"),
+                                Rssi = this.Rssi,
+                            };
+                        }
                         tableTag.Type = TagType.RHT;
                         tableTag.Value2 = advValue.StrDataValue + advValue.StrDataUnit;
                         //check if item and add it
@@ -984,6 +1005,7 @@ namespace DeviceManagerMobileUi.ViewModel
                 BluetoothService.resetScan();
                 if (!BluetoothService.CheckBluetoothState())
                 {
+                    IsBusy = false;
                     return;
                 }
                 // The list is cleared after the scan restart, so tags found from now on rebuild
@@ -1067,24 +1089,27 @@ namespace DeviceManagerMobileUi.ViewModel
         }
 
         /// <summary>
-        /// Runs on a background thread. After 10 s it drops the attempt unless the link is up and
-        /// the hardware ID answer, the second step of the chain, has filled HwVersion. clearValues
-        /// empties HwVersion for each newly selected tag.
+        /// Runs on a background thread. After 10 s it drops the attempt, on the main thread, unless
+        /// the link is up and the hardware ID answer, the second step of the chain, has filled
+        /// HwVersion. clearValues empties HwVersion for each newly selected tag.
         /// </summary>
         private void StartTimer()
         {
             
             System.Threading.Thread.Sleep(10000);
-            if (!Connected || HwVersion == string.Empty || HwVersion == null)
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
             {
-                BluetoothService.Disconnect();
-                TagConnectState = TranslateExtension.GetLangRessource("BleTagDisconnected");
-                ButtonBorderColor = (Color)Xamarin.Forms.Application.Current.Resources["ela_light_blue"];
-                ButtonBackColor = (Color)Xamarin.Forms.Application.Current.Resources["ela_light_blue_opac"];
-                Connected = false;
-                BluetoothService.StartScanner();
-                RemovePopup();
-            }
+                if (!Connected || HwVersion == string.Empty || HwVersion == null)
+                {
+                    BluetoothService.Disconnect();
+                    TagConnectState = TranslateExtension.GetLangRessource("BleTagDisconnected");
+                    ButtonBorderColor = (Color)Xamarin.Forms.Application.Current.Resources["ela_light_blue"];
+                    ButtonBackColor = (Color)Xamarin.Forms.Application.Current.Resources["ela_light_blue_opac"];
+                    Connected = false;
+                    BluetoothService.StartScanner();
+                    RemovePopup();
+                }
+            });
         }
 
         private async Task AskForBattery()

@@ -25,6 +25,10 @@ namespace  DeviceManagerMobileUi.Views
         /// so the next report can rebuild them for a new tag type.
         /// </summary>
         private bool formDatagrid;
+        /// <summary>
+        /// Counts the animation loops started; only the latest one goes on.
+        /// </summary>
+        private int animationLoop;
         public BluetoothPage()
         {
             InitializeComponent();
@@ -33,7 +37,9 @@ namespace  DeviceManagerMobileUi.Views
             listTag.ItemTemplate = CreateTagTemplate();
             listAdv.ItemTemplate = new DataTemplate(() => new SensorRowTemplate { parentValues = new object[] { this } }.LoadDataTemplate());
             // Subscribed with the App as subscriber, so this handler is keyed to the App rather
-            // than to this page instance.
+            // than to this page instance. The handler of a scanner page closed before is dropped
+            // first.
+            MessagingCenter.Unsubscribe<App, string>(Current, "StartScanner");
             MessagingCenter.Subscribe<App, string>(Current, "StartScanner", OnStartScan);
             MessagingCenter.Subscribe<BluetoothPageViewModel, TableReport>(this, "NewAdvData", OnUpdateDatGrid);
             MessagingCenter.Subscribe<BluetoothPageViewModel, bool>(this, "ResetAdvData", OnResetGrid);
@@ -289,7 +295,8 @@ namespace  DeviceManagerMobileUi.Views
         {
             // One cycle lasts about 4 seconds: 1 s wait, 1 s fade out, 1 s wait, 1 s fade in.
             // BlueState always ends a finished cycle fully visible.
-            while(scannerState)
+            var loop = ++animationLoop;
+            while(scannerState && loop == animationLoop)
             {
                 await System.Threading.Tasks.Task.Delay(1000);
                 await BlueState.FadeTo(0.0, 1000);
@@ -302,7 +309,7 @@ namespace  DeviceManagerMobileUi.Views
         {
             scannerState = true;
             // Not awaited. Each call starts its own loop, which keeps running until scannerState
-            // turns false.
+            // turns false or a later call starts another.
             StartAnimation();
         }
 

@@ -22,9 +22,11 @@ namespace DeviceManagerMobileUi.Ela.Export.Advertising
         public void createTxtFile()
         {
             DataText += "Day;Time;RSSI;";
-            // Reading the first element throws when the collection is empty, so callers must pass
-            // at least one reading.
-            currentType = currentData[0].Type;
+            // With no reading the type stays ID, and only the header is written.
+            if (currentData.Count > 0)
+            {
+                currentType = currentData[0].Type;
+            }
             if (currentType.Equals(TagType.T))
             {
                 DataText += "Temperature;Battery\n";
@@ -43,9 +45,8 @@ namespace DeviceManagerMobileUi.Ela.Export.Advertising
             }
             else
             {
-                // An unknown type gets an empty value column, but its rows write no value, so the
-                // row has one cell fewer than the header.
-                DataText += ";Battery\n";
+                // Any other type has no value column: its rows write the battery after the RSSI.
+                DataText += "Battery\n";
             }
 
             foreach (var report in currentData)

@@ -28,8 +28,11 @@ namespace DeviceManagerMobileUi.Ela.Export.Advertising
             DataText += "Time : " + DateTime.Now.ToString("HH:mm:ss") + "\n";
             DataText += "Tag Name : " + DataHandler.getInstance().DataToExport.TagName + "\n";
             DataText += "\n";
-            // Throws on a null or empty collection; unlike the JSON export, this one has no guard.
-            currentType = currentData[0].Type;
+            // With no reading the type stays ID, as in the JSON export.
+            if (currentData.Count > 0)
+            {
+                currentType = currentData[0].Type;
+            }
             DataText += "Day;Time;RSSI;";
             if (currentType.Equals(TagType.T))
             {
@@ -49,9 +52,8 @@ namespace DeviceManagerMobileUi.Ela.Export.Advertising
             }
             else
             {
-                // For other types the header line ends right after "RSSI;", but data rows still
-                // end with Battery.
-                DataText += "\n";
+                // Any other type has no value column: its rows write the battery after the RSSI.
+                DataText += "Battery\n";
             }
 
             foreach (TableReport item in currentData)
