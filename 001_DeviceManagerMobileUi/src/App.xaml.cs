@@ -1,5 +1,6 @@
 using System.Globalization;
 using DeviceManagerMobileUi.AppManager;
+using DeviceManagerMobileUi.Service.Bluetooth;
 using DeviceManagerMobileUi.ViewModel.Base;
 using DeviceManagerMobileUi.Views.Themes;
 using Xamarin.Forms;
@@ -27,7 +28,15 @@ namespace DeviceManagerMobileUi
                 Locator.Instance.Build();
                 located = true;
             }
-            MainPage = new NavigationPage(new MainPage());
+            var navigation = new NavigationPage(new MainPage());
+            // A page taken off the stack is not shown again: its view model stops hearing the tag,
+            // so a closed report no longer takes the data of the next one.
+            navigation.Popped += (sender, e) =>
+            {
+                MessagingCenter.Unsubscribe<BluetoothService, string>(e.Page.BindingContext, "DataReceived");
+                MessagingCenter.Unsubscribe<App, string>(e.Page.BindingContext, "TagDisconnected");
+            };
+            MainPage = navigation;
         }
     }
 }

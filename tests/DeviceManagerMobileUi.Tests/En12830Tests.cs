@@ -41,12 +41,15 @@ namespace DeviceManagerMobileUi.Tests
                 Assert.Contains(T("TxtSucessDatalogStop"), s.Run("tap OK", "tap StopDatalogger", "wait 300"));
                 Assert.Contains(T("TxtLogAlreadyStoped"), s.Run("tap OK", "tap StopDatalogger", "wait 300"));
 
+                // The calibration report keeps its loading popup for three seconds; once closed, it no
+                // longer takes the data of the full report opened next.
+                Assert.Contains("popup: BleLoadingData", s.Run("tap OK", "tap ShowCalibReport", "wait 300"));
+                Assert.Contains("40.0 | 39.8", s.Run("wait 3000"));
                 // The report is downloaded twice: the plain EN 12830 export keeps the last one only.
-                s.Run("tap OK", "tap ShowFullReport", "wait 500", "back", "tap ShowFullReport", "wait 500");
+                s.Run("back", "tap ShowFullReport", "wait 500", "back", "tap ShowFullReport", "wait 500");
                 Assert.Contains("10/12/2024 | 10:45:00 | +01:00 | 3.12", s.Run("tab Datalogger raw data"));
                 Assert.Contains("08:15:00=3.22", s.Run("tab Datalogger chart"));
                 Assert.Contains("D4:A1:00:04:01:01", s.Run("tab Resume"));
-                Assert.Contains("40.0 | 39.8", s.Run("back", "tap ShowCalibReport", "wait 300"));
                 s.Run("back", "type EntryFileName raw", "tap ExportData", "wait 500", "toggle SwitchEn12830", "toggle ChkSummary", "toggle ChkCalib");
                 foreach (var format in new[] { "txt", "csv", "json" })
                 {
@@ -91,6 +94,29 @@ namespace DeviceManagerMobileUi.Tests
                 var page = Answer("CALIB NO_COEF\r\n");
                 Assert.Contains(T("DataloggerNoCoeff"), page);
                 Assert.Contains("10/12/2024 09:30:00 +01:00", page);
+            }
+        }
+
+        [Fact]
+        public void SlowLoggerAnswersAreTakenForTheirOwnCommand()
+        {
+            using (var s = new PhoneSession())
+            {
+                s.Run("ble Ble/en12830-slow.json", "tap Scanner", "wait 1000", "tap P T EN 000402", "tap Connect", "wait 2500");
+                void Late(string data) => Looper.MainLooper.Invoke(() => MessagingCenter.Send((App)Application.Current, "DataReceived", data));
+                // A reply to an earlier command is no answer to the password, which this logger never answers.
+                s.Run("tap Datalogger");
+                Late("READ_REPORT_RES: 1\r\n");
+                Assert.Contains(T("TxtConnectionError"), s.Run("type EntryPassword 0000", "tap SendPassword", "wait 700"));
+                // The summary keeps its loading popup until the read chain ends.
+                Assert.Contains("popup: BleLoadingData", s.Run("tap OK", "tap Datalogger", "type EntryPassword 1234", "tap SendPassword", "wait 800"));
+                s.Run("wait 1200", "tap StartDatalogger");
+                Late("LED_ON: OK\r\n");
+                Assert.Contains(T("TxtConnectionError"), s.Run("tap SendStart", "wait 1200"));
+                // The export waits for the end of this logger's report, which comes in five notifications.
+                s.Run("tap OK", "type EntryFileName slow", "tap ExportData", "wait 2500");
+                Assert.Contains("11/12/2024 09:00:00 +01:00 2.50", File.ReadAllText(Path.Combine(s.Files, "slow.txt")));
+                Assert.Contains(T("WarningNoCalibReport"), s.Run("tap ShowCalibReport", "wait 3300"));
             }
         }
 

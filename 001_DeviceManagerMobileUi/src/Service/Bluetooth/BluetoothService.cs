@@ -56,10 +56,11 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
         {
             fullReport += arg;
 
-            // Chunks arrive in pieces and pile up in fullReport. Parsing waits for a chunk holding
-            // an end marker. A report containing "LOG:" goes to the older-format parser. Only the
-            // newer format stores the raw text and raises "DataloggEnd".
-            if (arg.Contains("DOWNLOAD_END") || arg.Contains("END_OF_DATA"))
+            // Chunks arrive in pieces and pile up in fullReport. Parsing waits for an end marker in
+            // the buffer, which may have come split over two chunks. A report containing "LOG:" goes
+            // to the older-format parser. Only the newer format stores the raw text and raises
+            // "DataloggEnd". The buffer then starts again for the next report.
+            if (fullReport.Contains("DOWNLOAD_END") || fullReport.Contains("END_OF_DATA"))
             {
                 //l'ancienne version du Datalogger n'envoie pas les metta donnée.
                 if (fullReport.Contains("LOG:"))
@@ -72,6 +73,7 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
                     DataHandler.getInstance().FullRerport = fullReport;
                     MessagingCenter.Send<object, bool>(this, "DataloggEnd", true);
                 }
+                fullReport = string.Empty;
 
 
             }
@@ -96,9 +98,9 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
                     else if (lines[i].Contains("DATA_START"))
                     {
                         int j = i + 1;
-                        // The scan runs until a line containing END_OF_DATA. If that line is
-                        // missing or a line does not split, the exception returns early and no
-                        // table is built.
+                        // The scan runs until a line containing END_OF_DATA. A line that does
+                        // not split is skipped. If END_OF_DATA is missing, the exception returns
+                        // early and no table is built.
                         while (!lines[j].Contains("END_OF_DATA"))
                         {
                             try
@@ -123,7 +125,7 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
                             }
                             catch (Exception)
                             {
-                                return;
+                                j++;
                             }
                         }
                     }
@@ -196,16 +198,16 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
                             try
                             {
                                 // In the new format the key is the first three space-separated
-                                // fields (date, hour, GMT) and the value is the fourth. A
-                                // duplicate key makes Add throw, which ends the parse before
-                                // anything is exported.
+                                // fields (date, hour, GMT) and the value is the fourth. A short
+                                // line or a duplicate key makes Add throw, and that line is
+                                // skipped.
                                 Report.Data.Add(lines[j].Split(' ')[0] + " " + lines[j].Split(' ')[1] + " " + lines[j].Split(' ')[2], lines[j].Split(' ')[3]);
                                 j++;
                             }
                             catch (Exception)
                             {
                                 {
-                                    return;
+                                    j++;
                                 }
                             }
                         }
@@ -230,12 +232,13 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
                 return;
             }
 
+            // The export list is cleared first, so it only holds the latest report.
+            DataHandler.getInstance().DataToExport.ListReportFull.Clear();
             foreach (var item in Report.Data)
             {
                 var l = DataHandler.getInstance().DataToExport.ListReportFull;
                 var t = new TableReport();
                 // This splits the key built from three fields back into date, hour and GMT.
-                // Entries are added to ListReportFull without clearing it first.
                 t.Date = item.Key.Split(' ')[0];
                 t.Hour = item.Key.Split(' ')[1];
                 t.Gmt = item.Key.Split(' ')[2];
@@ -262,6 +265,9 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
                     // call without notifying.
                     calibReport.CalibDate = arg.Split(':')[1].Substring(1, 8);
                         calibReport.NbMeasure = Int32.Parse(arg.Split(':')[2]);
+                        // A new report starts: the pairs of an earlier read are dropped.
+                        calibReport.TargetVal.Clear();
+                        calibReport.MeasVal.Clear();
                         DataHandler.getInstance().DataToExport.DateEtalonReport = calibReport.CalibDate;
                         DataHandler.getInstance().DataToExport.NbMeasureEtalon = calibReport.NbMeasure.ToString();
                 }
@@ -277,9 +283,13 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
                 {
                     DataHandler.getInstance().DataToExport.NbMeasureEtalon = "0";
                 }
-                // The export list is rebuilt once as many targets have been collected as the
-                // announced measure count. "DataloggEnd" is still sent after every chunk that does
-                // not throw.
+                else
+                {
+                    // Any other chunk is not part of a calibration report.
+                    return;
+                }
+                // The export list is rebuilt, and "DataloggEnd" sent, once as many targets have
+                // been collected as the announced measure count.
                 if (calibReport.TargetVal.Count == calibReport.NbMeasure)
                 {
                     DataHandler.getInstance().DataToExport.ListEtalonMeasures.Clear();
@@ -288,13 +298,13 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
                         var test = new CalibTargetMeasure { Target = calibReport.TargetVal[i], Measured = calibReport.MeasVal[i] };
                         DataHandler.getInstance().DataToExport.ListEtalonMeasures.Add(test);
                     }
+                    MessagingCenter.Send<object, bool>(this, "DataloggEnd", true);
                 }
             }
             catch (Exception e)
             {
                 return;
             }
-            MessagingCenter.Send<object, bool>(this, "DataloggEnd", true);
         }
 
         public void setFilter(string filter)

@@ -165,8 +165,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
                 };
                 var filePath = FileTools.GetFilePath(DataHandler.getInstance().DataToExport.FileName);
                 message.Attachments.Add(new EmailAttachment(filePath));
-                // ConfigureAwait(false) lets the popup removal below continue off the UI thread.
-                await Email.ComposeAsync(message).ConfigureAwait(false);
+                await Email.ComposeAsync(message);
             }
 
             await RemovePopup();
@@ -331,10 +330,8 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
                             }
                             catch (Exception)
                             {
-                                // Any malformed old-format line, or a missing "END_OF_DATA" line,
-                                // returns without calling updateUiOld, so the table stays as
-                                // before and the buffer is not cleared.
-                                return;
+                                // A malformed old-format line is skipped, as in the new format.
+                                k++;
                             }
                         }
                     }
@@ -413,11 +410,9 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
         {
             // Replies arrive in chunks, so every chunk is appended to the buffer before the end
             // markers are checked; parsing runs only once "DOWNLOAD_END" or "END_OF_DATA" is seen
-            // in the latest chunk.
+            // in the buffer, also when a marker came split across two chunks.
             fullReport += arg;
-            // A marker split across two chunks is not found here, because only the current chunk
-            // is tested, not the whole buffer.
-            if (arg.Contains("DOWNLOAD_END") || arg.Contains("END_OF_DATA"))
+            if (fullReport.Contains("DOWNLOAD_END") || fullReport.Contains("END_OF_DATA"))
             {
                 computeData();
             }

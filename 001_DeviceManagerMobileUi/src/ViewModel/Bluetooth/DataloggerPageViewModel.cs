@@ -241,8 +241,15 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             initExport();
             // Starts the read chain handled in computeReceiveCommand.
             sendCmdPwd(ElaBleAvailableCommand.READ_CALIB_COEF_STR);
-            Task.Delay(3000);
-            RemovePopup();
+            // Three seconds later the loading popup is removed, on the main thread, unless the read
+            // chain has already done so with the start date.
+            Task.Delay(3000).ContinueWith(t => Device.BeginInvokeOnMainThread(() =>
+            {
+                if (DateStartDatalogger == null)
+                {
+                    RemovePopup();
+                }
+            }));
         }
 
         private void initExport()
@@ -281,6 +288,11 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             ChkCalibEna = true;
             ChkSummaryEna = true;
             ChkDataloggerEna = true;
+
+            // Rows and calibration read from an earlier logger are not this one's: the export
+            // downloads them again.
+            DataHandler.getInstance().DataToExport.ListReportFull.Clear();
+            DataHandler.getInstance().DataToExport.NbMeasureEtalon = null;
         }
 
         private void SwitchEn12830Value_Toggled(bool Value)
@@ -386,7 +398,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
                     var path = FileTools.GetFilePath(DataHandler.getInstance().DataToExport.FileName);
 
                     message.Attachments.Add(new EmailAttachment(path));
-                    await Email.ComposeAsync(message).ConfigureAwait(false);
+                    await Email.ComposeAsync(message);
                 }
                 write = false;
                 await RemovePopup();

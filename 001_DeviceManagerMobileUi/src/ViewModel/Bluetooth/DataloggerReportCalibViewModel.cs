@@ -35,10 +35,8 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             // The password is appended to the command, and the message subscriptions are made only
             // after the command has been sent.
             sendCmdPwd(ElaBleAvailableCommand.READ_REPORT_VAL_STR);
-            // The returned task is not awaited, so there is no pause here and RemovePopup follows
-            // straight away.
-            Task.Delay(3000);
-            RemovePopup();
+            // The loading popup is removed three seconds later, on the main thread.
+            Task.Delay(3000).ContinueWith(t => Device.BeginInvokeOnMainThread(() => RemovePopup()));
         }
         private async void CmdRefresh()
         {
@@ -104,7 +102,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
         {
             if (arg.Contains("No values"))
             {
-                ReportDate = TranslateExtension.GetLangRessource("WarningNoCalibReport");
+                calibReport.CalibDate = TranslateExtension.GetLangRessource("WarningNoCalibReport");
             }
             else if (arg.Contains("date"))
             {
@@ -118,7 +116,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
                 calibReport.TargetVal.Add(arg.Split(':')[1].Substring(1, 4));
                 calibReport.MeasVal.Add(arg.Split(':')[2].Substring(1, 4));
             }
-            // This runs on every chunk, so a "No values" warning is replaced here by CalibDate.
+            // This runs on every chunk; a "No values" warning stands in CalibDate.
             ReportDate = calibReport.CalibDate;
             MeasureNumber = calibReport.NbMeasure.ToString();
             DataHandler.getInstance().DataToExport.NbMeasureEtalon = MeasureNumber;

@@ -178,9 +178,9 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
         private void OnDataReceived(BluetoothService sender, string arg)
         {
             fullReport += arg;
-            // Chunks are accumulated until the end marker appears, and only then is the whole text
-            // parsed.
-            if (arg.Contains("DOWNLOAD_END"))
+            // Chunks are accumulated until the end marker appears in the buffer, and only then is
+            // the whole text parsed.
+            if (fullReport.Contains("DOWNLOAD_END"))
             {
                 DataHandler.getInstance().FullRerport = fullReport;
                 computeData();

@@ -66,7 +66,8 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth.Popup
             DataHandler.getInstance().PopupText = TranslateExtension.GetLangRessource("TxtPopupPwd");
             await OpenPopUpLoading();
             // Only a 500 ms wait follows, and a reply that arrives later is treated as a
-            // connection error.
+            // connection error. A reply to an earlier try no longer counts.
+            sucess = 0;
             BluetoothService.SendCommand(ElaBleAvailableCommand.READ_REPORT_RES_STR + " " + password);
             await Task.Delay(500);
             if (sucess == 1)

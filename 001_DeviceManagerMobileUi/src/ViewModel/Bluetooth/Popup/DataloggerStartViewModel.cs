@@ -175,6 +175,8 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth.Popup
                 + ActualTime.ToString().Split('.')[0]
                 + " "
                 + ItemSelected;
+            // A reply to an earlier command no longer counts.
+            sucess = 0;
             sendCmdPwd(BleConnected.ElaBleAvailableCommand.DATALOGGER_START_STR, sendOption);
 
             // The reply is only checked after this fixed one-second wait; a reply arriving later
