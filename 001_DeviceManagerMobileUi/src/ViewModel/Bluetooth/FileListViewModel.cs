@@ -32,7 +32,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
                     {
                         // The name is the part after the "files" folder with the leading separator
                         // removed. If the path has no "files" segment, index 1 throws.
-                        fileName = file.Split(new[] { "files" }, StringSplitOptions.None)[1].Substring(1);
+                        fileName = file.Split(new[] { "files" }, 2, StringSplitOptions.None)[1].Substring(1);
                     }
                     else
                     {

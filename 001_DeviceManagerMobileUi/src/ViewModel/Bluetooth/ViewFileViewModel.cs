@@ -28,18 +28,23 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
         private async Task onExportFile()
         {
             IsBusy = true;
-            var message = new EmailMessage
+            try
             {
-                Subject = "Export - " + DateTime.Now.ToString("dd/MM/yyyy") + " - " + DateTime.Now.ToString("HH:mm:ss"),
-                Body = DataHandler.getInstance().FileName
-            };
-            var path = FileTools.GetFilePath(DataHandler.getInstance().FileName);
-            message.Attachments.Add(new EmailAttachment((path)));
+                var message = new EmailMessage
+                {
+                    Subject = "Export - " + DateTime.Now.ToString("dd/MM/yyyy") + " - " + DateTime.Now.ToString("HH:mm:ss"),
+                    Body = DataHandler.getInstance().FileName
+                };
+                var path = FileTools.GetFilePath(DataHandler.getInstance().FileName);
+                message.Attachments.Add(new EmailAttachment((path)));
 
-            // ConfigureAwait(false) means that IsBusy may be set off the UI thread.
-            await Email.ComposeAsync(message).ConfigureAwait(false);
-
-            IsBusy = false;
+                await Email.ComposeAsync(message);
+            }
+            finally
+            {
+                // Busy ends on the UI thread, also when the mail cannot be composed.
+                IsBusy = false;
+            }
         }
         public string Text
         {

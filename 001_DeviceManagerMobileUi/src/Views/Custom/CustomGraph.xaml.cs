@@ -94,9 +94,11 @@ namespace DeviceManagerMobileUi.Views.Custom
         
         private void setPageNumber(int size)
         {
-            // Integer division plus one, so 25 readings give 3 pages and 20 readings also give 3
-            // (20 / 10.0 = 2, plus 1).
-            PageLimit = (int) (Convert.ToDouble(size) / 10.0) + 1;
+            // Ten readings a page, at least one page: 25 readings give 3 pages and 20 give 2
+            // ((20 - 1) / 10.0 = 1.9, truncated, plus 1).
+            PageLimit = (int) (Convert.ToDouble(size - 1) / 10.0) + 1;
+            // Smaller Data keeps the current page within the new count.
+            ActualPage = Math.Min(ActualPage, PageLimit);
             // The label is written on the main thread so this can be called from a property change
             // raised off the UI thread.
             Device.BeginInvokeOnMainThread(() =>
@@ -363,13 +365,13 @@ namespace DeviceManagerMobileUi.Views.Custom
         private string getCounter(string value)
         {
             // Drops the lowest bit of the reading and keeps the rest as the counter, so 7 ("111")
-            // gives "11", which is 3. A one-digit value, 0 or 1, is returned unchanged.
+            // gives "11", which is 3. A one-digit value, 0 or 1, has no bits above it: counter 0.
             var val = Convert.ToString(int.Parse(value), 2);
             string result;
             if (val.Length > 1)
                 result = Convert.ToInt32(val.Substring(0, val.Length - 1), 2).ToString();
             else 
-                result = Convert.ToInt32(val, 2).ToString();
+                result = "0";
             return result;
         }
         

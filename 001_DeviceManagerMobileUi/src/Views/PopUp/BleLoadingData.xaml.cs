@@ -19,12 +19,11 @@ namespace DeviceManagerMobileUi.Views.PopUp
         }
 
         /// <summary>
-        /// Returning true consumes the background tap, so the overlay stays open until code closes
-        /// it.
+        /// Returning false keeps the overlay open on a background tap, until code closes it.
         /// </summary>
         protected override bool OnBackgroundClicked()
         {
-            return true;
+            return false;
         }
 
 
