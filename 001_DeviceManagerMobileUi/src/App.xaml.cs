@@ -33,8 +33,11 @@ namespace DeviceManagerMobileUi
             // so a closed report no longer takes the data of the next one.
             navigation.Popped += (sender, e) =>
             {
-                MessagingCenter.Unsubscribe<BluetoothService, string>(e.Page.BindingContext, "DataReceived");
-                MessagingCenter.Unsubscribe<App, string>(e.Page.BindingContext, "TagDisconnected");
+                if (e.Page.BindingContext is ViewModelBase viewModel)
+                {
+                    MessagingCenter.Unsubscribe<BluetoothService, string>(viewModel, "DataReceived");
+                    MessagingCenter.Unsubscribe<App, string>(viewModel, "TagDisconnected");
+                }
             };
             MainPage = navigation;
         }
