@@ -60,6 +60,12 @@ namespace DeviceManagerMobileUi.Tests
                 Connect(s, "datalogger-rht.json", "P T 000304");
                 Assert.Contains("No datalogger on board", s.Run("tap Datalogger", "wait 300"));
             }
+            using (var s = new PhoneSession())
+            {
+                // An old-format log with a line cut short: the line is skipped, the rest shown.
+                Connect(s, "datalogger-old.json", "P T 000302");
+                Assert.Contains("1 | 08h15 | 05,12", s.Run("tap Datalogger", "wait 500"));
+            }
         }
 
         [Fact]
