@@ -29,14 +29,16 @@ namespace DeviceManagerMobileUi
                 located = true;
             }
             var navigation = new NavigationPage(new MainPage());
-            // A page taken off the stack is not shown again: its view model stops hearing the tag,
-            // so a closed report no longer takes the data of the next one.
+            // A page taken off the stack is not shown again: its view model stops hearing the tag and
+            // the end of a download, so a closed report no longer takes the data of the next one and a
+            // closed summary asks nothing more of the logger.
             navigation.Popped += (sender, e) =>
             {
                 if (e.Page.BindingContext is ViewModelBase viewModel)
                 {
                     MessagingCenter.Unsubscribe<BluetoothService, string>(viewModel, "DataReceived");
                     MessagingCenter.Unsubscribe<App, string>(viewModel, "TagDisconnected");
+                    MessagingCenter.Unsubscribe<object, bool>(viewModel, "DataloggEnd");
                 }
             };
             MainPage = navigation;

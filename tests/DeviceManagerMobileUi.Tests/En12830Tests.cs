@@ -51,7 +51,10 @@ namespace DeviceManagerMobileUi.Tests
                 Assert.Contains("08:15:00=3.22", s.Run("tab Datalogger chart"));
                 Assert.Contains("D4:A1:00:04:01:01", s.Run("tab Resume"));
                 s.Run("back", "type EntryFileName raw", "tap ExportData", "wait 500", "toggle SwitchEn12830", "toggle ChkSummary", "toggle ChkCalib");
-                foreach (var format in new[] { "txt", "csv", "json" })
+                // The summary opened again: the closed one asks nothing more of the logger.
+                s.Run("back", "tap Datalogger", "type EntryPassword 1234", "tap SendPassword", "wait 1500", "toggle SwitchEn12830", "toggle ChkSummary", "toggle ChkCalib");
+                Assert.Single(Regex.Matches(s.Printed("pick PickerFormat txt", "type EntryFileName en", "tap ExportData", "wait 500"), "received READ_REPORT_VAL"));
+                foreach (var format in new[] { "csv", "json" })
                 {
                     s.Run("pick PickerFormat " + format, "type EntryFileName en", "tap ExportData", "wait 500");
                 }

@@ -97,8 +97,8 @@ namespace DeviceManagerMobileUi.ViewModel
             foreach (object enableSensor in propSensorAsList)
             {
                 // Each filled slot becomes a checked entry. The first empty slot appends every
-                // known sensor not already listed, unchecked. Later empty slots add nothing new,
-                // and alSensors prevents duplicates.
+                // known sensor not already listed and held by no slot, unchecked. Later empty
+                // slots add nothing new, and alSensors prevents duplicates.
                 if (enableSensor != null)
                 {
                     items.Add(new Sensor { SensorType = enableSensor.ToString(), ValueCheck = true });
@@ -108,7 +108,7 @@ namespace DeviceManagerMobileUi.ViewModel
                 {
                     foreach (object allSensor in sensors)
                     {
-                        if (!alSensors.Contains(allSensor.ToString()))
+                        if (!alSensors.Contains(allSensor.ToString()) && !propSensorAsList.Contains(allSensor))
                         {
                             items.Add(new Sensor { SensorType = allSensor.ToString(), ValueCheck = false });
                             alSensors.Add(allSensor.ToString());
