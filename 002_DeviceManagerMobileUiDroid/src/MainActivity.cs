@@ -80,7 +80,7 @@ namespace DeviceManagerMobileUi.Droid
                 {
                     // Runtime permission requests exist only from API 23; older versions grant
                     // them at install time.
-                    if ((int)Android.OS.Build.VERSION.SdkInt >= 23)
+                    if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.M)
                     {
                         // Results arrive in OnRequestPermissionsResult with request code 0.
                         ActivityCompat.RequestPermissions(this, PermissionsArray, 0);
@@ -202,11 +202,6 @@ namespace DeviceManagerMobileUi.Droid
         {
             // called when NFC read tag is recieved by the NfcController
             RunOnUiThread(() => {
-
-                var nfcId = message;
-
-
-
             });
         }
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)

@@ -46,7 +46,7 @@ namespace DeviceManagerMobileUi.Droid.Nfc
                 jsonOutput = arg;
                 // The payload is split at the marker between the two NDEF records: part 0 is the
                 // first record and part 1 is the second JSON.
-                jsonParse = jsonOutput.Split(new string("...r/json"), StringSplitOptions.None);
+                jsonParse = jsonOutput.Split("...r/json", StringSplitOptions.None);
             });
             Xamarin.Forms.MessagingCenter.Subscribe<App, string>((App)Xamarin.Forms.Application.Current, "WriteCancel", (sender, arg) =>
             {
@@ -54,9 +54,7 @@ namespace DeviceManagerMobileUi.Droid.Nfc
             });
             Xamarin.Forms.MessagingCenter.Subscribe<App, Tag>((App)Xamarin.Forms.Application.Current, "NewIntent", (sender, arg) =>
             {
-
-                Tag tag = arg as Tag;
-                OnTagDiscovered(tag);
+                OnTagDiscovered(arg);
             });
     }
         #endregion
@@ -102,7 +100,7 @@ namespace DeviceManagerMobileUi.Droid.Nfc
             var mifare = MifareUltralight.Get(tag);
             string fullNdefDataMessage = "";
 
-            int initialStart = 8;
+            int initialStart = QUUPPA_SKIP_ADDR;
             try
             {
                 mifare.Connect();
@@ -112,13 +110,11 @@ namespace DeviceManagerMobileUi.Droid.Nfc
                 for (int j = 0; j < SECTOR_MAX_SIZE_WLE_V101 - initialStart; j = j + PAGE_SIZE)
                 {
                     byte[] payload = mifare.ReadPages(initialStart + j);
-                    string[] ndefDataMessage = new string[16];
-                    int index_ = 0;
                     foreach (byte b in payload)
                     {
                         // 0xFE marks the end of the data. Text read up to this point is the
                         // result, and the marker itself is not appended.
-                        if (b == 0xFE)
+                        if (b == END_LINE_BYTE)
                         {
                             mifare.Close();
 
@@ -126,20 +122,17 @@ namespace DeviceManagerMobileUi.Droid.Nfc
                             return fullNdefDataMessage;
                         }
 
-                        string result = System.Text.Encoding.ASCII.GetString(new byte[] { b });
-                        ndefDataMessage[index_] = result;
-                        fullNdefDataMessage += result;
-                        index_++;
+                        fullNdefDataMessage += System.Text.Encoding.ASCII.GetString(new byte[] { b });
                     }
 
 
                     // Near the end of sector 0 (j >= 223 - 8 - 3 = 212), reading switches to
-                    // sector 1, once. Setting j = -4 makes the next pass read page 0 after the loop
-                    // adds 4.
+                    // sector 1, once. Setting j = -PAGE_SIZE makes the next pass read page 0 after
+                    // the loop adds PAGE_SIZE.
                     if (initialStart != 0 && j >= SECTOR_MAX_SIZE_WLE_V101 - initialStart - 3)
                     {
                         selectSector(mifare, 1);
-                        j = -4;
+                        j = -PAGE_SIZE;
                         initialStart = 0;
                     }
 
@@ -164,7 +157,7 @@ namespace DeviceManagerMobileUi.Droid.Nfc
 
         private void sendEraseTag()
         {
-            int initialStart = 8;
+            int initialStart = QUUPPA_SKIP_ADDR;
 
             var mifare = MifareUltralight.Get(mifareTag);
             try
@@ -220,16 +213,16 @@ namespace DeviceManagerMobileUi.Droid.Nfc
                     isWle = writeConfigWle(mifare, message);
                    
 
-                    string[] values2 = message.Split(new string("...r/json"), StringSplitOptions.None);
-                    json_record1 = values2[0];
-                    json_record = values2[1];
+                    string[] records = message.Split("...r/json", StringSplitOptions.None);
+                    json_record1 = records[0];
+                    json_record = records[1];
                 }
                 else
                 if (TagsFactory.getInstance().isBle1k())
                 {
-                    string[] values2 = message.Split(new string("...r/json"), StringSplitOptions.None);
-                    json_record1 = values2[0];
-                    json_record = values2[1];
+                    string[] records = message.Split("...r/json", StringSplitOptions.None);
+                    json_record1 = records[0];
+                    json_record = records[1];
                     
                     // Example: a 300-character message gives "012C" + "722F".
                     string mTag = IntToHexString(message.Length, 4) + "722F";
@@ -270,13 +263,13 @@ namespace DeviceManagerMobileUi.Droid.Nfc
                 for (int k = 0; k <= nbCara / PAGE_SIZE; k++)
                 {
                     string encodedTag = "";
-                    if (message.Substring(k * PAGE_SIZE).Length < 4)
+                    if (message.Substring(k * PAGE_SIZE).Length < PAGE_SIZE)
                     {
                         encodedTag = message.Substring(k * PAGE_SIZE);
                     }
                     else
                     {
-                        encodedTag = message.Substring(k * PAGE_SIZE, 4);
+                        encodedTag = message.Substring(k * PAGE_SIZE, PAGE_SIZE);
                     }
                     byte[] encodedTagBytes = HexStringToByteArray(encodedTag);
                     ByteArrayOutputStream output = new ByteArrayOutputStream();
@@ -317,7 +310,7 @@ namespace DeviceManagerMobileUi.Droid.Nfc
                                         // restarts with k = -1 on "/json" + second record, from
                                         // the next page. Setting isWle to 10000 keeps this branch
                                         // active without writing the header again.
-                                        if (k >= isWle / 4)
+                                        if (k >= isWle / PAGE_SIZE)
                                         {
                                             writeSecondConfigWle(mifare, k + initialStart, json_record);
                                             message = "/json" + json_record;
@@ -332,7 +325,7 @@ namespace DeviceManagerMobileUi.Droid.Nfc
                                         }
                                     }
                                     else {
-                                        if (k > json_record1.Length / 4)
+                                        if (k > json_record1.Length / PAGE_SIZE)
                                         {
 
                                             writeSecondConfigWle(mifare, k + initialStart, json_record);
@@ -384,13 +377,13 @@ namespace DeviceManagerMobileUi.Droid.Nfc
             for (int k = 0; k <= message.Length / PAGE_SIZE; k++)
             {
                 string encodedTag = string.Empty;
-                if (message.Substring(k * PAGE_SIZE).Length < 4)
+                if (message.Substring(k * PAGE_SIZE).Length < PAGE_SIZE)
                 {
                     encodedTag = message.Substring(k * PAGE_SIZE);
                 }
                 else
                 {
-                    encodedTag = message.Substring(k * PAGE_SIZE, 4);
+                    encodedTag = message.Substring(k * PAGE_SIZE, PAGE_SIZE);
                 }
                 byte[] encodedTagBytes = HexStringToByteArray(encodedTag);
                 ByteArrayOutputStream output = new ByteArrayOutputStream();
@@ -441,7 +434,7 @@ namespace DeviceManagerMobileUi.Droid.Nfc
            
             try
             {
-                string[] splittedMessage = message.Split(new string("...r/json"), StringSplitOptions.None);
+                string[] splittedMessage = message.Split("...r/json", StringSplitOptions.None);
                 // For two records, the TLV length is both parts plus 26 bytes of record overhead.
                 var configByte = NfcUtility.StringToByteArray("03FF" + IntToHexString((splittedMessage[0].Length + splittedMessage[1].Length + 26), 4));
                 if (tag.IsConnected)
@@ -598,9 +591,7 @@ namespace DeviceManagerMobileUi.Droid.Nfc
 
                 for (int i = 0; i < hexString.Length; i += 2)
                 {
-                    String hs = string.Empty;
-
-                    hs = hexString.Substring(i, 2);
+                    String hs = hexString.Substring(i, 2);
                     char decval = Convert.ToChar(Convert.ToUInt32(hs, 16));
                     ascii += decval;
 
