@@ -17,7 +17,7 @@ namespace DeviceManagerMobileUi.Views
         public NfcConfigPage()
         {
             InitializeComponent();
-            // The row templates are built in code (NfcConfigPage.2 to .12); the datalogger kinds
+            // The row templates are built in code (the NfcConfigPage.*Row.cs files); the datalogger kinds
             // never come in this list, so they get an empty cell.
             NfcList.ItemTemplate = new TemplateSelector
             {

@@ -14,7 +14,7 @@ namespace DeviceManagerMobileUi.Views.Tabs
         {
             InitializeComponent();
             // The hour row keeps the template of the XAML; the page itself is built in code
-            // (TabsDatalogger.2), which replaces the page's resources.
+            // (TabsDatalogger.Layout.cs), which replaces the page's resources.
             hourTemplate = (DataTemplate)Resources["LoadDataTemplate"];
             BuildPage();
             // The XAML template and the switch row look the list up by this name.
@@ -23,7 +23,7 @@ namespace DeviceManagerMobileUi.Views.Tabs
 
         private readonly DataTemplate hourTemplate;
 
-        // The row builders of the pieces, under the names TabsDatalogger.2 uses.
+        // The row builders, under the names BuildPage uses.
         private object LoadDatePickerTemplate() => CreateDataloggerItemCell();
         private object LoadTempCalibTemplate() => CreatePropertyTemplate().CreateContent();
         private object LoadExpoPolyTemplate() => LoadDataTemplate();

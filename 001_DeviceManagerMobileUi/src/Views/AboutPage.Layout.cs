@@ -6,7 +6,7 @@ using Xamarin.Forms.Xaml;
 
 namespace DeviceManagerMobileUi.Views
 {
-    // Builds the whole page in code; nothing is loaded from XAML (the constructor is in AboutPage.xaml.cs).
+    // Builds the whole page in code; nothing is loaded from XAML (the constructor is in AboutPage.cs).
     public partial class AboutPage : ContentPage
     {
         /// <summary>
