@@ -8,10 +8,6 @@ namespace DeviceManagerMobileUi.Views
 {
     public partial class AboutPage : ContentPage
     {
-        void __InitComponentRuntime() {
-            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(AboutPage));
-        }
-
         /// <summary>
         /// Builds the list cell that shows a section header.
         /// </summary>

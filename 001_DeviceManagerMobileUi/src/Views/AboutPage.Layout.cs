@@ -202,7 +202,7 @@ namespace DeviceManagerMobileUi.Views
         {
             // ProvideValue gets a null service provider here, so the translation must not depend
             // on XAML context.
-            return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+            return (string)new TranslateExtension { Text = key }.ProvideValue(null);
         }
 
         private object FindResource(string key)

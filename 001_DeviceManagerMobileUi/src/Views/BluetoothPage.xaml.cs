@@ -271,8 +271,8 @@ namespace  DeviceManagerMobileUi.Views
             // Assumes this page is hosted directly in a NavigationPage whose current page is a
             // BluetoothPage. It then switches to the second tab, so at least two children are
             // required.
-            var parent = ((BluetoothPage)((NavigationPage)this.Parent).CurrentPage);
-            parent.CurrentPage = parent.Children[1];
+            var scannerPage = ((BluetoothPage)((NavigationPage)this.Parent).CurrentPage);
+            scannerPage.CurrentPage = scannerPage.Children[1];
         }
 
         private async void Tap_Frame(object sender, EventArgs e)

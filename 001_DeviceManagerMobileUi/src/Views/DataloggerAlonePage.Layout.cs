@@ -34,8 +34,8 @@ namespace DeviceManagerMobileUi.Views
             rawDataContent.Children.Add(CreateSectionHeader(Translate("TitleDataReceive")));
 
             var dataLayout = new StackLayout { Orientation = StackOrientation.Vertical };
-            var languageLayout = new StackLayout { Orientation = StackOrientation.Horizontal };
-            languageLayout.Children.Add(new Image
+            var captionLayout = new StackLayout { Orientation = StackOrientation.Horizontal };
+            captionLayout.Children.Add(new Image
             {
                 Source = ImageSource.FromFile("ela_round.png"),
                 HeightRequest = 20,
@@ -44,7 +44,7 @@ namespace DeviceManagerMobileUi.Views
                 VerticalOptions = LayoutOptions.Start,
                 HorizontalOptions = LayoutOptions.Start,
             });
-            languageLayout.Children.Add(new Label
+            captionLayout.Children.Add(new Label
             {
                 Text = Translate("CalibReport"),
                 FontSize = 15,
@@ -54,7 +54,7 @@ namespace DeviceManagerMobileUi.Views
                 HorizontalOptions = LayoutOptions.StartAndExpand,
                 TextColor = Color.Black,
             });
-            dataLayout.Children.Add(languageLayout);
+            dataLayout.Children.Add(captionLayout);
 
             DataGridTemplate = new DataGrid
             {

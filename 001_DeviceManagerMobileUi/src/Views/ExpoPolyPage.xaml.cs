@@ -37,18 +37,14 @@ namespace DeviceManagerMobileUi.Views
 
         void Entry_TextChangedDec(object sender, TextChangedEventArgs e)
         {
-            Entry entry = (Entry)sender;
-            String stringValue = entry.Text;
             // Sends the raw text on every keystroke, unparsed, so listeners may receive partial or
             // empty input.
-            MessagingCenter.Send((App)Application.Current, "EntryChangedDec", stringValue);
+            MessagingCenter.Send((App)Application.Current, "EntryChangedDec", ((Entry)sender).Text);
         }
 
         void Entry_TextChangedExpo(object sender, TextChangedEventArgs e)
         {
-            Entry entry = (Entry)sender;
-            String stringValue = entry.Text;
-            MessagingCenter.Send((App)Application.Current, "EntryChangedExpo", stringValue);
+            MessagingCenter.Send((App)Application.Current, "EntryChangedExpo", ((Entry)sender).Text);
         }
 
         async void Tap_Write(object sender, EventArgs e)

@@ -9,7 +9,7 @@ namespace DeviceManagerMobileUi.Views
     public partial class NfcConfigPage : TabbedPage
     {
         //生成页面
-        private object LoadDataTemplate()
+        private DataTemplate CreateEntryTemplate()
         {
             //加载列表模板
             return new DataTemplate(() =>
@@ -27,16 +27,16 @@ namespace DeviceManagerMobileUi.Views
                 {
                     label.StyleId = "label";
                 }
-                StackLayout frame = new StackLayout { Margin = new Thickness(10, 0, 10, 0), Padding = new Thickness(0) };
-                frame.SetBinding(StackLayout.IsVisibleProperty, new Binding("IsVisible"));
+                StackLayout rowLayout = new StackLayout { Margin = new Thickness(10, 0, 10, 0), Padding = new Thickness(0) };
+                rowLayout.SetBinding(StackLayout.IsVisibleProperty, new Binding("IsVisible"));
                 Grid grid = new Grid();
                 grid.ColumnDefinitions.Add(new ColumnDefinition
                 {
-                    Width = (GridLength)new GridLengthTypeConverter().ConvertFromInvariantString("0.4*")
+                    Width = new GridLength(0.4, GridUnitType.Star)
                 });
                 grid.ColumnDefinitions.Add(new ColumnDefinition
                 {
-                    Width = (GridLength)new GridLengthTypeConverter().ConvertFromInvariantString("0.3*")
+                    Width = new GridLength(0.3, GridUnitType.Star)
                 });
 
                 // The label and the help button sit in one grid row, the label in the 0.4* column
@@ -44,16 +44,16 @@ namespace DeviceManagerMobileUi.Views
                 // button 3/7.
                 Grid.SetColumn(label, 0);
                 label.Margin = new Thickness(10, 0, 0, 0);
-                label.SetValue(Label.VerticalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString("Center"));
+                label.VerticalTextAlignment = TextAlignment.Center;
                 label.SetBinding(Label.TextProperty, new Binding("PropertieName"));
                 label.TextColor = Color.Black;
                 label.FontFamily = (string)FindStaticResource("BoldFont");
                 label.FontSize = 15;
                 grid.Children.Add(label);
 
-                StackLayout layOut = new StackLayout();
-                Grid.SetColumn(layOut, 1);
-                layOut.Margin = new Thickness(0, 0, 0, 0);
+                StackLayout helpArea = new StackLayout();
+                Grid.SetColumn(helpArea, 1);
+                helpArea.Margin = new Thickness(0, 0, 0, 0);
 
                 ShapeView button = new ShapeView();
                 button.Margin = new Thickness(0, 5, 0, 0);
@@ -84,14 +84,14 @@ namespace DeviceManagerMobileUi.Views
 
                 // A second recognizer on the same button, so one tap both asks for help and starts
                 // writing.
-                TapGestureRecognizer tg = new TapGestureRecognizer();
-                tg.Tapped += Tap_Write;
-                tg.NumberOfTapsRequired = 1;
-                button.GestureRecognizers.Add(tg);
+                TapGestureRecognizer writeTap = new TapGestureRecognizer();
+                writeTap.Tapped += Tap_Write;
+                writeTap.NumberOfTapsRequired = 1;
+                button.GestureRecognizers.Add(writeTap);
 
-                layOut.Children.Add(button);
-                grid.Children.Add(layOut);
-                frame.Children.Add(grid);
+                helpArea.Children.Add(button);
+                grid.Children.Add(helpArea);
+                rowLayout.Children.Add(grid);
 
                 Entry entry = new Entry();
                 // The entry is added to the outer stack, not the grid, so it sits on its own line
@@ -104,9 +104,9 @@ namespace DeviceManagerMobileUi.Views
                 entry.SetBinding(InputView.KeyboardProperty, new Binding("KeyboardType"));
                 entry.FontFamily = (string)FindStaticResource("RegularFont");
                 entry.FontSize = 15;
-                frame.Children.Add(entry);
+                rowLayout.Children.Add(entry);
 
-                cell.View = frame;
+                cell.View = rowLayout;
                 return cell;
             });
         }

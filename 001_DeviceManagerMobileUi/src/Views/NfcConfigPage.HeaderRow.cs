@@ -4,7 +4,7 @@ namespace DeviceManagerMobileUi.Views
 {
     public partial class NfcConfigPage : Xamarin.Forms.TabbedPage
     {
-        private DataTemplate CreateNfcListItemTemplate()
+        private DataTemplate CreateHeaderTemplate()
         {
             // The factory runs once per realized cell, so every list entry gets its own cell,
             // layout, grid and label; nothing here is shared between entries.

@@ -10,12 +10,8 @@ namespace DeviceManagerMobileUi.Views
 {
     public partial class NfcConfigPage : TabbedPage
     {
-        DataTemplate loadDataTemplate()
+        DataTemplate CreatePickerTemplate()
         {
-            // The page is captured so the factory lambda can reach FindByName and Tap_Write when
-            // each cell is created.
-            var root = this;
-
             // The factory runs once for every cell the list creates, so all views and recognizers
             // below are new per row.
             return new DataTemplate(() =>
@@ -24,14 +20,14 @@ namespace DeviceManagerMobileUi.Views
                 var viewCell = new ViewCell();
             
                 //<StackLayout IsVisible="{Binding IsVisible}"  Margin="10,0,10,0" Padding="0">
-                var stackLayout1 = new StackLayout
+                var rowLayout = new StackLayout
                 {
                     Margin = new Thickness(10, 0, 10, 0),
                     Padding = new Thickness(0),
                 };
 
                 // Binding the outer layout hides the name, help icon and picker together.
-                stackLayout1.SetBinding(StackLayout.IsVisibleProperty, "IsVisible");
+                rowLayout.SetBinding(StackLayout.IsVisibleProperty, "IsVisible");
                 
                 //<Grid>
                 var grid = new Grid();
@@ -55,11 +51,11 @@ namespace DeviceManagerMobileUi.Views
                 grid.Children.Add(label);
 
                 //<StackLayout Grid.Column="1" Margin="0,0,0,0">
-                var stackLayout2 = new StackLayout
+                var helpArea = new StackLayout
                 {
                     Margin = new Thickness(0, 0, 0, 0)
                 };
-                Grid.SetColumn(stackLayout2, 1);
+                Grid.SetColumn(helpArea, 1);
 
                 //   <xfshapeview:ShapeView Margin="0,5,0,0" ShapeType="Circle"
                 //  VerticalOptions="Center" HorizontalOptions="End" HeightRequest="30" WidthRequest="30" BorderWidth="2"
@@ -88,25 +84,24 @@ namespace DeviceManagerMobileUi.Views
                     VerticalOptions = LayoutOptions.Center,
                 };
 
-                var tapGestureRecognizer1 = new TapGestureRecognizer();
+                var helpTap = new TapGestureRecognizer();
                 // The command is bound through the element named NfcList, so it resolves on that
-                // list's BindingContext (the page's view model) rather than on the row item. The
-                // lookup happens each time a cell is built.
-                tapGestureRecognizer1.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.HelpTapped", source: root.FindByName("NfcList")));
+                // list's BindingContext (the page's view model) rather than on the row item.
+                helpTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.HelpTapped", source: NfcList));
                 // The parameter follows the label's Text, which is the row's PropertieName, so the
                 // help command learns which setting was tapped.
-                tapGestureRecognizer1.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("Text", source: label));
-                shapeView.GestureRecognizers.Add(tapGestureRecognizer1);
+                helpTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("Text", source: label));
+                shapeView.GestureRecognizers.Add(helpTap);
 
-                var tapGestureRecognizerWrite = new TapGestureRecognizer();
+                var writeTap = new TapGestureRecognizer();
                 // Both recognizers sit on the same circle, so a single tap raises the help command
                 // and also calls Tap_Write.
-                tapGestureRecognizerWrite.Tapped += root.Tap_Write;
-                tapGestureRecognizerWrite.SetValue(TapGestureRecognizer.NumberOfTapsRequiredProperty, 1);
-                shapeView.GestureRecognizers.Add(tapGestureRecognizerWrite);
+                writeTap.Tapped += Tap_Write;
+                writeTap.SetValue(TapGestureRecognizer.NumberOfTapsRequiredProperty, 1);
+                shapeView.GestureRecognizers.Add(writeTap);
 
-                stackLayout2.Children.Add(shapeView);
-                grid.Children.Add(stackLayout2);
+                helpArea.Children.Add(shapeView);
+                grid.Children.Add(helpArea);
 
                 //<Picker x:Name="picker"  Grid.Column="1" Margin="10,0,0,0"  ItemsSource="{ Binding ItemSource }" SelectedItem="{Binding ItemSelected}" />
 
@@ -115,9 +110,9 @@ namespace DeviceManagerMobileUi.Views
                 picker.SetBinding(Picker.ItemsSourceProperty, new Binding("ItemSource"));
                 picker.SetBinding(Picker.SelectedItemProperty, new Binding("ItemSelected"));
 
-                stackLayout1.Children.Add(grid);
-                stackLayout1.Children.Add(picker);
-                viewCell.View = stackLayout1;
+                rowLayout.Children.Add(grid);
+                rowLayout.Children.Add(picker);
+                viewCell.View = rowLayout;
 
                 // Each cell gets its own name scope, so every row can register "label" without
                 // clashing with other rows or with names on the page.

@@ -11,7 +11,7 @@ namespace DeviceManagerMobileUi.Views
 {
     public partial class NfcConfigPage : TabbedPage
     {
-        private DataTemplate CreatePropertyItemTemplate()
+        private DataTemplate CreateSensorTemplate()
         {
             // The factory runs once per realized cell, so each row gets its own views and tap
             // handlers.

@@ -17,7 +17,7 @@ namespace DeviceManagerMobileUi.Views
         {
             // The template runs once for each realized cell, so every row gets its own label,
             // shape and gesture recognizers.
-            DataTemplate dt = new DataTemplate(() =>
+            return new DataTemplate(() =>
             {
                 ColumnDefinition col1 = new ColumnDefinition { Width = new GridLength(0.4, GridUnitType.Star) };
                 ColumnDefinition col2 = new ColumnDefinition { Width = new GridLength(0.3, GridUnitType.Star) };
@@ -100,26 +100,24 @@ namespace DeviceManagerMobileUi.Views
                 grid.Children.Add(stackLayout, 1, 0);
 
 
-                Switch swit = new Switch
+                Switch valueSwitch = new Switch
                 {
                     Margin = new Thickness(10, 0, 0, 0),
                     HorizontalOptions = LayoutOptions.Start
                 };
-                swit.SetBinding(Switch.IsToggledProperty, "SwitchValue");
+                valueSwitch.SetBinding(Switch.IsToggledProperty, "SwitchValue");
                 // This has no effect on layout because the switch sits in the StackLayout, not in
                 // the grid. It is placed below the grid row.
-                swit.SetValue(Grid.ColumnProperty, 1);
+                valueSwitch.SetValue(Grid.ColumnProperty, 1);
 
                 stackCell.Children.Add(grid);
-                stackCell.Children.Add(swit);
+                stackCell.Children.Add(valueSwitch);
 
                 return new ViewCell
                 {
                     View = stackCell
                 };
             });
-
-            return dt;
         }
     }
 }

@@ -8,7 +8,7 @@ namespace DeviceManagerMobileUi.Views
 {
     public partial class NfcConfigPage : TabbedPage
     {
-        private sealed partial class ah
+        private sealed partial class TextRowTemplate
         {
             internal NfcConfigPage root;
 
@@ -76,7 +76,7 @@ namespace DeviceManagerMobileUi.Views
 
                 var helpTap = new TapGestureRecognizer();
                 helpTap.SetBinding(TapGestureRecognizer.CommandProperty,
-                    new Binding("BindingContext.HelpTapped", source: root.FindByName<Element>("NfcList")));
+                    new Binding("BindingContext.HelpTapped", source: root.NfcList));
                 helpTap.SetBinding(TapGestureRecognizer.CommandParameterProperty,
                     new Binding("Text", source: nameLabel));
                 helpButton.GestureRecognizers.Add(helpTap);

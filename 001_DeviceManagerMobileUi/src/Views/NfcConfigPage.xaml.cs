@@ -21,12 +21,12 @@ namespace DeviceManagerMobileUi.Views
             // never come in this list, so they get an empty cell.
             NfcList.ItemTemplate = new TemplateSelector
             {
-                CustomHeader = CreateNfcListItemTemplate(),
-                CustomText = new DataTemplate(new ah { root = this }.LoadDataTemplate),
-                CustomEntry = (DataTemplate)LoadDataTemplate(),
+                CustomHeader = CreateHeaderTemplate(),
+                CustomText = new DataTemplate(new TextRowTemplate { root = this }.LoadDataTemplate),
+                CustomEntry = CreateEntryTemplate(),
                 CustomSwitch = CreateSwitchTemplate(),
-                CustomPicker = loadDataTemplate(),
-                CustomSensor = CreatePropertyItemTemplate(),
+                CustomPicker = CreatePickerTemplate(),
+                CustomSensor = CreateSensorTemplate(),
                 CustomDate = EmptyCellTemplate,
                 CustomHour = EmptyCellTemplate,
                 CustomTempCalib = EmptyCellTemplate,
@@ -64,12 +64,10 @@ namespace DeviceManagerMobileUi.Views
             if (Children.Count > 2) return;
 
             TabsBleSecurity Security = new TabsBleSecurity();
-            ViewModelBase viewModelSecu = Locator.Instance.Resolve(typeof(TabsSecurityViewModel)) as ViewModelBase;
-            Security.BindingContext = viewModelSecu;
+            Security.BindingContext = Locator.Instance.Resolve(typeof(TabsSecurityViewModel)) as ViewModelBase;
 
             TabsDatalogger Datalogger = new TabsDatalogger();
-            ViewModelBase viewModelDatalogger = Locator.Instance.Resolve(typeof(TabsDataloggerViewModel)) as ViewModelBase;
-            Datalogger.BindingContext = viewModelDatalogger;
+            Datalogger.BindingContext = Locator.Instance.Resolve(typeof(TabsDataloggerViewModel)) as ViewModelBase;
 
             // Children is only changed on the main thread, because the message can arrive from any
             // thread; the count is checked again there, as an earlier message may have added the

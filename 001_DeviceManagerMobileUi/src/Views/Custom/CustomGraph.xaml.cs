@@ -96,7 +96,7 @@ namespace DeviceManagerMobileUi.Views.Custom
         {
             // Ten readings a page, at least one page: 25 readings give 3 pages and 20 give 2
             // ((20 - 1) / 10.0 = 1.9, truncated, plus 1).
-            PageLimit = (int) (Convert.ToDouble(size - 1) / 10.0) + 1;
+            PageLimit = (int) ((size - 1) / 10.0) + 1;
             // Smaller Data keeps the current page within the new count.
             ActualPage = Math.Min(ActualPage, PageLimit);
             // The label is written on the main thread so this can be called from a property change
@@ -160,21 +160,21 @@ namespace DeviceManagerMobileUi.Views.Custom
                         {
                             Color = SKColor.Parse("#b63e41"),
                             Label = item.Key.Split(' ')[1],
-                            ValueLabel = item.Value.ToString()
+                            ValueLabel = item.Value
                         });
                     else if (value < -5)
                         entries.Add(new ChartEntry(value)
                         {
                             Color = SKColor.Parse("#486a8f"),
                             Label = item.Key.Split(' ')[1],
-                            ValueLabel = item.Value.ToString()
+                            ValueLabel = item.Value
                         });
                     else
                         entries.Add(new ChartEntry(value)
                         {
                             Color = SKColor.Parse("#8031b899"),
                             Label = item.Key.Split(' ')[1],
-                            ValueLabel = item.Value.ToString()
+                            ValueLabel = item.Value
                         });
                 }
 
@@ -380,8 +380,7 @@ namespace DeviceManagerMobileUi.Views.Custom
             // Keeps only the lowest bit as the state, so 6 ("110") gives "0". A one-digit value, 0
             // or 1, is returned unchanged.
             var val = Convert.ToString(int.Parse(value), 2);
-            var result = val.Length >1 ? val.Substring(val.Length-1) : Convert.ToInt32(val, 2).ToString();
-            return result;
+            return val.Length >1 ? val.Substring(val.Length-1) : Convert.ToInt32(val, 2).ToString();
         }
     }
 }

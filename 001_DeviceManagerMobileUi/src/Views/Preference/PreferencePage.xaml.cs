@@ -28,7 +28,6 @@ namespace DeviceManagerMobileUi.Views.Preference
         {
             var grid = (Grid)sender;
             var label = (Label)grid.Children.First();
-            var name = label.Text;
         }
 
         /// <summary>
@@ -38,12 +37,11 @@ namespace DeviceManagerMobileUi.Views.Preference
         void StarTappedSw(object sender, EventArgs e)
         {
             var label = (Label)sender;
-            var color = Color.Black;
 
             // Any colour other than gold, including the bound starting colour, turns gold.
             if(label.TextColor == Color.Gold)
             {
-                label.TextColor = color;
+                label.TextColor = Color.Black;
             }
             else
             {

@@ -9,7 +9,7 @@ namespace DeviceManagerMobileUi.Views.Tabs
         /// Builds one list row: name and help button in a grid, with a date picker below bound to
         /// the item's ActualDate in its DateFormat.
         /// </summary>
-        private ViewCell CreateDataloggerItemCell()
+        private ViewCell CreateDatePickerCell()
         {
             var cell = new ViewCell();
 

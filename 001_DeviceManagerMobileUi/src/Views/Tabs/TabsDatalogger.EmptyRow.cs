@@ -8,7 +8,7 @@ namespace DeviceManagerMobileUi.Views.Tabs
         /// The template factory runs once per row, so each row gets its own ViewCell and
         /// StackLayout; a shared instance cannot sit in two rows.
         /// </summary>
-        private static DataTemplate CreateItemTemplate()
+        private static DataTemplate CreateEmptyTemplate()
         {
             return new DataTemplate(() => new ViewCell
             {

@@ -11,7 +11,7 @@ namespace DeviceManagerMobileUi.Views.Tabs
         /// Builds a fresh ViewCell with new views and recognizers on every call. No view instance
         /// is shared between rows.
         /// </summary>
-        private object LoadDataTemplate()
+        private object CreateExpoPolyCell()
         {
             var label = new Label
             {
@@ -79,7 +79,7 @@ namespace DeviceManagerMobileUi.Views.Tabs
             {
                 Margin = new Thickness(10, 0, 0, 0),
                 VerticalTextAlignment = TextAlignment.Center,
-                Text = (string)((IMarkupExtension)new TranslateExtension { Text = "TxtModifyExpoPoly" }).ProvideValue(null),
+                Text = (string)new TranslateExtension { Text = "TxtModifyExpoPoly" }.ProvideValue(null),
                 TextColor = Color.Black,
                 FontFamily = (string)Application.Current.Resources["RegularFont"],
                 FontSize = 15

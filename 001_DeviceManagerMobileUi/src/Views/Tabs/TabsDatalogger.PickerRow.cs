@@ -10,11 +10,11 @@ namespace DeviceManagerMobileUi.Views.Tabs
         /// Builds the row template for the settings list; each row is a name-and-help-button grid,
         /// with the value picker stacked underneath it.
         /// </summary>
-        private DataTemplate CreatePropertyItemTemplate()
+        private DataTemplate CreatePickerTemplate()
         {
             // The factory runs once per realized cell, so every row gets its own views and gesture
             // recognizers.
-            DataTemplate dataTemplate = new DataTemplate(() =>
+            return new DataTemplate(() =>
             {
                 var outerLayout = new StackLayout
                 {
@@ -26,13 +26,13 @@ namespace DeviceManagerMobileUi.Views.Tabs
 
                 // Star widths are relative, so 0.4* and 0.3* split the row 4:3 (about 57% and 43%)
                 // and leave no unused space.
-                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = (GridLength)new GridLengthTypeConverter().ConvertFromInvariantString("0.4*") });
-                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = (GridLength)new GridLengthTypeConverter().ConvertFromInvariantString("0.3*") });
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.4, GridUnitType.Star) });
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.3, GridUnitType.Star) });
 
                 var propertyName = new Label
                 {
                     Margin = new Thickness(10, 0, 0, 0),
-                    VerticalTextAlignment = (TextAlignment)new TextAlignmentConverter().ConvertFromInvariantString("Center")
+                    VerticalTextAlignment = TextAlignment.Center
                 };
                 propertyName.StyleId = "label";
                 Grid.SetColumn(propertyName, 0);
@@ -55,8 +55,8 @@ namespace DeviceManagerMobileUi.Views.Tabs
                 {
                     Margin = new Thickness(0, 5, 0, 0),
                     ShapeType = ShapeType.Circle,
-                    VerticalOptions = (LayoutOptions)new LayoutOptionsConverter().ConvertFromInvariantString("Center"),
-                    HorizontalOptions = (LayoutOptions)new LayoutOptionsConverter().ConvertFromInvariantString("End"),
+                    VerticalOptions = LayoutOptions.Center,
+                    HorizontalOptions = LayoutOptions.End,
                     HeightRequest = 30,
                     WidthRequest = 30,
                     BorderWidth = 2
@@ -76,9 +76,6 @@ namespace DeviceManagerMobileUi.Views.Tabs
                 labelIcon.FontSize = 15;
 
                 labelIcon.TextColor = (Color)FindStaticResource("ela_light_blue");
-
-                labelIcon.HorizontalOptions = (LayoutOptions)new LayoutOptionsConverter().ConvertFromInvariantString("Center");
-                labelIcon.VerticalOptions = (LayoutOptions)new LayoutOptionsConverter().ConvertFromInvariantString("Center");
 
 
                 shapeView.Content = labelIcon;
@@ -130,8 +127,6 @@ namespace DeviceManagerMobileUi.Views.Tabs
                     View = outerLayout
                 };
             });
-
-            return dataTemplate;
         }
 
         /// <summary>

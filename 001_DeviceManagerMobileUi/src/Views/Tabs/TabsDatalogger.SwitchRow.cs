@@ -5,7 +5,7 @@ namespace DeviceManagerMobileUi.Views.Tabs
 {
     public partial class TabsDatalogger : ContentPage
     {
-        private sealed partial class PropertyRowTemplate
+        private sealed partial class SwitchRowTemplate
         {
             internal TabsDatalogger root;
 
@@ -83,7 +83,7 @@ namespace DeviceManagerMobileUi.Views.Tabs
                 // The command comes from the BindingContext of the element named NfcListD, not
                 // from the row's own context, which is the row's item.
                 helpTap.SetBinding(TapGestureRecognizer.CommandProperty,
-                    new Binding("BindingContext.HelpTapped", source: root.FindByName<object>("NfcListD")));
+                    new Binding("BindingContext.HelpTapped", source: root.NfcListD));
                 // The help parameter is the label's displayed Text, i.e. the bound PropertieName
                 // value, not the item itself.
                 helpTap.SetBinding(TapGestureRecognizer.CommandParameterProperty,

@@ -14,7 +14,7 @@ namespace DeviceManagerMobileUi.Views.Tabs
         /// Builds the row template: property name with a help button, the calibration value, then a
         /// row with a button that runs ModifyTemp.
         /// </summary>
-        private DataTemplate CreatePropertyTemplate()
+        private DataTemplate CreateTempCalibTemplate()
         {
             // The factory runs once per realized cell, so every control and recognizer below is
             // created fresh for each row.

@@ -17,19 +17,19 @@ namespace DeviceManagerMobileUi.Views.Tabs
             // (TabsDatalogger.Layout.cs), which replaces the page's resources.
             hourTemplate = (DataTemplate)Resources["LoadDataTemplate"];
             BuildPage();
-            // The XAML template and the switch row look the list up by this name.
+            // The XAML template looks the list up by this name.
             NameScope.GetNameScope(this).RegisterName("NfcListD", NfcListD);
         }
 
         private readonly DataTemplate hourTemplate;
 
         // The row builders, under the names BuildPage uses.
-        private object LoadDatePickerTemplate() => CreateDataloggerItemCell();
-        private object LoadTempCalibTemplate() => CreatePropertyTemplate().CreateContent();
-        private object LoadExpoPolyTemplate() => LoadDataTemplate();
-        private object LoadEmptyTemplate() => CreateItemTemplate().CreateContent();
-        private object LoadSwitchTemplate() => new PropertyRowTemplate { root = this }.LoadDataTemplate();
-        private object LoadPickerTemplate() => CreatePropertyItemTemplate().CreateContent();
+        private object LoadDatePickerTemplate() => CreateDatePickerCell();
+        private object LoadTempCalibTemplate() => CreateTempCalibTemplate().CreateContent();
+        private object LoadExpoPolyTemplate() => CreateExpoPolyCell();
+        private object LoadEmptyTemplate() => CreateEmptyTemplate().CreateContent();
+        private object LoadSwitchTemplate() => new SwitchRowTemplate { root = this }.LoadDataTemplate();
+        private object LoadPickerTemplate() => CreatePickerTemplate().CreateContent();
         private object LoadHourPickerTemplate() => hourTemplate.CreateContent();
 
         /// <summary>
