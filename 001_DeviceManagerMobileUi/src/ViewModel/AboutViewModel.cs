@@ -40,13 +40,13 @@ namespace DeviceManagerMobileUi.ViewModel
             // Assigned through the property rather than the field so that bindings are notified of
             // the new collection.
             Items = new ObservableCollection<FirmParam>();
-            foreach (var iter in AppConfiguration.getFirmCompatible())
+            foreach (var group in AppConfiguration.getFirmCompatible())
             {
                 // Groups are flattened into one list: each key becomes a header-only entry,
                 // followed by one entry per firmware version, in the order the configuration
                 // enumerates them.
-                Items.Add(new FirmParam() { Header = iter.Key });
-                foreach (var firm in iter.Value)
+                Items.Add(new FirmParam() { Header = group.Key });
+                foreach (var firm in group.Value)
                     Items.Add(new FirmParam() { FirmVersion = firm });
             }
         }

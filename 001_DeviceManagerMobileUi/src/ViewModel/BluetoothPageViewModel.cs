@@ -258,8 +258,8 @@ namespace DeviceManagerMobileUi.ViewModel
         /// <summary>
         /// Command send according to the tag choiced
         /// </summary>
-        /// <param name="o"></param>
-        private void OnCmdTapped(string o)
+        /// <param name="command"></param>
+        private void OnCmdTapped(string command)
         {
             // Commands need a live link. Without one, only the warning popup is shown and nothing
             // is sent.
@@ -268,29 +268,29 @@ namespace DeviceManagerMobileUi.ViewModel
                 OpenPopUpWarning();
                 return;
             }
-            BluetoothService.SendCommand((o));
-            DialogService.ShowToast(o + " send !", 2000);
+            BluetoothService.SendCommand((command));
+            DialogService.ShowToast(command + " send !", 2000);
             // The parameter is matched literally. Any other string is still sent to the tag, but
             // it does not change the LED or buzzer state shown.
-            if (o.Equals("LED_ON"))
+            if (command.Equals("LED_ON"))
             {
                 LedIcon = "\uf0eb";
                 LedState = Active;
                 StartAnimationLed();
             }
-            else if (o.Equals("LED_OFF"))
+            else if (command.Equals("LED_OFF"))
             {
                 LedIcon = "\uf0eb";
                 LedState = Desactive;
             }
             
-            else if (o.Equals("BUZZ_ON"))
+            else if (command.Equals("BUZZ_ON"))
             {
                 BuzzIcon = "\uf028";
                 BuzzState = Active;
                 StartAnimationBuzz();
             }
-            else if (o.Equals("BUZZ_OFF"))
+            else if (command.Equals("BUZZ_OFF"))
             {
                 BuzzIcon = "\uf026";
                 BuzzState = Desactive;
@@ -377,7 +377,7 @@ namespace DeviceManagerMobileUi.ViewModel
             Xamarin.Forms.MessagingCenter.Send<App, string>(Xamarin.Forms.Application.Current as App, "StartScanner", string.Empty);
         }
 
-        private void OnSubscribeData(App sender, string newTag)
+        private void OnSubscribeData(App sender, string emptyString)
         {
             // Each handler is removed before it is added again, so a repeated SubscribeData
             // message leaves one handler per message rather than stacking duplicate calls.
@@ -559,7 +559,7 @@ namespace DeviceManagerMobileUi.ViewModel
                         var tuple1 = advValue.LtValues[0];
                         var tuple2 = advValue.LtValues[1];
                         //Special tag type to prepare data to export
-                        var tableReport = new TableReport()
+                        tableTag = new TableReport()
                         {
                             Type = TagType.MAG_MOV,
                             Date = DateTime.Now.ToString("dd/MM/yyyy"),
@@ -568,24 +568,21 @@ namespace DeviceManagerMobileUi.ViewModel
                             Value1 = tuple1.Item3.ToString(),
                             Value2 = tuple2.Item3.ToString(),
                         };
-                        tableTag = tableReport;
                         //check if item and add it
                         if (ItemsAdv.Count == 0)
                         {
-                            tuple1 = advValue.LtValues[0];
-                            string imagem = "\uF204";
+                            string stateIcon = "\uF204";
                             // A first value equal to 1 selects the alternate icon. Any other value
                             // keeps the default one.
                             if (tuple1.Item3.Equals(1d))
                             {
-                                imagem = "\uF205";
+                                stateIcon = "\uF205";
                             }
                             ItemsAdv.Add(new AdvertisingData()
                             {
-                                SensorImage = imagem ,
+                                SensorImage = stateIcon ,
                                 ValueAdv = tuple1.Item1.ToString()+" : "+tuple1.Item3.ToString()
                             });
-                            tuple2 = advValue.LtValues[1];
                             ItemsAdv.Add(new AdvertisingData()
                             {
                                 SensorImage = "\uF2F2",
@@ -601,19 +598,17 @@ namespace DeviceManagerMobileUi.ViewModel
                             {
                                 if (adv.SensorImage == "\uF2F2")
                                 {
-                                    tuple2 = advValue.LtValues[1];
                                     adv.ValueAdv = tuple2.Item1.ToString() + " : " + tuple2.Item3.ToString();
                                 }
                                 else if (adv.SensorImage != "\uF243")
                                 {
-                                    tuple1 = advValue.LtValues[0];
-                                    string imagem = "\uF204";
+                                    string stateIcon = "\uF204";
                                     if (tuple1.Item3.Equals(1d))
                                     {
-                                        imagem = "\uF205";
+                                        stateIcon = "\uF205";
                                     }
                                     adv.ValueAdv = tuple1.Item1.ToString() + " : " + tuple1.Item3.ToString();
-                                    adv.SensorImage = imagem;
+                                    adv.SensorImage = stateIcon;
                                 }
                             }
                         }
@@ -623,7 +618,7 @@ namespace DeviceManagerMobileUi.ViewModel
                     if (advValue.isAngular())
                     {
                         //Special tag type to prepare data to export
-                        var tableReport = new TableReport()
+                        tableTag = new TableReport()
                         {
                             Type = TagType.ANG,
                             Date = DateTime.Now.ToString("dd/MM/yyyy"),
@@ -633,7 +628,6 @@ namespace DeviceManagerMobileUi.ViewModel
                             Value2 = advValue.LtValues[1].Item3.ToString() + advValue.LtValues[0].Item2,
                             Value3 = advValue.LtValues[2].Item3.ToString() + advValue.LtValues[0].Item2,
                         };
-                        tableTag = tableReport;
                         //check if item and add it
                         if (ItemsAdv.Count == 0)
                         {
@@ -663,7 +657,7 @@ namespace DeviceManagerMobileUi.ViewModel
                         // one exists. Otherwise it becomes an ID-only report.
                         if(tableTag == null) // if null create new
                         {
-                            var tableReport = new TableReport()
+                            tableTag = new TableReport()
                             {
                                 Type = TagType.ID,
                                 Date = DateTime.Now.ToString("dd/MM/yyyy"),
@@ -671,7 +665,6 @@ namespace DeviceManagerMobileUi.ViewModel
                                 Rssi = this.Rssi,
                                 Batt = advValue.StrDataValue + advValue.StrDataUnit,
                             };
-                            tableTag = tableReport;
                         } else
                         {
                            tableTag.Batt = advValue.StrDataValue + advValue.StrDataUnit;
@@ -704,14 +697,13 @@ namespace DeviceManagerMobileUi.ViewModel
                 //At this point even if no battery is sended in ADV and no other special tag type, send it a report for advData receve
                 if (tableTag == null)
                 {
-                    var tableReport = new TableReport()
+                    tableTag = new TableReport()
                     {
                         Type = TagType.ID,
                         Date = DateTime.Now.ToString("dd/MM/yyyy"),
                         Hour = DateTime.Now.ToString("HH:mm:ss"),
                         Rssi = this.Rssi,
                     };
-                    tableTag = tableReport;
                 }
                 // The report is broadcast before it is stored, so listeners see it before it joins
                 // the export list.
@@ -1040,8 +1032,8 @@ namespace DeviceManagerMobileUi.ViewModel
                     Subject = "Export - " + DateTime.Now.ToString("dd/MM/yyyy") + " - " + DateTime.Now.ToString("HH:mm:ss"),
                     Body = fileName
                 };
-                string root = FileTools.GetFilePath(fileName);
-                message.Attachments.Add(new EmailAttachment(root));
+                string filePath = FileTools.GetFilePath(fileName);
+                message.Attachments.Add(new EmailAttachment(filePath));
                 await Email.ComposeAsync(message).ConfigureAwait(false);
 
             }

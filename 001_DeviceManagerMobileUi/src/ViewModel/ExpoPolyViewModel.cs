@@ -52,11 +52,11 @@ namespace DeviceManagerMobileUi.ViewModel
             }
         }
 
-        private async Task OnHelpTapped(string o)
+        private async Task OnHelpTapped(string helpTitle)
         {
             // The help page reads its title from the shared DataHandler, so it must be set before
             // navigating.
-            DataHandler.getInstance().HelpTitle = o;
+            DataHandler.getInstance().HelpTitle = helpTitle;
             await OnHelpPage();
         }
 
@@ -64,7 +64,7 @@ namespace DeviceManagerMobileUi.ViewModel
         /// <summary>
         /// Order decides which letter OnAddItem hands out next: "c" first, then "b", then "a".
         /// </summary>
-        private List<string> coeffNo = new List<string> { "c", "b", "a" };
+        private List<string> coeffLetters = new List<string> { "c", "b", "a" };
 
         /// <summary>
         /// Subscriptions are made against Application.Current and never removed here, so every
@@ -72,7 +72,7 @@ namespace DeviceManagerMobileUi.ViewModel
         /// </summary>
         public ExpoPolyViewModel()
         {
-            MessagingCenter.Subscribe<App, string>((App)Application.Current, "UpdatePolyExp", OnUpdateDatalog);
+            MessagingCenter.Subscribe<App, string>((App)Application.Current, "UpdatePolyExp", OnUpdatePolyExp);
             MessagingCenter.Subscribe<App, string>((App)Application.Current, "EntryChangedDec", OnVerifyDataDecimal);
             MessagingCenter.Subscribe<App, string>((App)Application.Current, "EntryChangedExpo", OnVerifyDataExponent);          
         }
@@ -114,7 +114,7 @@ namespace DeviceManagerMobileUi.ViewModel
         /// <summary>
         /// Builds "[d1/d2];[e1/e2]", e.g. items 2e1 and 5e3 give "[2/5];[1/3]".
         /// </summary>
-        private void OnUpdateDatalog(App sender, string stringEmpty)
+        private void OnUpdatePolyExp(App sender, string stringEmpty)
         {
             string decimalValue = string.Empty;
             string exponentValue = string.Empty;
@@ -151,14 +151,14 @@ namespace DeviceManagerMobileUi.ViewModel
             MessagingCenter.Send((App)Application.Current, "UpdatePolyExpUi", rawData);
         }
 
-        private async Task OnRemoveItem(string o)
+        private async Task OnRemoveItem(string coeffLabel)
         {
             PolyCoeff polyRemove = null;
             // If several items share the name, the last match is removed; with no match,
             // Remove(null) leaves the list unchanged.
             foreach (PolyCoeff piCoeff in items)
             {
-                if (piCoeff.CoefficienNo.Equals(o))
+                if (piCoeff.CoefficienNo.Equals(coeffLabel))
                 {
                     polyRemove = piCoeff;
                 }
@@ -179,34 +179,34 @@ namespace DeviceManagerMobileUi.ViewModel
         private async Task OnAddItem()
         {
             IsBusy = true;
-            List<string> coeffNoRemoves = new List<string>();
+            List<string> usedLetters = new List<string>();
             foreach (var coeff in items)
             {
                 // Takes the last character of the label, e.g. "Coefficient b" gives "b", to find
                 // letters already used.
-                coeffNoRemoves.Add(coeff.CoefficienNo.Substring(coeff.CoefficienNo.Length - 1));
+                usedLetters.Add(coeff.CoefficienNo.Substring(coeff.CoefficienNo.Length - 1));
             }
 
-            string tag = string.Empty;
+            string freeLetter = string.Empty;
 
-            foreach (string coeff in coeffNo)
+            foreach (string coeff in coeffLetters)
             {
-                if (!coeffNoRemoves.Contains(coeff))
+                if (!usedLetters.Contains(coeff))
                 {
-                    tag = coeff;
+                    freeLetter = coeff;
                     break;
                 }
             }
 
-            // An empty tag means all three letters are taken, so the user is warned instead of a
+            // An empty freeLetter means all three letters are taken, so the user is warned instead of a
             // fourth item being added.
-            if (!tag.Equals(string.Empty))
+            if (!freeLetter.Equals(string.Empty))
             {
                 // New items start at 1e1; FinalValue must agree with DecimalValue and
                 // ExponentValue.
                 items.Add(new PolyCoeff
                 {
-                    CoefficienNo = "Coefficient " + tag,
+                    CoefficienNo = "Coefficient " + freeLetter,
                     DecimalValue = 1,
                     ExponentValue = 1,
                     FinalValue = "1e1"

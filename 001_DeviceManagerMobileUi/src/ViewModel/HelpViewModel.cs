@@ -32,30 +32,30 @@ namespace DeviceManagerMobileUi.ViewModel
         {
             // Scans every translation. If several entries match, the last one processed wins for
             // Description and Constraint.
-            foreach (LocalizedItem LocalizedItem in ElaTagLibLocalization.getInstance().TranslationDictionnary.translations)
+            foreach (LocalizedItem localizedItem in ElaTagLibLocalization.getInstance().TranslationDictionnary.translations)
             {
                 //Check the correct parameter
-                if (LocalizedItem.values[0].Equals(this.HeaderTitle) || LocalizedItem.values[1].Equals(this.HeaderTitle))
+                if (localizedItem.values[0].Equals(this.HeaderTitle) || localizedItem.values[1].Equals(this.HeaderTitle))
                 {
                     string TagParameter = string.Empty;
                     //check for help text
-                    if (LocalizedItem.key.Contains("description"))
+                    if (localizedItem.key.Contains("description"))
                     //the localization item is the description
                     {
                         // Strips the "_description" suffix so description and constraint keys
                         // resolve to the same parameter name. Example: "foo_description" becomes
                         // "foo".
-                        TagParameter = LocalizedItem.key.Split(new string[] { "_description" }, System.StringSplitOptions.None)[0];
+                        TagParameter = localizedItem.key.Split(new string[] { "_description" }, System.StringSplitOptions.None)[0];
                     }
-                    else if (LocalizedItem.key.Contains("constraints"))
+                    else if (localizedItem.key.Contains("constraints"))
                     //the localization item is the constraint
                     {
-                        TagParameter = LocalizedItem.key.Split(new string[] { "_constraints" }, System.StringSplitOptions.None)[0];
+                        TagParameter = localizedItem.key.Split(new string[] { "_constraints" }, System.StringSplitOptions.None)[0];
                     }
                     else
                     //other item
                     {
-                        TagParameter = LocalizedItem.key;
+                        TagParameter = localizedItem.key;
                     }
 
                     this.Description = TagBleConstants.getLocalizedParameterDescription(TagParameter);

@@ -162,10 +162,10 @@ namespace DeviceManagerMobileUi.ViewModel
         /// <summary>
         /// On help tapped
         /// </summary>
-        /// <param name="o"></param>
-        private async Task OnHelpTapped(string o)
+        /// <param name="helpTitle"></param>
+        private async Task OnHelpTapped(string helpTitle)
         {
-            DataHandler.getInstance().HelpTitle = o;
+            DataHandler.getInstance().HelpTitle = helpTitle;
             await OnHelpPage();
         }
 
@@ -244,8 +244,7 @@ namespace DeviceManagerMobileUi.ViewModel
             //show datalogger tabs
             showDatalogger(TagVersion);
             //get the UI factory
-            ObservableCollection<Parameter> items = UiFactory.getInstance().generateExpandView();
-            Items = items;
+            Items = UiFactory.getInstance().generateExpandView();
             
             IsBusy = false;
         }
@@ -308,9 +307,9 @@ namespace DeviceManagerMobileUi.ViewModel
             IsBusy = false;
         }
 
-        async void showAlert(string rez, string error = "")
+        async void showAlert(string messageKey, string error = "")
         {
-            await DialogService.ShowAlertAsync(MarkupExtension.TranslateExtension.GetLangRessource(rez) + error, MarkupExtension.TranslateExtension.GetLangRessource("TxtError"), "Ok");
+            await DialogService.ShowAlertAsync(MarkupExtension.TranslateExtension.GetLangRessource(messageKey) + error, MarkupExtension.TranslateExtension.GetLangRessource("TxtError"), "Ok");
         }
 
         /// <summary>
@@ -376,9 +375,8 @@ namespace DeviceManagerMobileUi.ViewModel
         /// <param name="enableSensors"></param>
         private void OnUpdateLoraSensor(App sender, string enableSensors)
         {
-            ObservableCollection<Parameter> parameters = Items;
             // Only the first parameter that has a non-null PropertieSensors is updated.
-            foreach (Parameter element in parameters)
+            foreach (Parameter element in Items)
             {
                 //the LoRa has been detected 'full fat' - directly computed from the LoRa component
                 if (element.PropertieSensors != null)

@@ -33,7 +33,7 @@ namespace DeviceManagerMobileUi.ViewModel
         public SensorConfigViewModel()
         {
             PropertieName = MarkupExtension.TranslateExtension.GetLangRessource("TxtSensorOk");
-            // Expects a TagLora.LoRaProperties. Any other type makes the casts below throw.
+            // Expects a TagLora.LoRaProperties. A null one makes the reads below throw.
             computeSensorAvailable(UiFactoryLoRa.getInstance().Properties);
             // Never unsubscribed here, so each instance keeps reacting to "LoraUpdateSensor".
             MessagingCenter.Subscribe<App, string>((App)Xamarin.Forms.Application.Current, "LoraUpdateSensor", OnUpdateProp);
@@ -72,13 +72,13 @@ namespace DeviceManagerMobileUi.ViewModel
         /// For the Lora updates in sensors values
         /// </summary>
         /// <param name="prop"></param>
-        private void computeSensorAvailable(object prop)
+        private void computeSensorAvailable(ElaTagClassLibrary.ElaTags.Lora.Configuration.TagLora.LoRaProperties prop)
         {
             //relevant for send to module
-            System.Collections.Generic.List<object> sensors = ((ElaTagClassLibrary.ElaTags.Lora.Configuration.TagLora.LoRaProperties)prop).Sensors.items;
+            System.Collections.Generic.List<object> sensors = prop.Sensors.items;
 
             //relevant for send to module
-            ElaTagClassLibrary.ElaTags.Lora.Configuration.TagLora.SensorsProperties propSensor = ((ElaTagClassLibrary.ElaTags.Lora.Configuration.TagLora.LoRaProperties)prop).Sensors;
+            ElaTagClassLibrary.ElaTags.Lora.Configuration.TagLora.SensorsProperties propSensor = prop.Sensors;
 
             // The seven configured sensor slots are taken in slot order, so checked sensors keep
             // their configured order.
@@ -159,10 +159,10 @@ namespace DeviceManagerMobileUi.ViewModel
         /// <summary>
         /// On help tapped
         /// </summary>
-        /// <param name="o"></param>
-        private async Task OnHelpTapped(string o)
+        /// <param name="helpTitle"></param>
+        private async Task OnHelpTapped(string helpTitle)
         {
-            DataHandler.getInstance().HelpTitle = o;
+            DataHandler.getInstance().HelpTitle = helpTitle;
             await OnHelpPage();
         }
 

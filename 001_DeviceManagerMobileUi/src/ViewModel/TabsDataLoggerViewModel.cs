@@ -97,9 +97,9 @@ namespace DeviceManagerMobileUi.ViewModel
         /// async void: callers cannot await the alert, so GetDataAndWriteDatalogger goes on and
         /// clears IsBusy while the alert is still showing.
         /// </summary>
-        private async void showAlert(string rez, string error = "")
+        private async void showAlert(string messageKey, string error = "")
         {
-            await DialogService.ShowAlertAsync(TranslateExtension.GetLangRessource(rez) + error, TranslateExtension.GetLangRessource("TxtError"), "Ok");
+            await DialogService.ShowAlertAsync(TranslateExtension.GetLangRessource(messageKey) + error, TranslateExtension.GetLangRessource("TxtError"), "Ok");
         }
 
         /// <summary>
@@ -369,9 +369,9 @@ namespace DeviceManagerMobileUi.ViewModel
             }
         }
 
-        private async Task OnHelpTapped(string o)
+        private async Task OnHelpTapped(string helpTitle)
         {
-            DataHandler.getInstance().HelpTitle = o;
+            DataHandler.getInstance().HelpTitle = helpTitle;
             await OnHelpPage();
         }
 

@@ -52,9 +52,9 @@ namespace DeviceManagerMobileUi.ViewModel
             }
         }
 
-        async Task OnHelpTapped(string o)
+        async Task OnHelpTapped(string helpTitle)
         {
-            DataHandler.getInstance().HelpTitle = o;
+            DataHandler.getInstance().HelpTitle = helpTitle;
             await OnHelpPage();
            
         }
@@ -87,12 +87,12 @@ namespace DeviceManagerMobileUi.ViewModel
             IsBusy = true;
 
             /// Check if value are good
-            string rez = validSecurity();
+            string invalidField = validSecurity();
             // An empty result from validSecurity means the password passed; any other text is the
             // field name shown after the error title.
-            if(!rez.Equals(string.Empty))
+            if(!invalidField.Equals(string.Empty))
             {
-                showAlert("TxtErrorParameter", rez);
+                showAlert("TxtErrorParameter", invalidField);
                 IsBusy = false;
                 return;
             }
@@ -113,9 +113,9 @@ namespace DeviceManagerMobileUi.ViewModel
         }
       
         // Error
-        private async void showAlert(string rez, string error = "")
+        private async void showAlert(string messageKey, string error = "")
         {
-            await DialogService.ShowAlertAsync(TranslateExtension.GetLangRessource(rez) + error, TranslateExtension.GetLangRessource("TxtError"), "Ok");
+            await DialogService.ShowAlertAsync(TranslateExtension.GetLangRessource(messageKey) + error, TranslateExtension.GetLangRessource("TxtError"), "Ok");
         }
         #region Verification
         /// <summary>
@@ -124,14 +124,14 @@ namespace DeviceManagerMobileUi.ViewModel
         /// </summary>
         private string validSecurity()
         {
-            string er = string.Empty;
+            string invalidField = string.Empty;
 
             if (!ElaTagClassLibrary.ElaTags.Bluetooth.Rules.TagBluetoothRules.matchBluetoothPassword(PropertieValueS))
             {
-                er = PropertieNameS;
+                invalidField = PropertieNameS;
             }
 
-            return er;
+            return invalidField;
         }
 
         /// <summary>

@@ -58,12 +58,12 @@ namespace DeviceManagerMobileUi.ViewModel
         /// <summary>
         /// On help tapped
         /// </summary>
-        /// <param name="o"></param>
-        private async Task OnHelpTapped(string o)
+        /// <param name="helpTitle"></param>
+        private async Task OnHelpTapped(string helpTitle)
         {
             // The help page reads this title in its constructor, so it must be set before
             // navigating.
-            DataHandler.getInstance().HelpTitle = o;
+            DataHandler.getInstance().HelpTitle = helpTitle;
             await OnHelpPage();
         }
 
@@ -151,15 +151,15 @@ namespace DeviceManagerMobileUi.ViewModel
         /// <summary>
         /// Remove an item from collection
         /// </summary>
-        /// <param name="o"></param>
-        private void OnRemoveItem(string o)
+        /// <param name="itemLabel"></param>
+        private void OnRemoveItem(string itemLabel)
         {
             // If no item matches, null is passed to Remove, which leaves the list unchanged. With
             // duplicate labels the last match is removed.
             SensorsCalibration itemToDelete = null;
             foreach (SensorsCalibration element in this.Items)
             {
-                if (element.ValueTempNo.Equals(o))
+                if (element.ValueTempNo.Equals(itemLabel))
                 {
                     itemToDelete = element;
                 }
@@ -198,13 +198,13 @@ namespace DeviceManagerMobileUi.ViewModel
             IsBusy = true;
 
             // This is the number the new item will get, one past the current count.
-            int noValuesList = noValuesInList();
+            int nextNumber = nextItemNumber();
             //the validation of the module (3 values)
-            if (noValuesList <= 3)
+            if (nextNumber <= 3)
             {
                 this.Items.Add(new SensorsCalibration
                 {
-                    ValueTempNo = TranslateExtension.GetLangRessource("TxtTempValueNo") + noValuesList,
+                    ValueTempNo = TranslateExtension.GetLangRessource("TxtTempValueNo") + nextNumber,
                     TxtTempTarget = TranslateExtension.GetLangRessource("TxtTempTarget"),
                     TxtValueMeasured = TranslateExtension.GetLangRessource("TxtTempMeasured")
                 });
@@ -220,7 +220,7 @@ namespace DeviceManagerMobileUi.ViewModel
         /// <summary>
         /// Returns the 1-based number for the next item to be added.
         /// </summary>
-        private int noValuesInList()
+        private int nextItemNumber()
         {
             return Items.Count + 1;
         }

@@ -117,11 +117,11 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             // replies can close it.
             if (FirmEla.BLE_DATALOGGER_NEW.Contains(DataHandler.getInstance().Firmware))
             {
-                sendCmdPwd(COMMAND_LOG_UART_STR, "");
+                sendCommand(COMMAND_LOG_UART_STR, "");
             }
             else
             {
-                sendCmdPwd(COMMAND_DATA_LOGGER_GET);
+                sendCommand(COMMAND_DATA_LOGGER_GET);
             }
         }
 
@@ -185,7 +185,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             IsRefresh = false;
         }
 
-        private void sendCmdPwd(String cmd, string opt = "")
+        private void sendCommand(String cmd, string opt = "")
         {
             BluetoothService.SendCommand((cmd + opt));
         }
@@ -195,49 +195,49 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             Report = new FullReport();
             Report.Data = new Dictionary<string, string>();
 
-            var rep = fullReport.Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+            var lines = fullReport.Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
 
             try
             {
-                for (int i = 0; i < rep.Length; i++)
+                for (int i = 0; i < lines.Length; i++)
                 {
 
                     // The field checks are substring tests in a fixed order, so a line containing
                     // both "Firm" and "Name" is read only as firmware; the order decides which
                     // field a line feeds.
-                    if (rep[i].Contains("Firm"))
+                    if (lines[i].Contains("Firm"))
                     {
                         // Takes the third ':' part, so a line needs at least two colons; fewer
                         // throws and the outer catch drops the rest of the lines.
-                        Report.FirmVersion = rep[i].Split(':')[2];
+                        Report.FirmVersion = lines[i].Split(':')[2];
                         continue;
                     }
 
-                    if (rep[i].Contains("Mac"))
+                    if (lines[i].Contains("Mac"))
                     {
-                        Report.MacAddress = rep[i].Split(' ')[1];
+                        Report.MacAddress = lines[i].Split(' ')[1];
                         continue;
                     }
 
-                    if (rep[i].Contains("Name"))
+                    if (lines[i].Contains("Name"))
                     {
-                        Report.Name = rep[i].Split(':')[1];
+                        Report.Name = lines[i].Split(':')[1];
                         continue;
                     }
 
-                    if (rep[i].Contains("Unit"))
+                    if (lines[i].Contains("Unit"))
                     {
-                        Report.Unit = rep[i].Split(':')[1];
+                        Report.Unit = lines[i].Split(':')[1];
                         continue;
                     }
 
-                    if (rep[i].Contains("DATA_START"))
+                    if (lines[i].Contains("DATA_START"))
                     {
                         var k = i + 1;
                         // The scan runs until a line containing "DATA_END"; without that line the
                         // index runs past the array and the outer catch ends the whole parse,
                         // though the screen is still updated afterwards.
-                        while (!rep[k].Contains("DATA_END"))
+                        while (!lines[k].Contains("DATA_END"))
                         {
                             try
                             {
@@ -246,7 +246,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
                                 // 21.5" gives key "01/02/2023 10:15 +01" and value "21.5". Short
                                 // lines and duplicate keys throw and are skipped by the inner
                                 // catch.
-                                Report.Data.Add($"{rep[k].Split(' ')[0]} {rep[k].Split(' ')[1]} {rep[k].Split(' ')[2]}", $"{rep[k].Split(' ')[3]}");
+                                Report.Data.Add($"{lines[k].Split(' ')[0]} {lines[k].Split(' ')[1]} {lines[k].Split(' ')[2]}", lines[k].Split(' ')[3]);
                                 k++;
                             }
                             catch (Exception)
@@ -260,17 +260,17 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
 
                     // Lowercase "date" matches only this header line; the date, hour and GMT are
                     // the third to fifth space-separated fields.
-                    if (rep[i].Contains("date"))
+                    if (lines[i].Contains("date"))
                     {
-                        Report.Date = rep[i].Split(' ')[2];
-                        Report.Hour = rep[i].Split(' ')[3];
-                        Report.Gmt = rep[i].Split(' ')[4];
+                        Report.Date = lines[i].Split(' ')[2];
+                        Report.Hour = lines[i].Split(' ')[3];
+                        Report.Gmt = lines[i].Split(' ')[4];
                         continue;
                     }
 
-                    if (rep[i].Contains("CRC"))
+                    if (lines[i].Contains("CRC"))
                     {
-                        Report.Crc = rep[i].Split(':')[1];
+                        Report.Crc = lines[i].Split(':')[1];
                         continue;
                     }
 
@@ -288,42 +288,42 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             OldReport = new OldReport();
             OldReport.Data = new Dictionary<string, string>();
 
-            var rep = fullReport.Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+            var lines = fullReport.Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
 
             try
             {
-                for (int i = 0; i < rep.Length; i++)
+                for (int i = 0; i < lines.Length; i++)
                 {
 
-                    if (rep[i].Contains("LOG"))
+                    if (lines[i].Contains("LOG"))
                     {
-                        var ind = rep[i].IndexOf("LOG");
-                        OldReport.SensorType = rep[i].Substring(0, ind);
+                        var logIndex = lines[i].IndexOf("LOG");
+                        OldReport.SensorType = lines[i].Substring(0, logIndex);
                         continue;
                     }
 
-                    if (rep[i].Contains("DATA_START"))
+                    if (lines[i].Contains("DATA_START"))
                     {
                         var k = i + 1;
-                        while (!rep[k].Contains("END_OF_DATA"))
+                        while (!lines[k].Contains("END_OF_DATA"))
                         {
                             try
                             {
                                 // Old lines are split at the first 'd' and then at ':'; the text
                                 // before 'd' plus the part before ':' form the key and the part
                                 // after ':' the value.
-                                var temp = rep[k].Split('d');
-                                var temp1 = temp[1].Split(':');
+                                var dayAndRest = lines[k].Split('d');
+                                var timeAndValue = dayAndRest[1].Split(':');
 
                                 // Several readings for the same key are joined into one
                                 // space-separated value instead of failing on the duplicate key.
-                                if (OldReport.Data.ContainsKey($"{temp[0]} {temp1[0]}"))
+                                if (OldReport.Data.ContainsKey($"{dayAndRest[0]} {timeAndValue[0]}"))
                                 {
-                                    OldReport.Data[$"{temp[0]} {temp1[0]}"] = OldReport.Data[$"{temp[0]} {temp1[0]}"] + " " + temp1[1];
+                                    OldReport.Data[$"{dayAndRest[0]} {timeAndValue[0]}"] = OldReport.Data[$"{dayAndRest[0]} {timeAndValue[0]}"] + " " + timeAndValue[1];
                                 }
                                 else
                                 {
-                                    OldReport.Data.Add($"{temp[0]} {temp1[0]}", $"{temp1[1]}");
+                                    OldReport.Data.Add($"{dayAndRest[0]} {timeAndValue[0]}", timeAndValue[1]);
                                 }
 
                                 k++;
@@ -395,9 +395,9 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             {
                 newData.Add(new TableReport
                 {
-                    Day = $"{part.Key.Split(' ')[0]}",
-                    Time = $"{part.Key.Split(' ')[1]}",
-                    Gmt = $"{part.Key.Split(' ')[2]}",
+                    Day = part.Key.Split(' ')[0],
+                    Time = part.Key.Split(' ')[1],
+                    Gmt = part.Key.Split(' ')[2],
                     Value1 = part.Value
                 });
             }

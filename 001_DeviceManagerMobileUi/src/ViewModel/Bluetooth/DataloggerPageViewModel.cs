@@ -25,7 +25,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
         private string _setCalibState;
         private string _resCalibState;
         private string _dateStartDatalogger;
-        private bool write = false;
+        private bool exportPending = false;
 
         private string _entryFileName;
         
@@ -323,7 +323,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             // Export work runs only while this flag is set. A "DataloggEnd" message that arrives
             // without a pending export therefore writes nothing. ExportAllInfo clears the flag
             // after a file is written.
-            write = true;
+            exportPending = true;
             DataHandler.getInstance().PopupText = TranslateExtension.GetLangRessource("ExportStart");
             await OpenPopUpLoadingExport();
             checkAllInfo();  
@@ -367,23 +367,22 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
 
         private async void ExportAllInfo()
         {
-            if (write)
+            if (exportPending)
             {
                 // The selected format string becomes the file extension, for example
                 // "Tag_A_..._14h07" plus "." plus the format.
                 DataHandler.getInstance().DataToExport.FileName =   EntryFileName.Replace(' ', '_') + "." + SelectedItemFormat;
 
-                ExportDataModel export = DataHandler.getInstance().DataToExport;
-                ExportBase iExport = ExportFactory.getInstance().exportData(export, SelectedItemFormat, ChkDatalogger, ChkSummary, ChkCalib, SwitchEn12Value);
+                ExportBase exporter = ExportFactory.getInstance().exportData(DataHandler.getInstance().DataToExport, SelectedItemFormat, ChkDatalogger, ChkSummary, ChkCalib, SwitchEn12Value);
 
                 // When the factory returns no exporter, nothing is written, the flag stays set and
                 // the popup stays open.
-                if(iExport == null)
+                if(exporter == null)
                 {
                     return;
                 }
                 
-                FileTools.WriteFile(DataHandler.getInstance().DataToExport.FileName, iExport.DataText);
+                FileTools.WriteFile(DataHandler.getInstance().DataToExport.FileName, exporter.DataText);
 
                 // Only the second export target sends the file by e-mail. Any other target just
                 // writes the file.
@@ -400,7 +399,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
                     message.Attachments.Add(new EmailAttachment(path));
                     await Email.ComposeAsync(message);
                 }
-                write = false;
+                exportPending = false;
                 await RemovePopup();
             }
 

@@ -155,7 +155,7 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
         }
         private ObservableCollection<CalibTargetMeasure> updateDataGrid()
         {
-            ObservableCollection<CalibTargetMeasure> obc = new ObservableCollection<CalibTargetMeasure>();
+            ObservableCollection<CalibTargetMeasure> rows = new ObservableCollection<CalibTargetMeasure>();
             // The shared export list is cleared first so that it holds only this report's pairs.
             DataHandler.getInstance().DataToExport.ListEtalonMeasures.Clear();
             for (int i = 0; i < calibReport.NbMeasure; i++)
@@ -163,10 +163,10 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
                 // This reads index i from both lists, so MeasVal must hold at least NbMeasure
                 // entries.
                 CalibTargetMeasure calTarg = (new CalibTargetMeasure { Target = calibReport.TargetVal[i], Measured = calibReport.MeasVal[i] });
-                obc.Add(calTarg);
+                rows.Add(calTarg);
                 DataHandler.getInstance().DataToExport.ListEtalonMeasures.Add(calTarg);
             }
-            return obc;
+            return rows;
         }
     }
 }

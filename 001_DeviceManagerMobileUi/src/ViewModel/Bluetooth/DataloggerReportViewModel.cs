@@ -106,7 +106,6 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
                         {
                             try
                             {
-                                lines[j].Split(' ');
                                 // The first three fields form the key, so a repeated timestamp
                                 // throws on Add and the inner catch drops that line.
                                 Report.Data.Add((lines[j].Split(' ')[0] + " " + lines[j].Split(' ')[1] + " " + lines[j].Split(' ')[2]),
@@ -154,12 +153,12 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
         }
         private ObservableCollection<TableReport> generateTab()
         {
-            ObservableCollection<TableReport> obtr = new ObservableCollection<TableReport>();
+            ObservableCollection<TableReport> rows = new ObservableCollection<TableReport>();
             // The rows follow the dictionary's enumeration order, and each key is split back into
             // its three space-separated parts.
             foreach (KeyValuePair<string,string> kvp in Report.Data)
             {
-                obtr.Add(new TableReport
+                rows.Add(new TableReport
                 {
                     Date = kvp.Key.Split(' ')[0],
                     Hour = kvp.Key.Split(' ')[1],
@@ -169,11 +168,11 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
             }
             // The shared export list is replaced rather than appended to.
             DataHandler.getInstance().DataToExport.ListReportFull.Clear();
-            foreach(TableReport tabRep in obtr)
+            foreach(TableReport row in rows)
             {
-                DataHandler.getInstance().DataToExport.ListReportFull.Add(tabRep);
+                DataHandler.getInstance().DataToExport.ListReportFull.Add(row);
             }
-            return obtr;
+            return rows;
         }
         private void OnDataReceived(BluetoothService sender, string arg)
         {

@@ -62,9 +62,9 @@ namespace DeviceManagerMobileUi.ViewModel.Bluetooth
         /// The tapped name is stored in shared state because ViewFileViewModel reads it in its
         /// constructor.
         /// </summary>
-        async Task OnViewFileTapped(string o)
+        async Task OnViewFileTapped(string fileName)
         {
-            DataHandler.getInstance().FileName = o;
+            DataHandler.getInstance().FileName = fileName;
             await OpenViewFile();
         }
     }

@@ -61,33 +61,33 @@ namespace DeviceManagerMobileUi.ViewModel.Custom
         /// <summary>
         /// The popup is closed before navigating, so the menu is never left open over the new page.
         /// </summary>
-        async Task OnChangePage(string o)
+        async Task OnChangePage(string entryName)
         {
             await RemovePopup();
 
             // Matches the tapped name against menu entries by position: MenuList 0 to 3 and
             // ConfigList 0 and 1; an unmatched name only closes the popup.
-            if (o.Equals(Preferences.MenuList[0].NameRoom))
+            if (entryName.Equals(Preferences.MenuList[0].NameRoom))
             {
                  await OpenNfcPage();
             }
-           else if (o.Equals(Preferences.MenuList[1].NameRoom))
+           else if (entryName.Equals(Preferences.MenuList[1].NameRoom))
             {
                 await OpenBluetoothPage();
             }
-            else if (o.Equals(Preferences.MenuList[2].NameRoom))
+            else if (entryName.Equals(Preferences.MenuList[2].NameRoom))
             {
                 await OpenLocalFilePage();
             }
-            else if (o.Equals(Preferences.MenuList[3].NameRoom))
+            else if (entryName.Equals(Preferences.MenuList[3].NameRoom))
             {
                 await OpenDocuPage();
             }
-            else if (o.Equals(Preferences.ConfigList[0].NameRoom))
+            else if (entryName.Equals(Preferences.ConfigList[0].NameRoom))
             {
                 await NavigationService.NavigateToAsync<Preference.PreferenceViewModel>(true);
             }
-            else if (o.Equals(Preferences.ConfigList[1].NameRoom))
+            else if (entryName.Equals(Preferences.ConfigList[1].NameRoom))
             {
                 await OpenAboutPage();
             }
@@ -100,8 +100,8 @@ namespace DeviceManagerMobileUi.ViewModel.Custom
         /// </summary>
         public bool PageTypeIsAlreadyAtTopOfStack(ContentPage parentPage, Type typeofPageAppearing)
         {
-            var stck = parentPage.Navigation.NavigationStack;
-            return stck[stck.Count - 1].GetType() == typeofPageAppearing;
+            var navigationStack = parentPage.Navigation.NavigationStack;
+            return navigationStack[navigationStack.Count - 1].GetType() == typeofPageAppearing;
         }
        
         ObservableCollection<Menu> menuList = new ObservableCollection<Menu>();

@@ -36,16 +36,16 @@ namespace DeviceManagerMobileUi.ViewModel.Preference
         /// Toggles a tag in the saved favourites: present means remove, absent means add, so a
         /// double tap restores the original state.
         /// </summary>
-        async Task OnStarTapped(string o)
+        async Task OnStarTapped(string tagName)
         {
 
-            if (ContainInList(o))
+            if (ContainInList(tagName))
             {
-                RemoveToList(o);
+                RemoveToList(tagName);
             }
             else
             {
-                AddToList(o);
+                AddToList(tagName);
             }
 
         }
@@ -85,9 +85,7 @@ namespace DeviceManagerMobileUi.ViewModel.Preference
         /// <returns></returns>
         private bool ContainInList(string text)
         {
-            List<string> listBtTemp = new List<string>(PreferenceService.PreferencesList.SavedList);
-
-            return listBtTemp.Contains(text);
+            return PreferenceService.PreferencesList.SavedList.Contains(text);
         }
 
         /// <summary>
@@ -104,11 +102,11 @@ namespace DeviceManagerMobileUi.ViewModel.Preference
            
             // Favourites are loaded once here; later star toggles change SavedList but not
             // ListFav.
-            foreach (string inter in new List<string>(PreferenceService.PreferencesList.SavedList))
+            foreach (string savedName in new List<string>(PreferenceService.PreferencesList.SavedList))
             {
                 ListFav.Add(new TagBluetooth()
                 {
-                    TagName = inter,
+                    TagName = savedName,
                     TagColor = Color.Gold
                 });
             }
