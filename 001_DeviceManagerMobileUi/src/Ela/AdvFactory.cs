@@ -95,8 +95,7 @@ namespace DeviceManagerMobileUi.Ela
         /// </summary>
         public void SetBattVoltage(string value)
         {
-            string result = value.Substring(22, 1)+ ","+ value.Substring(23, 3);
-            BattVoltage=result+ " V";
+            BattVoltage = value.Substring(22, 1) + "," + value.Substring(23, 3) + " V";
         }
 
         public void SetProData(string value)

@@ -98,9 +98,9 @@ namespace DeviceManagerMobileUi.Ela
             }
 
             DataHandler.getInstance().DataToExport.ListReportFull.Clear();
-            foreach (TableReport myTable in table)
+            foreach (TableReport row in table)
             {
-                DataHandler.getInstance().DataToExport.ListReportFull.Add(myTable);
+                DataHandler.getInstance().DataToExport.ListReportFull.Add(row);
             }
 
             return table;
@@ -112,16 +112,16 @@ namespace DeviceManagerMobileUi.Ela
         /// </summary>
         private string getCounter(string value)
         {
-            var binValteur = Convert.ToString(Int32.Parse(value), 2);
+            var binaryValue = Convert.ToString(Int32.Parse(value), 2);
 
             string valeurSansDerniersBits;
-            if (binValteur.Length > 1)
+            if (binaryValue.Length > 1)
             {
-                valeurSansDerniersBits = Convert.ToInt32(binValteur.Substring(0, binValteur.Length - 1), 2).ToString();
+                valeurSansDerniersBits = Convert.ToInt32(binaryValue.Substring(0, binaryValue.Length - 1), 2).ToString();
             }
             else
             {
-                valeurSansDerniersBits = Convert.ToInt32(binValteur, 2).ToString();
+                valeurSansDerniersBits = Convert.ToInt32(binaryValue, 2).ToString();
             }
 
             return valeurSansDerniersBits;
@@ -132,18 +132,18 @@ namespace DeviceManagerMobileUi.Ela
         /// </summary>
         private string getCurrentState(string value)
         {
-            var binValteur = Convert.ToString(Int32.Parse(value), 2);
-            string valueArray;
-            if (binValteur.Length > 1)
+            var binaryValue = Convert.ToString(Int32.Parse(value), 2);
+            string stateBit;
+            if (binaryValue.Length > 1)
             {
-                valueArray = binValteur.Substring(binValteur.Length - 1);
+                stateBit = binaryValue.Substring(binaryValue.Length - 1);
             }
             else
             {
-                valueArray = Convert.ToInt32(binValteur, 2).ToString();
+                stateBit = Convert.ToInt32(binaryValue, 2).ToString();
             }
 
-            return valueArray;
+            return stateBit;
         }
 
         /// <summary>
@@ -180,16 +180,16 @@ namespace DeviceManagerMobileUi.Ela
         /// </summary>
         public string parseCalibEn(string data)
         {
-            string remotestate = string.Empty;
+            string calibState;
             if (data.Contains("1"))
             {
-                remotestate = MarkupExtension.TranslateExtension.GetLangRessource("TxtCalibActive");
+                calibState = MarkupExtension.TranslateExtension.GetLangRessource("TxtCalibActive");
             }
             else
             {
-                remotestate = MarkupExtension.TranslateExtension.GetLangRessource("TxtCalibInactive");
+                calibState = MarkupExtension.TranslateExtension.GetLangRessource("TxtCalibInactive");
             }
-            return remotestate;
+            return calibState;
         }
 
         /// <summary>
@@ -197,17 +197,17 @@ namespace DeviceManagerMobileUi.Ela
         /// </summary>
         public string getCalibAction(string data)
         {
-            string remotestate = string.Empty;
+            string actionLabel;
 
             if (data.Contains("1"))
             {
-                remotestate = MarkupExtension.TranslateExtension.GetLangRessource("SetCalibStateInactive");
+                actionLabel = MarkupExtension.TranslateExtension.GetLangRessource("SetCalibStateInactive");
             }
             else
             {
-                remotestate = MarkupExtension.TranslateExtension.GetLangRessource("SetCalibStateActive");
+                actionLabel = MarkupExtension.TranslateExtension.GetLangRessource("SetCalibStateActive");
             }
-            return remotestate;
+            return actionLabel;
         }
 
         /// <summary>
@@ -216,17 +216,17 @@ namespace DeviceManagerMobileUi.Ela
         /// </summary>
         public string parseDateStart(string data)
         {
-            string ParseDateStart = string.Empty;
+            string dateStart;
             if (data.Contains("LOG") == true)
             {
-                ParseDateStart = MarkupExtension.TranslateExtension.GetLangRessource("TxtDateStartNotLaunched");
+                dateStart = MarkupExtension.TranslateExtension.GetLangRessource("TxtDateStartNotLaunched");
             }
             else
             {
-                ParseDateStart = data.Substring(17);
+                dateStart = data.Substring(17);
             }
 
-            return ParseDateStart;
+            return dateStart;
         }
         /// <summary>
         /// Compares against the localized label, so it depends on the same language as

@@ -22,8 +22,8 @@ namespace DeviceManagerMobileUi.Ela
     public class TagsFactory
     {
         private static TagsFactory instance = null;
-        private static string REGEX_JSON_ANDROID = "r/json";
-        private static string REGEX_JSON_IOS = "}{";
+        private static string RECORD_SEPARATOR_ANDROID = "r/json";
+        private static string RECORD_SEPARATOR_IOS = "}{";
 
         public List<string> Json = new List<string>();
         public object CurrentTag;
@@ -57,12 +57,12 @@ namespace DeviceManagerMobileUi.Ela
                 }
                 else
                 {
-                    List<string> tag = parseRecordAndroid(json);
-                    Json = tag;
-                    if (tag.Count >= 2)
+                    List<string> records = parseRecordAndroid(json);
+                    Json = records;
+                    if (records.Count >= 2)
                     {
-                        CurrentConfig = TagWleFactory.getInstance().getConfig(tag[0]);
-                        CurrentTag = TagWleFactory.getInstance().getvalues(((TagWleConfig)CurrentConfig).FirmwareVersion, tag[1]);
+                        CurrentConfig = TagWleFactory.getInstance().getConfig(records[0]);
+                        CurrentTag = TagWleFactory.getInstance().getvalues(((TagWleConfig)CurrentConfig).FirmwareVersion, records[1]);
                     }
                     else
                     {
@@ -77,12 +77,12 @@ namespace DeviceManagerMobileUi.Ela
                 // The separator differs by platform: "r/json" on Android, "}{" on other platforms.
                 if (Device.RuntimePlatform == "Android")
                 {
-                    if (json.Contains(REGEX_JSON_ANDROID))
+                    if (json.Contains(RECORD_SEPARATOR_ANDROID))
                     {
-                        List<string> tag = parseRecordAndroid(json);
-                        Json = tag;
-                        CurrentConfig = TagBleFactory.getInstance().getConfig(tag[0]);
-                        CurrentTag = TagBleFactory.getInstance().getvalues(((TagBleConfig)CurrentConfig).FirmwareVersion, tag[1]);
+                        List<string> records = parseRecordAndroid(json);
+                        Json = records;
+                        CurrentConfig = TagBleFactory.getInstance().getConfig(records[0]);
+                        CurrentTag = TagBleFactory.getInstance().getvalues(((TagBleConfig)CurrentConfig).FirmwareVersion, records[1]);
                     }
                     else
                     {
@@ -92,12 +92,12 @@ namespace DeviceManagerMobileUi.Ela
                 }
                 else
                 {
-                    if (json.Contains(REGEX_JSON_IOS))
+                    if (json.Contains(RECORD_SEPARATOR_IOS))
                     {
-                        List<string> tag = parseRecordIos(json);
-                        Json = tag;
-                        CurrentConfig = TagBleFactory.getInstance().getConfig(tag[0]);
-                        CurrentTag = TagBleFactory.getInstance().getvalues(((TagBleConfig)CurrentConfig).FirmwareVersion, tag[1]);
+                        List<string> records = parseRecordIos(json);
+                        Json = records;
+                        CurrentConfig = TagBleFactory.getInstance().getConfig(records[0]);
+                        CurrentTag = TagBleFactory.getInstance().getvalues(((TagBleConfig)CurrentConfig).FirmwareVersion, records[1]);
                     }
                     else
                     {
@@ -276,21 +276,20 @@ namespace DeviceManagerMobileUi.Ela
         private List<string> parseRecordAndroid(string text)
         {
             List<string> result = new List<string>();
-            if (text.Contains(REGEX_JSON_ANDROID))
+            if (text.Contains(RECORD_SEPARATOR_ANDROID))
             {
 
-                foreach (string record in text.ToString().Split(new string[] { REGEX_JSON_ANDROID }, StringSplitOptions.None))
+                foreach (string record in text.Split(new string[] { RECORD_SEPARATOR_ANDROID }, StringSplitOptions.None))
                 {
                     result.Add(record);
                 }
                 // Drops the last 3 characters left before the separator.
                 result[0] = result[0].Substring(0, (result[0].Length - 3));
-                result[1] = result[1];
                 return result;
             }
             else
             {
-                foreach (string record in text.ToString().Split(new string[] { "}{" }, StringSplitOptions.None))
+                foreach (string record in text.Split(new string[] { "}{" }, StringSplitOptions.None))
                 {
                     result.Add(record);
                 }
@@ -309,21 +308,20 @@ namespace DeviceManagerMobileUi.Ela
         private List<string> parseRecordIos(string text)
         {
             List<string> result = new List<string>();
-            if (text.Contains(REGEX_JSON_IOS))
+            if (text.Contains(RECORD_SEPARATOR_IOS))
             {
 
-                foreach (string record in text.ToString().Split(new string[] { REGEX_JSON_IOS }, StringSplitOptions.None))
+                foreach (string record in text.Split(new string[] { RECORD_SEPARATOR_IOS }, StringSplitOptions.None))
                 {
                     result.Add(record);
                 }
                 // Trims 3 characters, then appends the separator again.
-                result[0] = result[0].Substring(0, (result[0].Length - 3)) + REGEX_JSON_IOS;
-                result[1] = result[1];
+                result[0] = result[0].Substring(0, (result[0].Length - 3)) + RECORD_SEPARATOR_IOS;
                 return result;
             }
             else
             {
-                foreach (string record in text.ToString().Split(new string[] { "}{" }, StringSplitOptions.None))
+                foreach (string record in text.Split(new string[] { "}{" }, StringSplitOptions.None))
                 {
                     result.Add(record);
                 }

@@ -8,10 +8,10 @@ namespace DeviceManagerMobileUi.Model
         public string ImageSource { get; set; }
         public string TextSource { get; set; }
 
-        public DocItem(string i, string t)
+        public DocItem(string imageSource, string textSource)
         {
-            ImageSource = i;
-            TextSource = t;
+            ImageSource = imageSource;
+            TextSource = textSource;
         }
     }
 }

@@ -13,15 +13,15 @@ namespace DeviceManagerMobileUi.Utils
         /// </summary>
         public static void WriteFile(String fileName, String content)
         {
-            var docName = DependencyService.Get<IFileSystem>().GetExternalStorage();
-            var file = Path.Combine(docName, fileName);
+            var storageFolder = DependencyService.Get<IFileSystem>().GetExternalStorage();
+            var filePath = Path.Combine(storageFolder, fileName);
 
             if (IsFileExist(fileName))
             {
                 DeleteFile(fileName);
             }
 
-            using (var streamWriter = new StreamWriter(file, true))
+            using (var streamWriter = new StreamWriter(filePath, true))
             {
                 streamWriter.WriteLine(content);
             }

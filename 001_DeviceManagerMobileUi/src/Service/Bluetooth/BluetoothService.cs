@@ -108,18 +108,18 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
                                 // Old-format lines are split on 'd' and then ':'. The key is the
                                 // text before 'd' plus the text up to ':'. For example "12d3:45"
                                 // gives key "12 3" and value "45".
-                                string[] arr = lines[j].Split('d');
-                                string[] ar2 = arr[1].Split(':');
+                                string[] dayAndRest = lines[j].Split('d');
+                                string[] timeAndValue = dayAndRest[1].Split(':');
 
                                 // A repeated key gets the new value appended after a space. A
                                 // second "12d3:67" turns "45" into "45 67".
-                                if (OldReport.Data.ContainsKey(arr[0] + " " + ar2[0]))
+                                if (OldReport.Data.ContainsKey(dayAndRest[0] + " " + timeAndValue[0]))
                                 {
-                                    OldReport.Data[arr[0] + " " + ar2[0]] = OldReport.Data[arr[0] + " " + ar2[0]] + " " + ar2[1];
+                                    OldReport.Data[dayAndRest[0] + " " + timeAndValue[0]] = OldReport.Data[dayAndRest[0] + " " + timeAndValue[0]] + " " + timeAndValue[1];
                                 }
                                 else
                                 {
-                                    OldReport.Data.Add(arr[0] + " " + ar2[0], ar2[1]);
+                                    OldReport.Data.Add(dayAndRest[0] + " " + timeAndValue[0], timeAndValue[1]);
                                 }
                                 j++;
                             }
@@ -236,14 +236,13 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
             DataHandler.getInstance().DataToExport.ListReportFull.Clear();
             foreach (var item in Report.Data)
             {
-                var l = DataHandler.getInstance().DataToExport.ListReportFull;
-                var t = new TableReport();
+                var row = new TableReport();
                 // This splits the key built from three fields back into date, hour and GMT.
-                t.Date = item.Key.Split(' ')[0];
-                t.Hour = item.Key.Split(' ')[1];
-                t.Gmt = item.Key.Split(' ')[2];
-                t.Value = item.Value;
-                l.Add(t);
+                row.Date = item.Key.Split(' ')[0];
+                row.Hour = item.Key.Split(' ')[1];
+                row.Gmt = item.Key.Split(' ')[2];
+                row.Value = item.Value;
+                DataHandler.getInstance().DataToExport.ListReportFull.Add(row);
             }
             DataHandler.getInstance().DataToExport.TagMacAdress = Report.MacAddress;
             DataHandler.getInstance().DataToExport.StartDateReport = Report.Date + " " + Report.Hour + " " + Report.Gmt;
@@ -295,8 +294,8 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
                     DataHandler.getInstance().DataToExport.ListEtalonMeasures.Clear();
                     for (int i = 0; i < calibReport.NbMeasure; i++)
                     {
-                        var test = new CalibTargetMeasure { Target = calibReport.TargetVal[i], Measured = calibReport.MeasVal[i] };
-                        DataHandler.getInstance().DataToExport.ListEtalonMeasures.Add(test);
+                        var pair = new CalibTargetMeasure { Target = calibReport.TargetVal[i], Measured = calibReport.MeasVal[i] };
+                        DataHandler.getInstance().DataToExport.ListEtalonMeasures.Add(pair);
                     }
                     MessagingCenter.Send<object, bool>(this, "DataloggEnd", true);
                 }
@@ -593,12 +592,12 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
         /// <summary>
         /// Characteristics the discovered.
         /// </summary>
-        /// <param name="y">Charac.</param>
-        private async void CharacteristicDiscovered(IGattCharacteristic y)
+        /// <param name="characteristic">Charac.</param>
+        private async void CharacteristicDiscovered(IGattCharacteristic characteristic)
         {
             try
             {
-                if (y.Uuid.ToString().Equals(UUID_RX))
+                if (characteristic.Uuid.ToString().Equals(UUID_RX))
                 {
                     // When the same tag reconnects, only notifications are re-enabled. The
                     // existing subscription is kept so each chunk is not delivered twice.
@@ -608,28 +607,28 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
                     }
                     else
                     {
-                        UuidRx = y;
-                        DataHandler.getInstance().UuidRx = y;
+                        UuidRx = characteristic;
+                        DataHandler.getInstance().UuidRx = characteristic;
                         await UuidRx.EnableNotifications();
                         var pauseBetweenInvocation = CrossBleAdapter.AndroidConfiguration.PauseBetweenInvocations;
                         if (pauseBetweenInvocation.TotalMilliseconds > 0)
                         {
                             Task.Delay(pauseBetweenInvocation).Wait();
                         }
-                        UuidRx.WhenNotificationReceived().Subscribe(result1 => DataReceived(Encoding.UTF8.GetString(result1.Data)));
+                        UuidRx.WhenNotificationReceived().Subscribe(notification => DataReceived(Encoding.UTF8.GetString(notification.Data)));
                         // Remembering the name here is what makes the branch above apply on the
                         // next connection.
                         OldTagName = CurrentTag.AdvertisementData.LocalName;
                     }
                 }
 
-                if (y.Uuid.ToString().Equals(UUID_TX))
+                if (characteristic.Uuid.ToString().Equals(UUID_TX))
                 {
                     // TX is replaced only when a different characteristic instance is discovered.
-                    if (!y.Equals(UuidTx))
+                    if (!characteristic.Equals(UuidTx))
                     {
-                        UuidTx = y;
-                        DataHandler.getInstance().UuidTx = y;
+                        UuidTx = characteristic;
+                        DataHandler.getInstance().UuidTx = characteristic;
                     }
                 }
             }
@@ -641,16 +640,16 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
         /// <summary>
         /// Descriptors the discovered.
         /// </summary>
-        /// <param name="x">Descriptor.</param>
-        private void DescriptorsDiscovered(IGattDescriptor x)
+        /// <param name="descriptor">Descriptor.</param>
+        private void DescriptorsDiscovered(IGattDescriptor descriptor)
         {
         }
 
         /// <summary>
         /// Tags the connected.
         /// </summary>
-        /// <param name="x">Device.</param>
-        private async void TagConnected(IDevice x)
+        /// <param name="device">Device.</param>
+        private async void TagConnected(IDevice device)
         {
             try
             {
@@ -660,12 +659,12 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
                 // than two throws, is swallowed, and "TagConnected" is never sent.
                 await Task.Delay(1000);
 
-                var gattCharacteristics = await x.GetCharacteristicsForService(new Guid(UART)).Take(5).ToArray().ToTask();
+                var gattCharacteristics = await device.GetCharacteristicsForService(new Guid(UART)).Take(5).ToArray().ToTask();
                 UuidRx = gattCharacteristics[1];
                 UuidTx = gattCharacteristics[0];
                 // A larger MTU is requested so longer text chunks fit in one notification.
                 // "TagConnected" is only sent once this completes.
-                await x.RequestMtu(260);
+                await device.RequestMtu(260);
                 MessagingCenter.Send((App)Application.Current, "TagConnected", string.Empty);
             }
             catch (Exception exception)
@@ -676,8 +675,8 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
         /// <summary>
         /// If the connection with the tag fails.
         /// </summary>
-        /// <param name="x">Object.</param>
-        private void TagFailConnection(BleException x)
+        /// <param name="error">Object.</param>
+        private void TagFailConnection(BleException error)
         {
             MessagingCenter.Send((App)Application.Current, "TagDisconnected", string.Empty);
         }
@@ -685,8 +684,8 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
         /// <summary>
         /// Tags the disconnected.
         /// </summary>
-        /// <param name="x">Device.</param>
-        private void TagDisconnected(IDevice x)
+        /// <param name="device">Device.</param>
+        private void TagDisconnected(IDevice device)
         {
             // RX is only set after a connection, so the null check covers a disconnect before
             // discovery.
@@ -699,8 +698,8 @@ namespace DeviceManagerMobileUi.Service.Bluetooth
         /// <summary>
         /// Mtu changed.
         /// </summary>
-        /// <param name="x">Mtu.</param>
-        private void MtuChanged(int x)
+        /// <param name="mtu">Mtu.</param>
+        private void MtuChanged(int mtu)
         {
         }
     }

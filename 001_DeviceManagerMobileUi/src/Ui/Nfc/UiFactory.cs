@@ -132,13 +132,13 @@ namespace DeviceManagerMobileUi.Ui.Nfc
 
             if (obj is TagBle)
             {
-                TagBle obBle = (TagBle)obj;
+                TagBle bleTag = (TagBle)obj;
 
                 if (uiWidgets == null && bleSecurity == null)
                 {
                     // A new tag is created from the current tag's title, so only datalogger fields
                     // are sent and not the current properties.
-                    TagBle bluetoothTag = TagBleFactory.getInstance().createInstance(obBle.title) as TagBle;
+                    TagBle bluetoothTag = TagBleFactory.getInstance().createInstance(bleTag.title) as TagBle;
 
                     if (bluetoothTag is TagBleBase200)
                     {
@@ -170,8 +170,8 @@ namespace DeviceManagerMobileUi.Ui.Nfc
                 }
                 else if (uiWidgets != null)
                 {
-                    obBle.properties = UiFactoryBle.getInstance().getFromUi(obBle, uiWidgets);
-                    MessagingCenter.Send(Application.Current as App, "TagWrite", obBle.toJson());
+                    bleTag.properties = UiFactoryBle.getInstance().getFromUi(bleTag, uiWidgets);
+                    MessagingCenter.Send(Application.Current as App, "TagWrite", bleTag.toJson());
                 }
             }
 

@@ -16,10 +16,10 @@ namespace DeviceManagerMobileUi.Ela.Export.Advertising
         public ExportAdvCsv(ObservableCollection<TableReport> data)
         {
             currentData = data;
-            createTxtFile();
+            createCsvFile();
         }
 
-        public void createTxtFile()
+        public void createCsvFile()
         {
             DataText += "Day;Time;RSSI;";
             // With no reading the type stays ID, and only the header is written.

@@ -24,10 +24,10 @@ namespace DeviceManagerMobileUi.Ela.Export.Advertising
         {
             currentData = data;
             // Runs during construction, so DataText is complete as soon as the object exists.
-            createTxtFile();
+            createJsonFile();
         }
 
-        public void createTxtFile()
+        public void createJsonFile()
         {
             JObject obj = new JObject();
 

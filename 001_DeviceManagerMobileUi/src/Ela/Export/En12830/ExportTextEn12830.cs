@@ -73,8 +73,7 @@ namespace DeviceManagerMobileUi.Ela.Export.En12830
 
         private string buildTableDatalogger()
         {
-            var data = string.Empty;
-            data = "+------------------------------------------+\n" +
+            var data = "+------------------------------------------+\n" +
                    "|    Date    |   Hour   |   GMT  |  Value  |\n" +
                    "+------------------------------------------+\n";
             foreach (var report in currentData.ListReportFull)
@@ -89,8 +88,7 @@ namespace DeviceManagerMobileUi.Ela.Export.En12830
 
         private string buildTable()
         {
-            var data = string.Empty;
-            data = "+-------------------+\n" +
+            var data = "+-------------------+\n" +
                    "| Measured | Target |\n" +
                    "+-------------------+\n";
             foreach (var calibTargetMeasure in currentData.ListEtalonMeasures)

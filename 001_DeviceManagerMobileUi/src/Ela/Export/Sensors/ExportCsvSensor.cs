@@ -14,10 +14,10 @@ namespace DeviceManagerMobileUi.Ela.Export.Sensors
         public ExportCsvSensor(ExportDataModel data)
         {
             currentData = data;
-            createTxtFile();
+            createCsvFile();
         }
 
-        private void createTxtFile()
+        private void createCsvFile()
         {
             // Each label ends in ";" so that the label and its value fall in separate cells.
             DataText += "Export Date : ;" + DateTime.Now.ToString("dd/MM/yyyy") + "\n";

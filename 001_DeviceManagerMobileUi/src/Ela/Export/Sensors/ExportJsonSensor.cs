@@ -16,10 +16,10 @@ namespace DeviceManagerMobileUi.Ela.Export.Sensors
         public ExportJsonSensor(ExportDataModel data)
         {
             currentData = data;
-            createTxtFile();
+            createJsonFile();
         }
 
-        private void createTxtFile()
+        private void createJsonFile()
         {
             var data = new JObject();
             data[JsonExportField.FIELD_EXPORT_DATE] = DateTime.Now.ToString("dd/MM/yyyy");

@@ -326,9 +326,9 @@ namespace DeviceManagerMobileUi.Ui.Nfc.Ble
             }
             // The battery voltage switch exists only on GenericProperties300, so the type test
             // also guards the member access.
-            if (properties is GenericProperties300 properties2 && properties2.BattVoltSR != null)
+            if (properties is GenericProperties300 properties300 && properties300.BattVoltSR != null)
             {
-                Items.Add(new Parameter { PropertieName = TagBleConstants.getLocalizedParameterName(TagBleConstants.KEY_TAG_BLE_BATT_VOLTAGE_SR), SwitchValue = ConverterNfc.toBool(properties2.BattVoltSR.value.ToString()) });
+                Items.Add(new Parameter { PropertieName = TagBleConstants.getLocalizedParameterName(TagBleConstants.KEY_TAG_BLE_BATT_VOLTAGE_SR), SwitchValue = ConverterNfc.toBool(properties300.BattVoltSR.value.ToString()) });
             }
         }
 

@@ -22,7 +22,6 @@ namespace DeviceManagerMobileUi.Ui.Nfc.LoRa
     {
         public ObservableCollection<Parameter> Items = new ObservableCollection<Parameter>();
         private static UiFactoryLoRa instance = null;
-        private Parameter sense;
         List<Object> sensorName;
 
         public UiFactoryLoRa() { }
@@ -47,13 +46,13 @@ namespace DeviceManagerMobileUi.Ui.Nfc.LoRa
 
         /// <summary>
         /// Returns the display name of the first row that fails its check, or an empty string when
-        /// every row passes. Header rows have no name and are skipped. Because cond starts true and
+        /// every row passes. Header rows have no name and are skipped. Because valid starts true and
         /// is only ever narrowed, the first false result is the one that returns, so the name
         /// returned belongs to the offending row.
         /// </summary>
         public string validParams(ObservableCollection<Parameter> data)
         {
-            Boolean cond = true;
+            Boolean valid = true;
             foreach (var item in data)
             {
                 if (item.PropertieName != null)
@@ -67,37 +66,37 @@ namespace DeviceManagerMobileUi.Ui.Nfc.LoRa
                         // the default one.
                         if (TagsFactory.getInstance().getTagVersion().Equals("2.0.5"))
                         {
-                            cond &= matchLoraName105(item.PropertieValue);
+                            valid &= matchLoraName105(item.PropertieValue);
                         }
                         else
                         {
-                            cond &= matchLoraName(item.PropertieValue);
+                            valid &= matchLoraName(item.PropertieValue);
                         }
                     }
                     if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(KEY_TAG_LORA_APPEUI)))
                     {
-                        cond &= matchLoraAPPEUI(item.PropertieValue);
+                        valid &= matchLoraAPPEUI(item.PropertieValue);
                     }
                     if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(KEY_TAG_LORA_APPKEY)))
                     {
-                        cond &= matchLoraAPPKEY(item.PropertieValue);
+                        valid &= matchLoraAPPKEY(item.PropertieValue);
                     }
                     if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(KEY_TAG_LORA_STD_PERIOD)))
                     {
                         // Period fields are converted to int before the range check, so the check
                         // sees the value ConverterNfc.toInt produces from the text.
-                        cond &= matchLoraStdPeriod(ConverterNfc.toInt(item.PropertieValue));
+                        valid &= matchLoraStdPeriod(ConverterNfc.toInt(item.PropertieValue));
                     }
                     if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(KEY_TAG_LORA_MOTION_PERIOD)))
                     {
-                        cond &= matchLoraMotionPeriod(ConverterNfc.toInt(item.PropertieValue));
+                        valid &= matchLoraMotionPeriod(ConverterNfc.toInt(item.PropertieValue));
                     }
                     if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(KEY_TAG_LORA_ACC_THRESH)))
                     {
-                        cond &= matchLoraAccThresh(item.PropertieValue);
+                        valid &= matchLoraAccThresh(item.PropertieValue);
                     }
                 }
-                if (!cond)
+                if (!valid)
                 {
                     return item.PropertieName;
                 }
@@ -331,24 +330,22 @@ namespace DeviceManagerMobileUi.Ui.Nfc.LoRa
             // Joins the non-null sensor names with commas and then drops the trailing comma. For
             // example, "A", null, "B" becomes "A,B". Null slots are removed, so when
             // computeLoraValue reads this back, "B" moves into Sensor2.
-            string compute = string.Empty;
+            string sensorList = string.Empty;
             foreach (var s in sensorName)
             {
                 if (s != null)
                 {
-                    compute += (s.ToString() + ",");
+                    sensorList += (s.ToString() + ",");
                 }
             }
             // The length guard prevents Substring(0, -1) when no sensor is set. In that case the
             // row carries an empty string.
-            if (compute.Length > 0)
+            if (sensorList.Length > 0)
             {
-                compute = compute.Substring(0, compute.Length - 1);
+                sensorList = sensorList.Substring(0, sensorList.Length - 1);
             }
 
-            // The sensors row is kept in the sense field as well as being added to Items.
-            sense = new Parameter { PropertieName = TagBleConstants.getLocalizedParameterName(KEY_TAG_LORA_SENSORS), PropertieSensors = compute };
-            Items.Add(sense);
+            Items.Add(new Parameter { PropertieName = TagBleConstants.getLocalizedParameterName(KEY_TAG_LORA_SENSORS), PropertieSensors = sensorList });
         }
 
         private void generateLoraWidgets(LoRaProperties properties)

@@ -41,30 +41,30 @@ namespace DeviceManagerMobileUi.Ui.Nfc.Quuppa
         /// </summary>
         public string validParams(ObservableCollection<Parameter> data)
         {
-            bool valido = true;
-            foreach (Parameter i in data)
+            bool valid = true;
+            foreach (Parameter item in data)
             {
-                if (i.PropertieName != null)
+                if (item.PropertieName != null)
                 { 
 
-                    if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_NAME)))
-                    valido &= TagQpRules.matchTagName(i.PropertieValue);
+                    if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_NAME)))
+                    valid &= TagQpRules.matchTagName(item.PropertieValue);
 
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_ACC_TH)))
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_ACC_TH)))
                     {
                         // The firmware version decides the threshold format. Versions listed in
                         // QP_ACC_INT take an integer, checked after toInt, and all others keep the
                         // raw text. getFromUi makes the same split, so the two places must change
                         // together.
                         if (FirmEla.QP_ACC_INT.Contains(TagsFactory.getInstance().getTagVersion()))
-                    valido &= TagQpRules.matchAccThreshold110(ConverterNfc.toInt(i.PropertieValue));
+                    valid &= TagQpRules.matchAccThreshold110(ConverterNfc.toInt(item.PropertieValue));
                         else
-                    valido &= TagQpRules.matchAccThreshold(i.PropertieValue);
+                    valid &= TagQpRules.matchAccThreshold(item.PropertieValue);
                     }
 
                     // Returns at the first failure, so only one bad row is reported at a time.
-                    if (valido == false)
-                        return i.PropertieName;
+                    if (valid == false)
+                        return item.PropertieName;
                 }
             }
             // An empty string means every row passed.
@@ -80,32 +80,32 @@ namespace DeviceManagerMobileUi.Ui.Nfc.Quuppa
         /// </summary>
         public TagQp.Properties getFromUi(TagQp tag, ObservableCollection<Parameter> data)
         {
-            foreach (Parameter i in data)
+            foreach (Parameter item in data)
             {
-                if (i.PropertieName != null)
+                if (item.PropertieName != null)
                 { 
                 
-                if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_NAME)))
+                if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_NAME)))
 
-                    tag.properties.Name.value = i.PropertieValue;
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_ENABLE)))
-                    tag.properties.EN.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.SwitchValue);
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_ACC_EN)))
-                    tag.properties.AccEN.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.SwitchValue);
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_ACC_TH)))
+                    tag.properties.Name.value = item.PropertieValue;
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_ENABLE)))
+                    tag.properties.EN.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.SwitchValue);
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_ACC_EN)))
+                    tag.properties.AccEN.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.SwitchValue);
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_ACC_TH)))
                     {
                         // Same version split as in validParams: an integer for versions listed in
                         // QP_ACC_INT, the raw text for all others.
                         if (FirmEla.QP_ACC_INT.Contains(TagsFactory.getInstance().getTagVersion()))
-                    tag.properties.AccThresh.value = ConverterNfc.toInt(i.PropertieValue);
+                    tag.properties.AccThresh.value = ConverterNfc.toInt(item.PropertieValue);
                         else
-                    tag.properties.AccThresh.value = i.PropertieValue;
+                    tag.properties.AccThresh.value = item.PropertieValue;
                     }
 
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_STORAGE_LS)))
-                    tag.properties.StorageLS.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.SwitchValue);
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_MOV_LAT)))
-                    tag.properties.MovLat.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.ItemSelected);
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_STORAGE_LS)))
+                    tag.properties.StorageLS.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.SwitchValue);
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagQpConstants.KEY_TAG_QP_MOV_LAT)))
+                    tag.properties.MovLat.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.ItemSelected);
                 }
             }
 

@@ -167,146 +167,146 @@ namespace DeviceManagerMobileUi.Ui.Nfc.Wirepas
         {
             var tagsFactory = TagsFactory.getInstance();
 
-            foreach (Parameter i in data)
+            foreach (Parameter item in data)
             {
-                if (i.PropertieName != null)
+                if (item.PropertieName != null)
                 {
                     //Wirepas
                     if (tagsFactory.getTagVersion().Contains(FirmEla.WLE_V100) || tagsFactory.getTagVersion().Contains(FirmEla.WLE_V101) || tagsFactory.getTagVersion().Contains(FirmEla.WLE_V102) || tagsFactory.getTagVersion().Contains(FirmEla.WLE_V103))
                     {
-                        if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_PMIN)))
+                        if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_PMIN)))
                         {
-                            tag.v100_pmin = ConverterNfc.toInt(i.PropertieValue);
+                            tag.v100_pmin = ConverterNfc.toInt(item.PropertieValue);
                         }
-                        else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_PMAX)))
+                        else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_PMAX)))
                         {
-                            tag.v100_pmax = ConverterNfc.toInt(i.PropertieValue);
+                            tag.v100_pmax = ConverterNfc.toInt(item.PropertieValue);
                         }
-                        else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_V100_THRESHOLD)))
+                        else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_V100_THRESHOLD)))
                         {
-                            tag.v100_threshold = i.PropertieValue;
+                            tag.v100_threshold = item.PropertieValue;
                         }
-                        else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ID)))
+                        else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ID)))
                         {
-                            tag.v100_id = i.PropertieValue;
+                            tag.v100_id = item.PropertieValue;
                         }
-                        else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ADDRESS)))
+                        else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ADDRESS)))
                         {
-                            tag.v100_add = i.PropertieValue;
+                            tag.v100_add = item.PropertieValue;
                         }
-                        else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_CHANNEL)))
+                        else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_CHANNEL)))
                         {
-                            tag.v100_chan = i.PropertieValue;
+                            tag.v100_chan = item.PropertieValue;
                         }
-                        else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_CLASS_100)))
+                        else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_CLASS_100)))
                         {
                             // The V101 to V103 class goes into a separate string field,
                             // v101_class, taken from the picker. V100 stores an integer in
                             // v100_class. Only the field matching the tag's version is updated.
                             if (tagsFactory.getTagVersion().Contains(FirmEla.WLE_V101) || tagsFactory.getTagVersion().Contains(FirmEla.WLE_V102) || tagsFactory.getTagVersion().Contains(FirmEla.WLE_V103))
                             {
-                                tag.v101_class = i.ItemSelected.ToString();
+                                tag.v101_class = item.ItemSelected.ToString();
                             }
                             else
                             {
-                                tag.v100_class = ConverterNfc.toInt(i.PropertieValue);
+                                tag.v100_class = ConverterNfc.toInt(item.PropertieValue);
                             }
                         }
-                        else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ROLE_V100)))
+                        else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ROLE_V100)))
                         {
                             // Both branches write v100_role. The value comes from the picker for
                             // V101 to V103 and from the text for V100.
                             if (tagsFactory.getTagVersion().Contains(FirmEla.WLE_V101) || tagsFactory.getTagVersion().Contains(FirmEla.WLE_V102) || tagsFactory.getTagVersion().Contains(FirmEla.WLE_V103))
                             {
-                                tag.v100_role = i.ItemSelected.ToString();
+                                tag.v100_role = item.ItemSelected.ToString();
                             }
                             else
                             {
-                                tag.v100_role = i.PropertieValue;
+                                tag.v100_role = item.PropertieValue;
                             }
                         }
-                        else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_ENABLE_STATE)))
+                        else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_ENABLE_STATE)))
                         {
                             // The Bluetooth enable state and power come from pickers, so
                             // ItemSelected is converted rather than PropertieValue. Their option
                             // lists are built in generateBluetoothWidgets.
-                            tag.v100_ble_enabe = ConverterNfc.toInt(i.ItemSelected);
+                            tag.v100_ble_enabe = ConverterNfc.toInt(item.ItemSelected);
                         }
-                        else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_EMIT_PERIOD)))
+                        else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_EMIT_PERIOD)))
                         {
-                            tag.v100_ble_adverting_interval = ConverterNfc.toInt(i.PropertieValue);
+                            tag.v100_ble_adverting_interval = ConverterNfc.toInt(item.PropertieValue);
                         }
-                        else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_POWER)))
+                        else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_POWER)))
                         {
-                            tag.v100_ble_power = ConverterNfc.toInt(i.ItemSelected);
+                            tag.v100_ble_power = ConverterNfc.toInt(item.ItemSelected);
                         }
-                        else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_FORMAT)))
+                        else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_FORMAT)))
                         {
-                            tag.format = i.ItemSelected.ToString();
+                            tag.format = item.ItemSelected.ToString();
                         }
-                        else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ENABLE_RTLS_V101)))
+                        else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ENABLE_RTLS_V101)))
                         {
-                            tag.enableRtls = i.SwitchValue;
+                            tag.enableRtls = item.SwitchValue;
                         }
-                        else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_NAME)))
+                        else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_NAME)))
                         {
-                            tag.v100_ble_name = i.PropertieValue;
+                            tag.v100_ble_name = item.PropertieValue;
                         }
                     }
-                    else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ENABLE_RTLS)))
+                    else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ENABLE_RTLS)))
                     {
-                        tag.enableRtls = i.SwitchValue;
+                        tag.enableRtls = item.SwitchValue;
                     }
-                    else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_NAME)))
+                    else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_NAME)))
                     {
-                        tag.bleName = i.PropertieValue;
+                        tag.bleName = item.PropertieValue;
                     }
-                    else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_PERIOD)))
+                    else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_PERIOD)))
                     {
-                        tag.period = ConverterNfc.toInt(i.PropertieValue);
+                        tag.period = ConverterNfc.toInt(item.PropertieValue);
                     }
-                    else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ID)))
+                    else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ID)))
                     {
-                        tag.name = i.PropertieValue;
+                        tag.name = item.PropertieValue;
                     }
-                    else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ADDRESS)))
+                    else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ADDRESS)))
                     {
-                        tag.network_id = i.PropertieValue;
+                        tag.network_id = item.PropertieValue;
                     }
-                    else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_CHANNEL)))
+                    else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_CHANNEL)))
                     {
-                        tag.network_channel = i.PropertieValue;
+                        tag.network_channel = item.PropertieValue;
                     }
-                    else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ROLE_OLD)))
+                    else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ROLE_OLD)))
                     {
-                        tag.node_role = i.PropertieValue;
+                        tag.node_role = item.PropertieValue;
                     }
-                    else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_NODE_ROLE_FLAG)))
+                    else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_NODE_ROLE_FLAG)))
                     {
-                        tag.node_role_flag = i.PropertieValue;
+                        tag.node_role_flag = item.PropertieValue;
                     }
-                    else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_ENABLE_STATE)))
+                    else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_ENABLE_STATE)))
                     {
-                        tag.bleAdv = i.SwitchValue;
+                        tag.bleAdv = item.SwitchValue;
                     }
-                    else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_EMIT_PERIOD_OLD)))
+                    else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_EMIT_PERIOD_OLD)))
                     {
-                        tag.advRec = ConverterNfc.toInt(i.PropertieValue);
+                        tag.advRec = ConverterNfc.toInt(item.PropertieValue);
                     }
-                    else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_POWER)))
+                    else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_POWER)))
                     {
-                        tag.power = ConverterNfc.toInt(i.ItemSelected);
+                        tag.power = ConverterNfc.toInt(item.ItemSelected);
                     }
 
                     // This is an independent if, outside the version branches, so enable and mode
                     // are copied whatever the firmware version.
-                    if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ENABLE)))
+                    if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ENABLE)))
                     {
-                        tag.enable = i.SwitchValue;
+                        tag.enable = item.SwitchValue;
                     }
-                    else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_MODE)))
+                    else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_MODE)))
                     {
-                        tag.mode = ConverterNfc.toInt(i.PropertieValue);
+                        tag.mode = ConverterNfc.toInt(item.PropertieValue);
                     }
                 }
             }

@@ -47,50 +47,50 @@ namespace DeviceManagerMobileUi.Ui.Nfc.Wirepas
         {
             // The cast reaches the properties declared on TagWle.
             TagWle.Properties properties = ((TagWle)tag).properties;
-            foreach (Parameter i in data )
+            foreach (Parameter item in data )
             {
                 // Header rows have no name and are skipped, and so is any row whose name matches
                 // no key below.
-                if (i.PropertieName != null)
+                if (item.PropertieName != null)
                 { 
-               if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ID_110)))
-                    properties.Id.value = i.PropertieValue;
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ADDRESS_110)))
-                    properties.Add.value = i.PropertieValue;
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_CHANNEL_110)))
-                    properties.Chan.value = i.PropertieValue;
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_CLASS_110)))
-                    properties.Class.value = i.PropertieValue;
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ENABLE_110)))
-                    properties.EN.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.SwitchValue);
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ROLE_V110)))
-                    properties.Role.value = i.ItemSelected;
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_PMIN)))
-                    properties.Pmin.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.PropertieValue);
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_PMAX)))
-                    properties.Pmax.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.PropertieValue);
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_FORMAT_110)))
-                    properties.Format.value = i.ItemSelected;
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_THRESHOLD)))
-                    properties.Thres.value = i.PropertieValue;
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_ENABLE_STATE)))
-                    properties.EB.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.SwitchValue);
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_NAME)))
-                    properties.Name.value = i.PropertieValue;
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_EMIT_PERIOD)))
-                    properties.Rec.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.PropertieValue);
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_POWER)))
+               if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ID_110)))
+                    properties.Id.value = item.PropertieValue;
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ADDRESS_110)))
+                    properties.Add.value = item.PropertieValue;
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_CHANNEL_110)))
+                    properties.Chan.value = item.PropertieValue;
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_CLASS_110)))
+                    properties.Class.value = item.PropertieValue;
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ENABLE_110)))
+                    properties.EN.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.SwitchValue);
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ROLE_V110)))
+                    properties.Role.value = item.ItemSelected;
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_PMIN)))
+                    properties.Pmin.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.PropertieValue);
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_PMAX)))
+                    properties.Pmax.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.PropertieValue);
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_FORMAT_110)))
+                    properties.Format.value = item.ItemSelected;
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_THRESHOLD)))
+                    properties.Thres.value = item.PropertieValue;
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_ENABLE_STATE)))
+                    properties.EB.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.SwitchValue);
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_NAME)))
+                    properties.Name.value = item.PropertieValue;
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_EMIT_PERIOD)))
+                    properties.Rec.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.PropertieValue);
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_POWER)))
                     {
                         // The power row is built as a picker, so its text value is normally null
                         // and the picked item is used. A text value, when one is set, wins over
                         // the picked item.
-                        if(i.PropertieValue == null)
+                        if(item.PropertieValue == null)
                         {
-                            properties.Pwr.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.ItemSelected);
+                            properties.Pwr.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.ItemSelected);
                         }
                         else
                         {
-                            properties.Pwr.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.PropertieValue);
+                            properties.Pwr.value = DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.PropertieValue);
                         }
                     }
                 }
@@ -110,42 +110,42 @@ namespace DeviceManagerMobileUi.Ui.Nfc.Wirepas
         {
             // The flag only ever goes from true to false, and the method returns as soon as it
             // does, so it stays true while the loop runs.
-            bool valido = true;
-            foreach (Parameter i in data)
+            bool valid = true;
+            foreach (Parameter item in data)
             {
-                if (i.PropertieName != null)
+                if (item.PropertieName != null)
                 { 
 
                     // Numeric rows go through ConverterNfc.toInt before their rule is checked, so
                     // each rule judges the converted number and not the raw text.
-                    if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ID_110)))
-                    valido &= TagWleRules.matchTagNameId_110(DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.PropertieValue));
+                    if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ID_110)))
+                    valid &= TagWleRules.matchTagNameId_110(DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.PropertieValue));
 
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ADDRESS_110)))
-                    valido &= TagWleRules.matchWirepasAddress110(DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.PropertieValue));
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_ADDRESS_110)))
+                    valid &= TagWleRules.matchWirepasAddress110(DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.PropertieValue));
 
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_CHANNEL_110)))
-                    valido &= TagWleRules.matchWirepasChannel110(DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.PropertieValue));
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_CHANNEL_110)))
+                    valid &= TagWleRules.matchWirepasChannel110(DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.PropertieValue));
 
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_PMIN)))
-                    valido &= TagWleRules.matchEnablePmin(DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.PropertieValue), null, null);
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_PMIN)))
+                    valid &= TagWleRules.matchEnablePmin(DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.PropertieValue), null, null);
 
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_PMAX)))
-                    valido &= TagWleRules.matchEnablePmax(DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.PropertieValue), null, null);
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_PMAX)))
+                    valid &= TagWleRules.matchEnablePmax(DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.PropertieValue), null, null);
 
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_THRESHOLD)))
-                    valido &= TagWleRules.matchThresold(i.PropertieValue);
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_THRESHOLD)))
+                    valid &= TagWleRules.matchThresold(item.PropertieValue);
 
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_NAME)))
-                    valido &= TagBluetoothRules.matchName(i.PropertieValue);
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_NAME)))
+                    valid &= TagBluetoothRules.matchName(item.PropertieValue);
 
-                else if (i.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_EMIT_PERIOD)))
-                    valido &= TagWleRules.matchWirepasBleEmitPeriod(DeviceManagerMobileUi.Utils.ConverterNfc.toInt(i.PropertieValue), null, null);
+                else if (item.PropertieName.Equals(TagBleConstants.getLocalizedParameterName(TagWleConstants.KEY_TAG_WP_BLE_EMIT_PERIOD)))
+                    valid &= TagWleRules.matchWirepasBleEmitPeriod(DeviceManagerMobileUi.Utils.ConverterNfc.toInt(item.PropertieValue), null, null);
 
                     // Runs after every named row, so the name returned is that of the row whose
                     // rule just failed.
-                    if (valido == false)
-                    return i.PropertieName;
+                    if (valid == false)
+                    return item.PropertieName;
 
                 }
             }
