@@ -74,8 +74,8 @@ namespace DeviceManagerMobileUi.Ela.Export.En12830
         private string buildTableDatalogger()
         {
             var data = "+------------------------------------------+\n" +
-                   "|    Date    |   Hour   |   GMT  |  Value  |\n" +
-                   "+------------------------------------------+\n";
+                       "|    Date    |   Hour   |   GMT  |  Value  |\n" +
+                       "+------------------------------------------+\n";
             foreach (var report in currentData.ListReportFull)
             {
                 data += "| " + report.Date + " | " + report.Hour + " | " + report.Gmt + " | " +
@@ -89,8 +89,8 @@ namespace DeviceManagerMobileUi.Ela.Export.En12830
         private string buildTable()
         {
             var data = "+-------------------+\n" +
-                   "| Measured | Target |\n" +
-                   "+-------------------+\n";
+                       "| Measured | Target |\n" +
+                       "+-------------------+\n";
             foreach (var calibTargetMeasure in currentData.ListEtalonMeasures)
             {
                 data += "|   " + calibTargetMeasure.Measured + "    |   " + calibTargetMeasure.Target +
